@@ -1,0 +1,43 @@
+using System;
+using System.Reflection;
+using System.Resources;
+using Privevex.Noah.InternalComponents;
+
+namespace Privevex.Noah.JournalModule.Infrastructure
+{
+    public static class LocaleResourceWrapper
+    {
+        private static Assembly _assembly;
+
+        public static void Initialize(Assembly assembly)
+        {
+            _assembly = assembly;
+        }
+
+        /// <summary>
+        /// Falls back to the key itself when the lookup throws or returns null, so callers always
+        /// get a non-null string.
+        /// </summary>
+        public static string GetResource(string strResource, int languageId)
+        {
+            string Reval;
+
+            try
+            {
+                Reval = CompanyLocaleManager.GetString(_assembly.GetName().Name, strResource, languageId);
+            }
+            catch
+            {
+                Reval = strResource;
+            }
+
+            if (Reval == null)
+            {
+                Reval = strResource;
+            }
+            // The "*q" marker is removed from the translated text and from the fallback key alike.
+            Reval = Reval.Replace("*q", "");
+            return Reval;
+        }
+    }
+}

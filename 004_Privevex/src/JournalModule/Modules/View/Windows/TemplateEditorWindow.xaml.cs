@@ -1,0 +1,91 @@
+using System.Drawing.Printing;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using Privevex.Noah.JournalModule.Events;
+using Privevex.Noah.JournalModule.Infrastructure;
+using Privevex.Noah.JournalModule.Modules.View.Controls;
+using Privevex.Noah.JournalModule.ViewAdapter;
+using Privevex.Noah.JournalModule;
+using System.Windows.Xps.Printing;
+using System.ComponentModel;
+using Microsoft.Win32;
+
+namespace JournalModule.Modules.View.Windows
+{
+    /// <summary>
+    /// Interaction logic for TemplateEditorWindow.xaml
+    /// </summary>
+    public partial class TemplateEditorWindow : Window, IRichTextEditorView
+    {
+        #region Constructor
+        /// <summary>
+        /// Window for editing journal text templates; it is its own data context, so bindings in
+        /// the XAML resolve against members of this class.
+        /// </summary>
+        public TemplateEditorWindow()
+        {
+            InitializeComponent();
+            this.DataContext = this;
+        }
+
+        #endregion
+
+        #region IView Members
+
+        public event NoahJournalEvent NoahJournalViewEvent;
+        public IViewModel ViewModel { get; set; }
+
+        #endregion
+
+        #region IRichTextEditorView Members
+
+        /// <summary>
+        /// Exposes the template's rich text box so the view model can read and change the formatted
+        /// text without reaching into the window.
+        /// </summary>
+        public System.Windows.Controls.RichTextBox RichText => rBox;
+
+        #endregion
+
+        private void CanHelpCommandExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+
+        }
+
+        /// <summary>
+        /// Hides the toolbar's overflow area and clears the main panel margin so the formatting
+        /// combos sit flush; template parts that are missing are skipped.
+        /// </summary>
+        void tlbRTBToolbar_Loaded(object sender, RoutedEventArgs e)
+        {
+            ToolBar toolBar = sender as ToolBar;
+
+            if (toolBar != null)
+            {
+                var overflowGrid = toolBar.Template.FindName("OverflowGrid", toolBar) as FrameworkElement;
+
+                if (overflowGrid != null)
+                {
+                    overflowGrid.Visibility = Visibility.Collapsed;
+                }
+
+                var mainPanelBorder = toolBar.Template.FindName("MainPanelBorder", toolBar) as FrameworkElement;
+
+                if (mainPanelBorder != null)
+                {
+                    mainPanelBorder.Margin = new Thickness();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Passes the cancel arguments to the view model so it can set Cancel and keep the window
+        /// open; ViewModel must be set before the window closes, or this throws.
+        /// </summary>
+        private void Window_Closing(object sender, CancelEventArgs e)
+        {
+            ViewModel.JournalWindowClose(new ViewModelArgs() { ViewArgs = e });
+        }
+    }
+}

@@ -1,0 +1,638 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Collections.ObjectModel;
+using System.Resources;
+using Privevex.Noah.JournalModule.Infrastructure;
+using Privevex.Noah.JournalModule.Modules.View;
+using JournalModule.Modules.ViewModel;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Prism.Commands;
+using System.Windows;
+using System.Diagnostics;
+
+namespace Privevex.Noah.JournalModule.Modules.ViewModel
+{
+    /// <summary>
+    /// View model for the template manager: holds the editable template list, its selection and
+    /// order, and saves or reloads it through the module API service.
+    /// </summary>
+    class TemplateManagerViewModel : ViewModelBase, ISettings, ISaveSettings, IResetSettings, ICloseSettings
+    {
+        IModuleAPIService _moduleApiService;
+        IEventAggregator _eventAggregator;
+        string _saveText;
+        string _closeText;
+        bool initialIsShowArchivedChecked;
+        SubscriptionToken SubscriptionToken_PrepareSwitchSettingsType;
+        SubscriptionToken SubscriptionToken_DoUnsubscribeSettingsEvents;
+        EventHandler _saveSettings;
+
+        public TemplateManagerViewModel(IModuleAPIService moduleApiService,
+                                        IEventAggregator eventAggregator)
+        {
+            _moduleApiService = moduleApiService;
+            _eventAggregator = eventAggregator;
+
+            // Subscriptions are kept as tokens so DoUnsubscribeSettingsEvents can remove both
+            // handlers from the event aggregator.
+            SubscriptionToken_PrepareSwitchSettingsType =
+                _eventAggregator.GetEvent<PrepareSwitchSettingsTypeEvent>().Subscribe(PrepareSwitchSettingsType);
+            SubscriptionToken_DoUnsubscribeSettingsEvents =
+                _eventAggregator.GetEvent<DoUnsubscribeSettingsEvents>().Subscribe(DoUnsubscribeSettingsEvents);
+
+            // Templates must be loaded before any command runs; the commands read Templates
+            // without a null check.
+            LoadTemplates();
+
+            LanguageID = moduleApiService.GetUserLanguage();
+        }
+
+        /// <summary>
+        /// First load replaces the collection; later loads merge by CategoryId into the existing
+        /// collection, so templates that are no longer returned stay in the list. A null result
+        /// leaves the list unchanged.
+        /// </summary>
+        private void LoadTemplates()
+        {
+            List<JournalTemplate> lst = _moduleApiService.GetJournalTemplates();
+            if (lst != null)
+                if (_templates == null)
+                    Templates = new ObservableCollection<JournalTemplate>(lst);
+                else
+                {
+                    foreach (JournalTemplate t in lst)
+                    {
+                        AddOrUpdateJournalTemplate(t);
+                    }
+                }
+        }
+
+        /// <summary>
+        /// Starts true, so a cancel right after opening always reloads. Only
+        /// SaveSettingsWithoutClose clears it.
+        /// </summary>
+        public bool IsDirty { get; set; } = true;
+
+        /// <summary>
+        /// Matches on CategoryId: an existing entry is overwritten in place with Assign, so the
+        /// same object stays in the list and any binding to it keeps working; otherwise the
+        /// template is appended.
+        /// </summary>
+        private void AddOrUpdateJournalTemplate(JournalTemplate template)
+        {
+            JournalTemplate templateExist = _templates.FirstOrDefault(item => item.CategoryId == template.CategoryId);
+            if (templateExist == null)
+                _templates.Add(template);
+            else
+                templateExist.Assign(template);
+        }
+
+        /// <summary>
+        /// Saves the whole list, then raises SettingsSaved with null sender and args, which the
+        /// host treats as the signal to close.
+        /// </summary>
+        public void SaveSettings()
+        {
+            _moduleApiService.SaveJournalTemplates(Templates.ToList());
+
+            if (_saveSettings != null)
+                _saveSettings(null, null);
+        }
+
+        public void SaveSettingsWithoutClose()
+        {
+            _moduleApiService.SaveJournalTemplates(Templates.ToList());
+
+            IsDirty = false;
+        }
+
+        public event EventHandler SettingsSaved
+        {
+            add
+            {
+                _saveSettings += value;
+            }
+
+            remove
+            {
+                _saveSettings -= value;
+            }
+        }
+
+        /// <summary>
+        /// Reloads through LoadTemplates, which merges into the current list and does not drop
+        /// templates added since the last load.
+        /// </summary>
+        public void Reset()
+        {
+            LoadTemplates();
+        }
+
+        public void ResetToDefault()
+        {
+        }
+
+        public event EventHandler CloseSettingsView
+        {
+            add
+            {
+            }
+
+            remove
+            {
+            }
+        }
+
+        #region Interface-Implementierungen
+
+        private string GetResource(string value)
+        {
+            ResourceManager resourceManager;
+            string returnValue;
+
+            // Resources are looked up under "<assembly short name>.Resources.resources"; the short
+            // name is the part of the full name before the first comma.
+            resourceManager = new ResourceManager(this.GetType().Assembly.FullName.Split(',')[0] + ".Resources.resources", this.GetType().Assembly);
+            returnValue = resourceManager.GetString(value);
+            // An unknown key falls back to the key itself, so the caller always gets a non-null
+            // string.
+            if (returnValue == null)
+                return value;
+            else
+                return returnValue;
+        }
+
+        public int LanguageID { get; set; }
+
+        #endregion
+
+        #region Commands
+
+        DelegateCommand<object> _okCommand;
+        public DelegateCommand<object> OkCommand
+        {
+            get
+            {
+                return _okCommand ?? (_okCommand = new DelegateCommand<object>(OnOkCommand, CanExecuteOkCommand));
+            }
+        }
+        private void OnOkCommand(object obj)
+        {
+            SaveSettings();
+        }
+        private bool CanExecuteOkCommand(object arg)
+        {
+            return true;
+        }
+ 
+        DelegateCommand<object> _cancelCommand;
+        public DelegateCommand<object> CancelCommand
+        {
+            get
+            {
+                return _cancelCommand ?? (_cancelCommand = new DelegateCommand<object>(OnCancelCommand));
+            }
+        }
+        /// <summary>
+        /// Discards unsaved edits by reloading, then raises SettingsSaved so the host closes the
+        /// view the same way it does after OK.
+        /// </summary>
+        private void OnCancelCommand(object obj)
+        {
+            if (IsDirty)
+                Reset();
+
+            if (_saveSettings != null)
+                _saveSettings(null, null);
+        }
+
+        /// <summary>
+        /// Resolves a SortValue collision after t changed: swaps t with one other template holding
+        /// the same value, then bumps every third template still on either value by 1 until none
+        /// remain. Example: t=20, u=20, v=20 gives v=21 and leaves t and u both on 20.
+        /// </summary>
+        private void CheckAndFixSortOrder(JournalTemplate t)
+        {
+            if (Templates.Count <= 1)
+                return;
+
+            // If the sort order of two templates was set to the same value
+            if (Templates.Count(x => x.SortValue == t.SortValue) > 1)
+            {
+                // Sort order fix      
+                JournalTemplate t1 = Templates.FirstOrDefault(x => x.CategoryId != t.CategoryId && x.SortValue == t.SortValue);
+                if (t1 != null)
+                {
+                    // Switch SortValue of the two templates
+                    int tmp = t.SortValue;
+                    t.SortValue = t1.SortValue;
+                    t1.SortValue = tmp;
+
+                    // Now move SortValue 1 step up for all other templates
+                    while (Templates.Count(x => x.SortValue == t.SortValue || x.SortValue == t1.SortValue) > 0)
+                    {
+                        t1 = Templates.FirstOrDefault(x => (x.SortValue == t.SortValue || x.SortValue == t1.SortValue)
+                                                           && x.CategoryId != t.CategoryId
+                                                           && x.CategoryId != t1.CategoryId);
+
+                        if (t1 != null)
+                            t1.SortValue += 1;
+                        else
+                            break;
+                    }
+                }
+            }
+        }
+
+        DelegateCommand<object> _upCommand;
+
+        public DelegateCommand<object> UpCommand
+        {
+            get
+            {
+                return _upCommand ?? (_upCommand = new DelegateCommand<object>(OnUpCommand, CanExecuteUpCommand));
+            }
+        }
+        private void OnUpCommand(object obj)
+        {
+            Debug.Assert(SelectedTemplate != null);
+
+            // Nothing to do with a single template or when the selection is already at SortValue 1
+            // or below.
+            if (((Templates?.Count() == 1 && Templates.ElementAt(0).CategoryId == SelectedTemplate.CategoryId))
+                || SelectedTemplate.SortValue <= 1)
+                // no action
+                return;
+
+            List<JournalTemplate> lst = new List<JournalTemplate>(Templates);
+            // Locates rows by SortValue, so this assumes values are unique and the neighbour is
+            // exactly one less; with gaps (such as the +10 steps from Add) no neighbour is found
+            // and only the list is rebuilt.
+            JournalTemplate t = lst.FirstOrDefault(x => x.SortValue == SelectedTemplate.SortValue);
+
+            // Only necessary if next row exists and the position shall be changed
+            JournalTemplate t1 = lst.FirstOrDefault(x => x.SortValue == SelectedTemplate.SortValue - 1);
+            if (t1 != null)
+            {
+                // Switch SortValue of the two templates
+                int tmp = t.SortValue;
+                t.SortValue = t1.SortValue;
+                t1.SortValue = tmp;
+
+            }
+            // Assigning a new collection raises the Templates change notification so the list view
+            // re-reads the order.
+            Templates = new ObservableCollection<JournalTemplate>(lst);
+
+            RefreshButtons();
+        }
+        private bool CanExecuteUpCommand(object arg)
+        {
+            return SelectedTemplate != null;
+        }
+
+        DelegateCommand<object> _downCommand;
+        public DelegateCommand<object> DownCommand
+        {
+            get
+            {
+                return _downCommand ?? (_downCommand = new DelegateCommand<object>(OnDownCommand, CanExecuteDownCommand));
+            }
+        }
+        private void OnDownCommand(object obj)
+        {
+            Debug.Assert(SelectedTemplate != null);
+
+            // Max throws on an empty list; the command is only enabled with a selection, so the
+            // list has at least one item here.
+            int maxSortValue = Templates.Max(x => x.SortValue);
+            if ((Templates?.Count() == 1 && Templates.ElementAt(0).CategoryId == SelectedTemplate.CategoryId)
+                || SelectedTemplate.SortValue >= maxSortValue)
+                // no action
+                return;
+
+            // Unlike Up, the copy is sorted, so the new collection comes out in SortValue order.
+            List<JournalTemplate> lst = new List<JournalTemplate>(Templates.OrderBy(x => x.SortValue));
+
+            JournalTemplate t = lst.FirstOrDefault(x => x.SortValue == SelectedTemplate.SortValue);
+
+            // Only necessary if next row exists and the position shall be changed
+            JournalTemplate t1 = lst.FirstOrDefault(x => x.SortValue == SelectedTemplate.SortValue + 1);
+            if (t1 != null)
+            {
+                // Switch SortValue of the two templates
+                int tmp = t.SortValue;
+                t.SortValue = t1.SortValue;
+                t1.SortValue = tmp;
+
+            }
+            Templates = new ObservableCollection<JournalTemplate>(lst);
+
+            RefreshButtons();
+        }
+        private bool CanExecuteDownCommand(object arg)
+        {
+            return SelectedTemplate != null;
+        }
+
+        DelegateCommand<object> _activeCommand;
+        public DelegateCommand<object> ActiveCommand
+        {
+            get
+            {
+                return _activeCommand ?? (_activeCommand = new DelegateCommand<object>(OnActiveCommand, CanExecuteActiveCommand));
+            }
+        }
+        private void OnActiveCommand(object obj)
+        {
+            Debug.Assert(SelectedTemplate != null);
+
+            // Store SelectedTemplate as a list of one object
+            IEnumerable<JournalTemplate> templates =
+                from item in Templates
+                where item.CategoryId == SelectedTemplate.CategoryId
+                select item;
+            // The index is taken before the list is re-sorted, so the selection is restored by
+            // position and not by item; after re-sorting it may point at a different template.
+            int itm = Templates.IndexOf(Templates.FirstOrDefault(x => x.CategoryId == SelectedTemplate.CategoryId));
+
+            JournalTemplate t = templates.FirstOrDefault();
+            t.Active = !t.Active;
+
+            CheckAndFixSortOrder(t);
+
+            AddOrUpdateJournalTemplate(t);
+
+            IsDirty = true;
+
+            // If more than one row exists, refresh the ListView to refresh the SortOrder because a change of "Active" affects that.
+            if (_templates.Count > 1)
+                Templates = new ObservableCollection<JournalTemplate>(Templates.OrderBy(x => x.SortValue));
+
+            SelectedTemplate = Templates.ElementAt(itm);
+
+            RefreshButtons();
+        }
+        private bool CanExecuteActiveCommand(object arg)
+        {
+            return SelectedTemplate != null;
+        }
+
+        DelegateCommand<object> _editCommand;
+        public DelegateCommand<object> EditCommand
+        {
+            get
+            {
+                return _editCommand ?? (_editCommand = new DelegateCommand<object>(OnEditCommand, CanExecuteEditCommand));
+            }
+        }
+        private void OnEditCommand(object obj)
+        {
+            Debug.Assert(SelectedTemplate != null);
+
+            TemplateEditDialog dialog = new TemplateEditDialog();
+
+            // The dialog edits a copy, so Cancel leaves the selected template untouched.
+            JournalTemplate t = new JournalTemplate();
+            if (SelectedTemplate != null)
+                t.Assign(SelectedTemplate);
+
+            List<JournalTemplate> cats = new List<JournalTemplate>(
+                                            _moduleApiService.GetTemplateCategories()
+                                        );
+
+            // Left outer join keeping only categories that have no template yet, i.e. the free
+            // categories.
+            var q = from tc in cats
+                    join t1 in Templates on tc.CategoryId equals t1.CategoryId into st
+                    from x in st.DefaultIfEmpty()
+                    where x == null
+                    select tc;
+            List<JournalTemplate> list = new List<JournalTemplate>(Templates);
+            // For an existing category the dialog gets the current templates plus a stub for its
+            // own category; otherwise it is offered the free categories.
+            if (t.CategoryId > 0)
+                list.Add(new JournalTemplate { CategoryId = t.CategoryId, CategoryName = t.CategoryName });
+            else
+                list.AddRange(q);
+
+            dialog.TemplateManagerDialog.Templates = list;
+            dialog.TemplateManagerDialog.Template = t;
+            dialog.TemplateManagerDialog.IsNew = false;
+            dialog.Owner = Application.Current.MainWindow;
+
+            dialog.ShowDialog();
+
+            if (dialog.DialogResult == true)
+            {
+                t = dialog.TemplateManagerDialog.Template;
+                // The edited copy is merged back by CategoryId after any SortValue collision is
+                // resolved.
+                CheckAndFixSortOrder(t);
+                AddOrUpdateJournalTemplate(t);
+                IsDirty = true;
+
+                // If more than one row exists, refresh the ListView to refresh the SortOrder because change in SortValue affects that.
+                if (_templates.Count > 1)
+                    Templates = new ObservableCollection<JournalTemplate>(Templates.OrderBy(x => x.SortValue));
+            }
+
+            RefreshButtons();
+        }
+        private bool CanExecuteEditCommand(object arg)
+        {
+            return SelectedTemplate != null;
+        }
+
+        DelegateCommand<object> _deleteCommand;
+        public DelegateCommand<object> DeleteCommand
+        {
+            get
+            {
+                return _deleteCommand ?? (_deleteCommand = new DelegateCommand<object>(OnDeleteCommand, CanExecuteDeleteCommand));
+            }
+        }
+        private void OnDeleteCommand(object obj)
+        {
+            Debug.Assert(SelectedTemplate != null);
+
+            // Store SelectedTemplate as a list of one object
+            IEnumerable<JournalTemplate> templates =
+                from item in Templates
+                where item.CategoryId == SelectedTemplate.CategoryId
+                select item;
+            int itm = Templates.IndexOf(Templates.FirstOrDefault(x => x.CategoryId == SelectedTemplate.CategoryId));
+            List<JournalTemplate> lst = new List<JournalTemplate>(Templates);
+
+            // Remove entry from view
+            JournalTemplate t = templates.FirstOrDefault();
+            // Deletion goes straight to the service here and is not postponed until save, so
+            // Cancel cannot bring the template back.
+            t.Deleted = true;
+            lst.Remove(t);
+
+            // Then delete it from database
+            _moduleApiService.DeleteJournalTemplate(t.CategoryId);
+
+            Templates = new ObservableCollection<JournalTemplate>(lst);
+
+            // Check if last list entry was deleted and deduct one position to make the last element selected
+            if (itm >= Templates.Count())
+                itm--;
+            if (itm < 0)
+                itm = 0;
+
+            SelectedTemplate = Templates.ElementAtOrDefault(itm);
+
+            IsDirty = true;
+
+            RefreshButtons();
+        }
+        private bool CanExecuteDeleteCommand(object arg)
+        {
+            return SelectedTemplate != null;
+        }
+
+        DelegateCommand<object> _addCommand;
+        public DelegateCommand<object> AddCommand
+        {
+            get
+            {
+                return _addCommand ?? (_addCommand = new DelegateCommand<object>(OnAddCommand));
+            }
+        }
+        /// <summary>
+        /// Only free categories are offered. A new template is active and placed 10 above the
+        /// current maximum, e.g. max 30 gives 40, or 10 for an empty list.
+        /// </summary>
+        private void OnAddCommand(object obj)
+        {
+            TemplateEditDialog dialog = new TemplateEditDialog();
+
+            List<JournalTemplate> cats = new List<JournalTemplate>(
+                                            _moduleApiService.GetTemplateCategories()
+                                        );
+
+            var q = from tc in cats
+                    join t in Templates on tc.CategoryId equals t.CategoryId into st
+                    from x in st.DefaultIfEmpty()
+                    where x == null
+                    select tc;
+
+            dialog.TemplateManagerDialog.Templates = new List<JournalTemplate>(q.ToList());
+            dialog.Owner = Application.Current.MainWindow;
+
+            dialog.ShowDialog();
+
+            if (dialog.DialogResult == true)
+            {
+                dialog.TemplateManagerDialog.Template.Active = true;
+                dialog.TemplateManagerDialog.Template.SortValue = (Templates.Count > 0 ? Templates.Max(t => t.SortValue) : 0) + 10;
+
+                Templates.Add(dialog.TemplateManagerDialog.Template);
+                IsDirty = true;
+
+                // Set before sorting; the new template has the highest value, so it stays last
+                // after OrderBy.
+                SelectedTemplate = Templates.Last();
+            }
+            // Refresh the ListView to refresh the SortOrder
+            Templates = new ObservableCollection<JournalTemplate>(Templates.OrderBy(x => x.SortValue));
+            RefreshButtons();
+        }
+        private bool CanExecuteAddCommand(object arg)
+        {
+            return true;
+        }
+        #endregion
+
+        #region Properties
+        public string SaveText 
+        {
+            get
+            {
+                return _saveText;
+            }
+            set
+            {
+                _saveText = value;
+                NotifyPropertyChanged("SaveText");
+            }
+        }
+        public string CloseText
+        {
+            get
+            {
+                return _closeText;
+            }
+            set
+            {
+                _closeText = value;
+                NotifyPropertyChanged("CloseText");
+            }
+        }
+
+        private void PrepareSwitchSettingsType(PrepareParam obj)
+        {
+        }
+
+        // Used as binding target for the Templates list
+        ObservableCollection<JournalTemplate> _templates;
+        public ObservableCollection<JournalTemplate> Templates
+        {
+            get
+            {
+                return _templates;
+            }
+            set
+            {
+                _templates = value;
+                NotifyPropertyChanged("Templates");
+            }
+        }
+
+        private JournalTemplate _selectedTemplate;
+        public JournalTemplate SelectedTemplate
+        {
+            get
+            {
+                return _selectedTemplate;
+            }
+            set
+            {
+                _selectedTemplate = value;
+                NotifyPropertyChanged("SelectedTemplate");
+
+                RefreshButtons();
+            }
+        }
+
+        /// <summary>
+        /// Commands only re-query CanExecute when told to, and every enable state depends on
+        /// SelectedTemplate.
+        /// </summary>
+        private void RefreshButtons()
+        {
+            UpCommand.RaiseCanExecuteChanged();
+            DownCommand.RaiseCanExecuteChanged();
+            ActiveCommand.RaiseCanExecuteChanged();
+            EditCommand.RaiseCanExecuteChanged();
+            DeleteCommand.RaiseCanExecuteChanged();
+        }
+        #endregion
+
+        /// <summary>
+        /// Removes both subscriptions, including this handler's own, so the view model stops
+        /// receiving settings events.
+        /// </summary>
+        private void DoUnsubscribeSettingsEvents(DoParam obj)
+        {
+            if (SubscriptionToken_PrepareSwitchSettingsType != null)
+                _eventAggregator.GetEvent<PrepareSwitchSettingsTypeEvent>().Unsubscribe(SubscriptionToken_PrepareSwitchSettingsType);
+            if (SubscriptionToken_DoUnsubscribeSettingsEvents != null)
+                _eventAggregator.GetEvent<DoUnsubscribeSettingsEvents>().Unsubscribe(SubscriptionToken_DoUnsubscribeSettingsEvents);
+        }
+    }
+}

@@ -1,0 +1,306 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Runtime.CompilerServices;
+
+namespace Privevex.Noah.InternalComponents
+{
+    /// <summary>
+    /// Interaction logic for CustomMessageBox.xaml
+    /// </summary>
+    public partial class CustomMessageBox : Window
+    {
+        /// <summary>
+        /// This starts as None, so the result reads None until something assigns it.
+        /// </summary>
+        private MessageBoxResult _result = MessageBoxResult.None;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public CustomMessageBox()
+        {
+
+        }
+
+        /// <summary>
+        /// Gets or sets the MessageBoxResult.
+        /// </summary>
+        public MessageBoxResult MessageBoxResult
+        {
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return _result;
+            }
+			// The setter is private, so only code inside the window can change the result that
+			// callers read after it closes.
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            private set
+            {
+            }
+        }
+
+        #region Dependency Property
+
+        #region Title Dependency Property
+
+        /// <summary>
+        /// Registered with CustomMessageBox as owner, so it is a separate property from
+        /// Window.TitleProperty. This CLR property hides Window.Title, so code that holds the
+        /// window typed as Window reaches the base title instead.
+        /// </summary>
+        public static readonly DependencyProperty TitleProperty = DependencyProperty.Register("Title", typeof(string), typeof(CustomMessageBox), new PropertyMetadata(null));
+
+        /// <summary>
+        /// Gets or sets the title.
+        /// </summary>
+        public string Title
+        {
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return (string)null;
+            }
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+
+        #endregion  Title Dependency Property        
+
+        #region int LanguageID Dependency Property
+        // Dependency property helper instance
+        public static readonly DependencyProperty LanguageIDProperty =
+            DependencyProperty.Register(
+                    "LanguageID",
+                    typeof(int),
+                    typeof(CustomMessageBox),
+                    new PropertyMetadata(0));
+        /// <summary>
+        /// Gets or sets the LanguageID.
+        /// </summary>
+        public int LanguageID
+        {
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return (int)0;
+            }
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+        #endregion
+
+        #region DefaultResult Dependency Property
+
+        /// <summary>
+        /// The default is None. The properties registered with UIPropertyMetadata also accept an
+        /// IsAnimationProhibited flag, which is not used here.
+        /// </summary>
+        public static readonly DependencyProperty DefaultResultProperty = DependencyProperty.Register("DefaultResult", typeof(MessageBoxResult), typeof(CustomMessageBox), new UIPropertyMetadata(MessageBoxResult.None));
+
+        /// <summary>
+        /// Gets or sets the default message box result.
+        /// </summary>
+        public MessageBoxResult DefaultResult
+        {
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return (MessageBoxResult)GetValue(DefaultResultProperty);
+            }
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+
+        #endregion
+
+        #region Message Dependency Property
+        /// <summary>
+        /// The default is string.Empty rather than null, so an unset message reads back as an empty
+        /// string through GetValue.
+        /// </summary>
+        public static readonly DependencyProperty MessageProperty = DependencyProperty.Register("Message", typeof(string), typeof(CustomMessageBox), new UIPropertyMetadata(string.Empty));
+
+        /// <summary>
+        /// Gets or sets the message text.
+        /// </summary>
+        public string Message
+        {
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return (string)null;
+            }
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+
+        #endregion
+
+        #region Caption Dependency Property
+        /// <summary>
+        /// The default is string.Empty, so an unset caption reads back as an empty string through
+        /// GetValue.
+        /// </summary>
+        public static readonly DependencyProperty CaptionProperty = DependencyProperty.Register("Caption", typeof(string), typeof(CustomMessageBox), new UIPropertyMetadata(string.Empty));
+
+        /// <summary>
+        /// Gets or sets the caption text.
+        /// </summary>
+        public string Caption
+        {
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return (string)null;
+            }
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+
+        #endregion
+
+        #region MessageBoxButton Dependency Property
+        /// <summary>
+        /// The default is OK, so a box created without a button choice offers a single button.
+        /// </summary>
+        public static readonly DependencyProperty MessageBoxButtonProperty = DependencyProperty.Register("MessageBoxButton", typeof(MessageBoxButton), typeof(CustomMessageBox), new UIPropertyMetadata(MessageBoxButton.OK));
+
+        /// <summary>
+        /// Gets or sets the message box button
+        /// </summary>
+        public MessageBoxButton MessageBoxButton
+        {
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return (MessageBoxButton)GetValue(MessageBoxButtonProperty);
+            }
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+
+        #endregion
+
+        #region MessageBoxImage Dependency Property
+        /// <summary>
+        /// The default is None, so a box created without an icon choice has no icon.
+        /// </summary>
+        public static readonly DependencyProperty MessageBoxImageProperty = DependencyProperty.Register("MessageBoxImage", typeof(MessageBoxImage), typeof(CustomMessageBox), new UIPropertyMetadata(MessageBoxImage.None));
+
+        /// <summary>
+        /// Gets or sets the message box icon.
+        /// </summary>
+        public MessageBoxImage MessageBoxImage
+        {
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return (MessageBoxImage)GetValue(MessageBoxImageProperty);
+            }
+			[MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+
+        #endregion
+
+        #endregion
+
+        #region ShowDialog
+
+        /// <summary>
+        /// Returns void, so callers of Show get no MessageBoxResult back. Use a ShowDialog overload
+        /// when the answer matters.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void Show(string message, string caption, MessageBoxButton button, MessageBoxImage icon)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static MessageBoxResult ShowDialog(string message)
+        {
+            return MessageBoxResult.None;
+        }
+
+		/// <summary>
+		/// This overload takes an owner window alongside the language id, so the box can be tied to
+		/// a specific parent.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static MessageBoxResult ShowDialog(Window owner, string message, string caption, MessageBoxButton button, MessageBoxImage icon, int languageID)
+		{
+            return MessageBoxResult.None;
+		}
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static MessageBoxResult ShowDialog(string message, string caption, MessageBoxButton button, MessageBoxImage icon, int languageID)
+        {
+            return MessageBoxResult.None;
+        }
+
+        /// <summary>
+        /// This overload takes no languageID parameter, unlike the ShowDialog overloads that accept
+        /// one.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static MessageBoxResult ShowDialogAlwaysOnTop(string message, string caption, MessageBoxButton button, MessageBoxImage icon)
+        {
+            return MessageBoxResult.None;
+        }
+
+        /// <summary>
+        /// The title parameter is separate from caption, and each feeds its own dependency
+        /// property.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static MessageBoxResult ShowDialogWithTitle(string title, string message, string caption, MessageBoxButton button, MessageBoxImage icon, int languageID)
+        {
+            return MessageBoxResult.None;
+        }
+
+        #endregion
+
+        #region GetSystemImage
+
+        /// <summary>
+        /// This is private and static, so it is reachable only from inside CustomMessageBox,
+        /// including from the static Show helpers.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static ImageSource GetSystemImage(MessageBoxImage icon)
+        {
+            return null;
+        }
+
+        #endregion
+
+
+        #region Event Handlers
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ok_Click(object sender, RoutedEventArgs e)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void cancel_Click(object sender, RoutedEventArgs e)
+        {
+        }
+
+        #endregion
+    }
+}
