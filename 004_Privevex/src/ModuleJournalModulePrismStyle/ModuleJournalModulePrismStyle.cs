@@ -3,7 +3,7 @@ using System.Windows.Controls;
 
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows.Automation;
 
 namespace ModuleJournalModulePrismStyle

@@ -1,8 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Text;
 using System.IO;
 using System.Xml.Serialization;
-using log4net;
 using System.Windows;
 
 namespace JournalModule.Infrastructure
@@ -78,7 +78,27 @@ namespace JournalModule.Infrastructure
             set { _fontSize = value; }
         }
 
+        /// <summary>
+        /// Archive settings: whether archived versions of entries are listed, and whether entries
+        /// from earlier days may be edited.
+        /// </summary>
+        public bool ShowArchived { get; set; }
+        public bool EditOldActionsAllowed { get; set; }
 
+        /// <summary>
+        /// Text templates offered in the editor, with the filter that applies them.
+        /// </summary>
+        public List<TemplateEntry> Templates { get; set; } = new List<TemplateEntry>();
+        public bool FilterWhenRequired { get; set; }
+        public bool DeleteFiltered { get; set; }
+        public String FilterName { get; set; }
+        public byte[] DefaultTemplate { get; set; }
+
+        /// <summary>
+        /// The folder picture shown with the templates; it is not stored.
+        /// </summary>
+        [XmlIgnore]
+        public object FolderImageBlob { get; set; }
 
         public byte[] ToByteArray()
         {

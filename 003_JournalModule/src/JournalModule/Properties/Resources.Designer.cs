@@ -250,5 +250,14 @@ namespace JournalModule.Properties {
                 return ResourceManager.GetString("moduleDescription3084", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No text to present.
+        /// </summary>
+        internal static string NoTextForPresenting {
+            get {
+                return ResourceManager.GetString("NoTextForPresenting", resourceCulture);
+            }
+        }
     }
 }

@@ -9,13 +9,13 @@ using System.Globalization;
 using System.Resources;
 using System.Runtime.CompilerServices;
 using System.Windows;
-using Privevex.Velnelin.JournalModule.Infrastructure;
+using Privevex.Noah.JournalModule.Infrastructure;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using JournalModule.CustomMessageService.Localeresources;
 using JournalModule.CustomMessageService.Properties;
 
-namespace Privevex.Velnelin.JournalModule.CustomMessageService
+namespace Privevex.Noah.JournalModule.CustomMessageService
 {
     public class CustomMessage : IViewDialog
     {
@@ -123,7 +123,7 @@ namespace Privevex.Velnelin.JournalModule.CustomMessageService
     }
 }
 
-namespace Privevex.Velnelin.JournalModule.CustomMessageService
+namespace Privevex.Noah.JournalModule.CustomMessageService
 {
     public class CustomMessageService : IModule
     {
@@ -141,7 +141,7 @@ namespace Privevex.Velnelin.JournalModule.CustomMessageService
     }
 }
 
-namespace Privevex.Velnelin.JournalModule.CustomMessageService
+namespace Privevex.Noah.JournalModule.CustomMessageService
 {
     public class ViewMappings : IViewMappings
     {

@@ -1,3 +1,4 @@
+using Privevex.Noah;
 using Privevex.Noah.JournalModule.Infrastructure;
 using Privevex.Noah.JournalModule.Modules.ViewModel;
 using JournalModule.Modules.Implementation;
@@ -147,21 +148,19 @@ namespace JournalModule.Modules.ViewModel
         /// </summary>
         private void OnPrintConfigurationCommand(object obj)
         {
-            Content = new PrintConfigurationViewModel(_moduleApiService.UserConfiguration, this, _moduleApiService, _eventAggregator);
+            Content = new PrintConfigureControlViewModel(_moduleApiService, _eventAggregator);
         }
         private void OnArchiveSettingsCommand(object obj)
         {
             if (_archiveSettingsViewModel == null)
-                _archiveSettingsViewModel = new ArchiveSettingsViewModel(_moduleApiService.UserConfiguration, _moduleApiService, this, _moduleApiService.ModuleID, _eventAggregator);
+                _archiveSettingsViewModel = new ArchiveSettingsViewModel(_moduleApiService.GetModuleConfiguration(), _moduleApiService, this, ModuleInfo.ModuleID, _eventAggregator);
             Content = _archiveSettingsViewModel;
         }
 
         private void OnTemplateManagementCommand(object obj)
         {
-            // The template manager receives this instance and the API service twice, in the order
-            // its constructor expects.
             if (_templateManagerViewModel == null)
-                _templateManagerViewModel = new TemplateManagerViewModel(_moduleApiService, this, _moduleApiService, this, _moduleApiService.ModuleID, _eventAggregator);
+                _templateManagerViewModel = new TemplateManagerViewModel(_moduleApiService, _eventAggregator);
             Content = _templateManagerViewModel;
         }
 
@@ -243,7 +242,7 @@ namespace JournalModule.Modules.ViewModel
                     switch (obj.DoDescription)
                     {
                         case DoMessageBoxParam.Descriptor.CloseSettingsWindow:
-                            ((SettingsWindow)_moduleApiService.AutomatedCloseView).DialogResult = false;
+                            ((JournalSettingsWindow)_moduleApiService.AutomatedCloseView).DialogResult = false;
                             _moduleApiService.CallbackModuleFunction(CallBackFunctions.ShowJournalSettingsCancelledMessage);
                             // Cleared after saving so a following close check no longer finds this
                             // page dirty.
@@ -263,10 +262,10 @@ namespace JournalModule.Modules.ViewModel
                     }
                 }
             }
-            else if (Content.GetType() == typeof(PrintConfigurationViewModel))
+            else if (Content.GetType() == typeof(PrintConfigureControlViewModel))
             {
                 // The print page is read from Content because it is not cached in a field.
-                PrintConfigurationViewModel printConfigurationViewModel = (PrintConfigurationViewModel)Content;
+                PrintConfigureControlViewModel printConfigurationViewModel = (PrintConfigureControlViewModel)Content;
                 // This prompt reuses the archive caption for unsaved print changes.
                 int value = _moduleApiService.ShowBoxMessageBox(GetResource("MODULE_WINDOW_MESSAGE_TEMPLATE_SAVE_PRINT_CHANGES"), (obj.OKCancel ? GetResource("MODULE_PROMPT_BOX_CAPTION_CONFIRMATION") : GetResource("MODULE_PROMPT_BOX_CAPTION_UNSAVED_CHANGES_ARCHIVE")), DialogInterop.DialogForm.PromptBox.PBoxButton.OKCancel);
 
@@ -280,7 +279,7 @@ namespace JournalModule.Modules.ViewModel
                     switch (obj.DoDescription)
                     {
                         case DoMessageBoxParam.Descriptor.CloseSettingsWindow:
-                            ((SettingsWindow)_moduleApiService.AutomatedCloseView).DialogResult = false;
+                            ((JournalSettingsWindow)_moduleApiService.AutomatedCloseView).DialogResult = false;
                             _moduleApiService.CallbackModuleFunction(CallBackFunctions.ShowJournalSettingsCancelledMessage);
                             printConfigurationViewModel.IsDirty = false;
                             break;
@@ -307,7 +306,7 @@ namespace JournalModule.Modules.ViewModel
                     switch (obj.DoDescription)
                     {
                         case DoMessageBoxParam.Descriptor.CloseSettingsWindow:
-                            ((SettingsWindow)_moduleApiService.AutomatedCloseView).DialogResult = false;
+                            ((JournalSettingsWindow)_moduleApiService.AutomatedCloseView).DialogResult = false;
                             _moduleApiService.CallbackModuleFunction(CallBackFunctions.ShowJournalSettingsCancelledMessage);
                             _templateManagerViewModel.IsDirty = false;
                             break;

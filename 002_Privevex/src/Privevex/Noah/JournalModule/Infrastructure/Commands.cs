@@ -1,11 +1,10 @@
 using Privevex.Noah.JournalModule.Business;
-using Microsoft.Practices.Prism.Commands;
 
 namespace Privevex.Noah.JournalModule.Infrastructure
 {
     public class FillParam<T> : DoParam
     {
-        public T Value { get; private set; }
+        public T Value { get; set; }
 
         public FillParam(T value)
         {
@@ -65,7 +64,16 @@ namespace Privevex.Noah.JournalModule.Infrastructure
 
     public class DoMessageBoxParam : DoParam
     {
+        public enum Descriptor
+        {
+            CloseSettingsWindow, CancelSettingChanges, SaveSettingChanges, SaveTemplateChanges
+        }
+
         public System.Windows.MessageBoxResult MessageBoxResult;
+        public bool Cancel { get; set; }
+        public object Data { get; set; }
+        public Descriptor DoDescription { get; set; }
+        public bool OKCancel { get; set; }
     }
 
     public class CanSetActionParam : CanParam

@@ -1,4 +1,4 @@
-using System;
+using System.Collections.Generic;
 using Privevex.Noah.JournalModule.Business;
 using JournalModule.Infrastructure;
 using Microsoft.Practices.Prism.Events;
@@ -62,7 +62,7 @@ namespace Privevex.Noah.JournalModule.Infrastructure
 
     // When the Subject is changed
     //    allow for a DoParam
-    public class DoUpdateSubject : CompositePresentationEvent<DoParam<string>> { }
+    public class DoUpdateSubject : CompositePresentationEvent<GetParam<string>> { }
 
     // To attach and detach files
     public class CanAttachFiles : CompositePresentationEvent<CanParam> { }
@@ -148,6 +148,9 @@ namespace Privevex.Noah.JournalModule.Infrastructure
         // If true, it can be done, whatever it is: if the event processors return CanParam() and leave it unchanted, it can be done
         //    but if the event processor modifies it to CanParam.Cant() then this event processor says it can't be done
         public bool Can { get; private set; }
+
+        public object Sender { get; set; }
+
         public CanParam()
         {
             Can = true;
@@ -175,6 +178,11 @@ namespace Privevex.Noah.JournalModule.Infrastructure
 
     public class DoParam
     {
+        public enum OriginEnum
+        {
+            Module, NoahEvent
+        }
+
         // Whether it's been handled or not
         public bool Handled { get; private set; }
 
@@ -190,6 +198,22 @@ namespace Privevex.Noah.JournalModule.Infrastructure
             Handled = false;
             Success = true;
         }
+
+        /// <summary>
+        /// A request about one kind of action (such as NoahAction.CloseAction), raised by sender.
+        /// </summary>
+        public DoParam(object sender, NoahAction action) : this()
+        {
+            Sender = sender;
+            Action = action;
+        }
+
+        public object Sender { get; set; }
+        public NoahAction Action { get; private set; }
+        public IDictionary<string, object> WeakParam { get; } = new Dictionary<string, object>();
+        public object PassedData { get; set; }
+        public OriginEnum Origin { get; set; }
+        public bool RasterTabKeyDirection { get; set; }
 
         // Marks that it's handled
         public void MarkAsHandled()
@@ -228,15 +252,20 @@ namespace Privevex.Noah.JournalModule.Infrastructure
     /// </summary>
     public class PrepareParam : DoParam
     {
+        public bool Preparing { get; set; }
     }
 
     /// <summary>
-    /// DidParam carries no state and nothing for subscribers to change. A Did event is a
-    /// notification only, so nobody can veto it or report back through it.
+    /// DidParam carries only what its publisher sets and nothing for subscribers to change. A Did
+    /// event is a notification only, so nobody can veto it or report back through it.
     /// </summary>
     public class DidParam
     {
         public DidParam() : base() { }
+
+        public object Sender { get; set; }
+        public IDictionary<string, object> WeakParam { get; } = new Dictionary<string, object>();
+        public bool DidPrint { get; set; }
     }
 
     public class DidParam<T> : DidParam

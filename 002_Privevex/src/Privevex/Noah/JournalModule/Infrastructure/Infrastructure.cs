@@ -5,7 +5,8 @@ using System.Collections.Specialized;
 using System.Windows;
 using System.Windows.Controls;
 using Privevex.Noah.InternalComponents;
-using Privevex.Noah.JournalModule;
+using Privevex.Noah.JournalModule.Modules.Receiver;
+using DialogInterop.DialogForm;
 using Privevex.Noah.JournalModule.Business;
 using log4net;
 using Microsoft.Practices.Prism.Regions;
@@ -84,6 +85,45 @@ namespace Privevex.Noah.JournalModule.Infrastructure
         NoahProperties NoahProperties { get; }
 
         IViewDialog ViewDialog { get; }
+
+        /// <summary>
+        /// Localized texts; the first uses the user's language.
+        /// </summary>
+        string GetResourceString(string key);
+        string GetResourceTexts(string key, int languageId);
+
+        void SaveJournalTemplates(List<JournalTemplate> templates);
+        IEnumerable<JournalTemplate> GetTemplateCategories();
+        void DeleteJournalTemplate(int categoryId);
+
+        bool GetUserAreaRulePermission(NoahModuleAreas area, NoahModuleRules rule, string filterName);
+        void ExecuteIfInUIThread(Action action);
+        object RequestData(FullAddressRequest request);
+        void CloseNoah();
+
+        /// <summary>
+        /// Returns 1 for OK and 2 for Cancel.
+        /// </summary>
+        int ShowBoxMessageBox(string text, string caption, PromptBox.PBoxButton button);
+
+        /// <summary>
+        /// The settings window the module has open, if any.
+        /// </summary>
+        object AutomatedCloseView { get; }
+        void CallbackModuleFunction(CallBackFunctions function);
+
+        /// <summary>
+        /// Asks Noah to carry out an action such as NoahAction.CloseAction.
+        /// </summary>
+        void FireActionEvent(NoahAction action, DoParam param);
+
+        /// <summary>
+        /// Calls back whenever the action kind named in param.Action happens.
+        /// </summary>
+        void GetActionInfo(DoParam param, Action<DidParam> callback);
+        void GetActionInfo(DoParam param, Action<PrepareParam> callback);
+        void GetActionInfo(DoParam param, Action<CanSetActionParam> callback);
+        void GetActionInfo(DoParam param, Action<DoParam<NoahAction>> callback);
     }
 
     public interface IView
@@ -91,6 +131,10 @@ namespace Privevex.Noah.JournalModule.Infrastructure
         IViewModel ViewModel { get; set; }
 
         event NoahJournalEvent NoahJournalViewEvent;
+    }
+
+    public interface IShellView : IView
+    {
     }
 
     public interface IViewDialog

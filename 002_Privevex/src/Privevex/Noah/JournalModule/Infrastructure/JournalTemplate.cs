@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Text;
 using System.Xml.Serialization;
-using log4net;
 
 namespace Privevex.Noah.JournalModule.Infrastructure
 {
@@ -16,30 +15,54 @@ namespace Privevex.Noah.JournalModule.Infrastructure
             Id = Guid.NewGuid();
         }
 
+        public JournalTemplate(int moduleType) : this()
+        {
+            ModuleType = moduleType;
+        }
+
         private bool _active;
         private int _sortOrder;
         private string _description;
         private byte[] _publicData;
-
-
+        private DateTime _lastModified;
 
         private Guid _id;
         public Guid Id
         {
             get { return _id; }
-            private set { _id = value; }
+            set { _id = value; }
         }
 
-        private DateTime _lastModified;
-        public DateTime LastModified
-        {
-            get { return _lastModified; }
-            private set { _lastModified = value; }
-        }
+        /// <summary>
+        /// 1 for a template taken from the module configuration, 0 for one made from a note.
+        /// </summary>
+        public int ModuleType { get; set; }
+        public int CategoryId { get; set; }
+        public string CategoryName { get; set; }
+        public bool Deleted { get; set; }
 
+        /// <summary>
+        /// The template text as UTF-16 bytes.
+        /// </summary>
+        public byte[] JournalText { get; set; }
+        public byte[] JournalTextRTF { get; set; }
 
+        [XmlIgnore]
+        public string JournalTextStr { get; set; }
 
+        /// <summary>
+        /// The library and name of the configured template this one was made from.
+        /// </summary>
+        public string Library { get; set; }
+        public string Name { get; set; }
+        public string FilterValues { get; set; }
+        public string[] mailHeaderInfo { get; set; }
 
+        /// <summary>
+        /// The formatted document saved as XAML; it is not part of the blob.
+        /// </summary>
+        [XmlIgnore]
+        public Stream Image { get; set; }
 
         public bool Active
         {
@@ -87,6 +110,16 @@ namespace Privevex.Noah.JournalModule.Infrastructure
             }
         }
 
+        /// <summary>
+        /// Declared after the stamping setters, so XmlSerializer reads it last and the stored value
+        /// survives FromBlob.
+        /// </summary>
+        public DateTime LastModified
+        {
+            get { return _lastModified; }
+            set { _lastModified = value; }
+        }
+
 
         public JournalTemplate Clone()
         {
@@ -103,14 +136,33 @@ namespace Privevex.Noah.JournalModule.Infrastructure
                 LastModified = this.LastModified
             };
         }
-        
 
+        /// <summary>
+        /// Copies every field of the given template into this one, so bindings to this object keep
+        /// working.
+        /// </summary>
+        public void Assign(JournalTemplate template)
+        {
+            PublicData = template.PublicData;
+            Id = template.Id;
+            Description = template.Description;
+            Active = template.Active;
+            SortOrder = template.SortOrder;
+            ModuleType = template.ModuleType;
+            CategoryId = template.CategoryId;
+            CategoryName = template.CategoryName;
+            Deleted = template.Deleted;
+            JournalText = template.JournalText;
+            JournalTextRTF = template.JournalTextRTF;
+            JournalTextStr = template.JournalTextStr;
+            Library = template.Library;
+            Name = template.Name;
+            FilterValues = template.FilterValues;
+            mailHeaderInfo = template.mailHeaderInfo;
+            Image = template.Image;
+            LastModified = template.LastModified;
+        }
 
-
-
-
-
-        
         /// Serialize all relevant data to a EntryBlob before the save to the database.
         public byte[] ToBlob()
         {

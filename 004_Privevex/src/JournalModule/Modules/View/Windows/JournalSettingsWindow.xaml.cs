@@ -3,9 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Privevex.Noah.JournalModule.Infrastructure;
-using Privevex.Noah.JournalModule.ViewAdapter;
-using Privevex.Noah.JournalModule.Events;
-using Privevex.Noah.JournalModule.Configuration;
 using System.Windows.Controls.Primitives;
 
 namespace JournalModule.Modules.View.Windows

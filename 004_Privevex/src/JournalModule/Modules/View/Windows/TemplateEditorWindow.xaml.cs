@@ -2,12 +2,10 @@ using System.Drawing.Printing;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Privevex.Noah.JournalModule.Events;
 using Privevex.Noah.JournalModule.Infrastructure;
 using Privevex.Noah.JournalModule.Modules.View.Controls;
-using Privevex.Noah.JournalModule.ViewAdapter;
+using Privevex.Noah.JournalModule.Modules.ViewModel;
 using Privevex.Noah.JournalModule;
-using System.Windows.Xps.Printing;
 using System.ComponentModel;
 using Microsoft.Win32;
 
@@ -46,6 +44,11 @@ namespace JournalModule.Modules.View.Windows
         /// </summary>
         public System.Windows.Controls.RichTextBox RichText => rBox;
 
+        /// <summary>
+        /// The template editor offers no template list of its own.
+        /// </summary>
+        public System.Windows.Data.CollectionViewSource TemplateItems { get; } = new System.Windows.Data.CollectionViewSource();
+
         #endregion
 
         private void CanHelpCommandExecute(object sender, CanExecuteRoutedEventArgs e)
@@ -80,12 +83,12 @@ namespace JournalModule.Modules.View.Windows
         }
 
         /// <summary>
-        /// Passes the cancel arguments to the view model so it can set Cancel and keep the window
-        /// open; ViewModel must be set before the window closes, or this throws.
+        /// Lets the view model keep the window open; ViewModel must be set before the window
+        /// closes, or this throws.
         /// </summary>
         private void Window_Closing(object sender, CancelEventArgs e)
         {
-            ViewModel.JournalWindowClose(new ViewModelArgs() { ViewArgs = e });
+            e.Cancel = !((TemplateEditorWindowViewModel)ViewModel).WindowClosing();
         }
     }
 }

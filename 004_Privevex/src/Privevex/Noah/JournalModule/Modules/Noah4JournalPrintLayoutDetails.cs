@@ -16,6 +16,14 @@ namespace Privevex.Noah.JournalModule.Modules
         public int RichTextBox3Size { get; set; }
         public Visibility RichTextBox4 { get; set; }
         public int RichTextBox4Size { get; set; }
+
+        /// <summary>
+        /// The action laid out, and the widths of its three columns in percent.
+        /// </summary>
+        public int NoahActionId { get; set; }
+        public double FirstColumnSize { get; set; }
+        public double SecondColumnSize { get; set; }
+        public double ThirdColumnSize { get; set; }
         public Noah4JournalPrintLayoutDetails()
         {
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Input;
-using Privevex.Noah.JournalModule.Datalayer;
 using Privevex.Noah.JournalModule.Infrastructure;
 using System.IO;
 using Privevex.Noah.JournalModule.Business;

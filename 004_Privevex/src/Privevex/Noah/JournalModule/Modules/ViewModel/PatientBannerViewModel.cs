@@ -8,7 +8,6 @@ using Privevex.Noah.JournalModule.Business;
 using Privevex.Noah.JournalModule.Infrastructure;
 using Privevex.Noah.JournalModule.Modules.View.Controls;
 using System.Windows.Threading;
-using JournalModule.Modules.Infrastructure;
 
 namespace Privevex.Noah.JournalModule.Modules.ViewModel
 {
@@ -139,7 +138,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             // Will be used when close is clicked in the banner control
             // Request to close the patient, on Save action
             DoParam dofor = new DoParam();
-            dofor.Parent = this;
+            dofor.Sender = this;
             // The request is marked as a Noah event and raised by this banner. Every handler below
             // returns early when it is the sender, so the banner does not react to its own
             // request.

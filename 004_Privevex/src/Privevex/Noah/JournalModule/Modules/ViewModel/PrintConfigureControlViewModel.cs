@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Input;
 using Privevex.Noah.ExternalComponents;
 using Privevex.Noah.InternalComponents;
@@ -30,8 +31,8 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             _eventAggregator = eventAggregator;
             
             // The subscriptions are kept until a DoEvent arrives, which removes both of them.
-            SubscriptionToken_PrepareSwitchSettingsType = _eventAggregator.GetEvent<PrepareEvent>().Subscribe(this.PrepareSwitchSettingsType);
-            SubscriptionToken_DoUnsubscribeSettingsEvents = _eventAggregator.GetEvent<DoEvent>().Subscribe(this.DoUnsubscribeSettingsEvents);
+            SubscriptionToken_PrepareSwitchSettingsType = _eventAggregator.GetEvent<PrepareSwitchSettingsType>().Subscribe(this.PrepareSwitchSettingsType);
+            SubscriptionToken_DoUnsubscribeSettingsEvents = _eventAggregator.GetEvent<DoUnsubscribeSettingsEvents>().Subscribe(this.DoUnsubscribeSettingsEvents);
         }
 
         #region Properties
@@ -112,6 +113,31 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             SaveSettingsCallBack();
         }
 
+        /// <summary>
+        /// The object whose close command asked for the save.
+        /// </summary>
+        public object CloseCommandSender { get; set; }
+
+        public EditableBar PrintConfigurationEditableBar { get; } = new EditableBar();
+
+        public void JournalSaveDataExecute(object owner)
+        {
+            SaveSettingsWithoutClose();
+        }
+
+        public void OnJournalSaveDataCommand(object owner)
+        {
+            SaveSettings();
+        }
+
+        /// <summary>
+        /// Takes the stored configuration back, dropping unsaved changes.
+        /// </summary>
+        public void UpdateFromChanged()
+        {
+            Reset();
+        }
+
         #endregion
 
         #endregion
@@ -158,6 +184,13 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         {
         }
 
+        public void PreSaveSettings(List<SettingType> settings, ref IModuleAPIService moduleAPIService)
+        {
+            if (IsDirty && moduleAPIService.ShowBoxMessageBox(moduleAPIService.GetResourceString("MODULE_WINDOW_MESSAGE_TEMPLATE_SAVE_PRINT_CHANGES"),
+                    moduleAPIService.GetResourceString("MODULE_PROMPT_BOX_CAPTION_UNSAVED_CHANGES_ARCHIVE"), DialogInterop.DialogForm.PromptBox.PBoxButton.OKCancel) == 1)
+                SaveSettingsWithoutClose();
+        }
+
 
         public event EventHandler CloseSettingsView;
 
@@ -183,7 +216,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             if (this == obj.Sender &&
                 null != CloseCommandSender && CloseCommandSender.Equals(obj.WeakParam["WMPToolWindowCommandSender"] as IViewCaller))
             {
-                _eventAggregator.GetEvent<PrepareEvent>().Unsubscribe(SubscriptionToken_PrepareSwitchSettingsType);
+                _eventAggregator.GetEvent<PrepareSwitchSettingsType>().Unsubscribe(SubscriptionToken_PrepareSwitchSettingsType);
             }
         }
 
@@ -193,8 +226,8 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         /// </summary>
         private void DoUnsubscribeSettingsEvents(DoParam obj)
         {
-            _eventAggregator.GetEvent<PrepareEvent>().Unsubscribe(SubscriptionToken_PrepareSwitchSettingsType);
-            _eventAggregator.GetEvent<DoEvent>().Unsubscribe(SubscriptionToken_DoUnsubscribeSettingsEvents);
+            _eventAggregator.GetEvent<PrepareSwitchSettingsType>().Unsubscribe(SubscriptionToken_PrepareSwitchSettingsType);
+            _eventAggregator.GetEvent<DoUnsubscribeSettingsEvents>().Unsubscribe(SubscriptionToken_DoUnsubscribeSettingsEvents);
         }
 
         #endregion

@@ -17,7 +17,6 @@ using JournalModule.Infrastructure;
 using Microsoft.Practices.Prism.Commands;
 using System.Text;
 using Microsoft.Practices.Prism.Events;
-using JournalModule.ViewModel.Interface;
 using System.Windows.Markup;
 
 namespace Privevex.Noah.JournalModule.Modules.ViewModel
@@ -90,6 +89,11 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         private string _CutToolTip;
         private string _PasteToolTip;
 
+        /// <summary>
+        /// The module configuration the editor's templates and filter come from.
+        /// </summary>
+        public ModuleConfiguration Config { get; set; }
+
         public DelegateCommand FontChangeCommand
         {
             get; set;
@@ -109,16 +113,16 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         {
             this._moduleApiService = moduleApiService;
             this._eventAggregator = eventAggregator;
-            this._eventAggregator.GetEvent<DoSetTextInBlogEvent>().Subscribe(DoSetTextInBlob);
+            this._eventAggregator.GetEvent<DoSetTextInBlob>().Subscribe(DoSetTextInBlob);
             // These subscriptions keep the subscriber alive (keepSubscriberReferenceAlive = true)
-            // and run on the UI thread, with the named method also acting as the filter.
-            this._eventAggregator.GetEvent<ActionSetEnteredEvent>().Subscribe(DoSetAction, ThreadOption.UIThread, true, CanSetAction);
-            this._eventAggregator.GetEvent<NewActionEnteredEvent>().Subscribe(PrepareCreateNewAction, ThreadOption.UIThread, true, PrepareCreateNewAction);
-            this._eventAggregator.GetEvent<SetModuleConfigurationEvent>().Subscribe(DoSetModuleConfiguration);
-            this._eventAggregator.GetEvent<DoUpdateSubjectEvent>().Subscribe(DoUpdateSubject);
-            this._eventAggregator.GetEvent<AddorUpdateorDeleteJournaltempateEvent>().Subscribe(DidAddUpdateOrDeleteJournalTemplate, ThreadOption.UIThread, true, null);
-            this._eventAggregator.GetEvent<AttachFilesClickedEvent>().Subscribe(CanAttachFiles, ThreadOption.UIThread, true, CanAttachFiles);
-            this._eventAggregator.GetEvent<DetachFilesClickedEvent>().Subscribe(CanDetachFiles, ThreadOption.UIThread, true, CanDetachFiles);
+            // and run on the UI thread, unfiltered.
+            this._eventAggregator.GetEvent<DoSetAction>().Subscribe(DoSetAction, ThreadOption.UIThread, true, null);
+            this._eventAggregator.GetEvent<PrepareCreateNewAction>().Subscribe(PrepareCreateNewAction, ThreadOption.UIThread, true, null);
+            this._eventAggregator.GetEvent<DoSetModuleConfiguration>().Subscribe(DoSetModuleConfiguration);
+            this._eventAggregator.GetEvent<DoUpdateSubject>().Subscribe(DoUpdateSubject);
+            this._eventAggregator.GetEvent<DidAddUpdateOrDeleteJournalTemplate>().Subscribe(DidAddUpdateOrDeleteJournalTemplate, ThreadOption.UIThread, true, null);
+            this._eventAggregator.GetEvent<CanAttachFiles>().Subscribe(CanAttachFiles, ThreadOption.UIThread, true, null);
+            this._eventAggregator.GetEvent<CanDetachFiles>().Subscribe(CanDetachFiles, ThreadOption.UIThread, true, null);
             this._view = view;
             this._view.DataContext = this;
             _foregrounds = new List<Brush>();
@@ -168,38 +172,37 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             var textParam = obj as DoParam<string>;
             // This does nothing when there is no string or no current template, so text arriving
             // before a template is chosen is dropped.
-            if (textParam == null || textParam.DoingParam == null || _template == null)
+            if (textParam == null || textParam.Value == null || _template == null)
                 return;
             // Embedded NUL characters are removed before encoding, so the stored bytes never carry
             // a "\0" character. The text is stored as UTF-16 (Encoding.Unicode), the encoding
             // every reader in this class decodes with.
-            string text = textParam.DoingParam.Replace("\0", "");
+            string text = textParam.Value.Replace("\0", "");
             _template.JournalText = Encoding.Unicode.GetBytes(text);
         }
 
-        private void DoUpdateSubject(DoParam<string> obj)
+        private void DoUpdateSubject(GetParam<string> obj)
         {
             // This fills the caller's parameter with the current template title. It does not check
             // _template for null.
             if (obj != null)
-                obj.DoingParam = _template.JournalTitle;
+                obj.Value = _template.Description;
         }
 
         private void CanAttachFiles(CanParam obj)
         {
-            if (Action != null)
+            // Files can be attached only to an action.
+            if (Action == null)
             {
-                // Only ever sets Can to true. Without an action the caller's value is left
-                // unchanged.
-                obj.Can = true;
+                obj.Cant();
             }
         }
 
         private void CanDetachFiles(CanParam obj)
         {
-            if (Action != null)
+            if (Action == null)
             {
-                obj.Can = true;
+                obj.Cant();
             }
         }
 
@@ -215,17 +218,13 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             IsRichTextReadOnly = false;
         }
 
-        private void CanSetAction(CanSetActionParam obj)
-        {
-            obj.Can = true;
-        }
 
 
         private void DoSetAction(DoParam<NoahAction> obj)
         {
-            if (obj.DoingParam != null)
+            if (obj.Value != null)
             {
-                Action = obj.DoingParam;
+                Action = obj.Value;
             }
             else
             {
@@ -236,9 +235,9 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 
         private void DoSetModuleConfiguration(DoParam<ModuleConfiguration> obj)
         {
-            if (obj.DoingParam != null)
+            if (obj.Value != null)
             {
-                Config = obj.DoingParam;
+                Config = obj.Value;
                 // Filter options stay on only if both the configuration and the user's permission
                 // for the named filter allow them. A denied permission turns the option off even
                 // when it is configured.
@@ -273,7 +272,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 
         private void FillModuleConfiguration(FillParam<ModuleConfiguration> obj)
         {
-            obj.Filling = Config;
+            obj.Value = Config;
         }
 
         private void CanInsertJournalTemplate(CanParam obj)
@@ -284,7 +283,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         {
             if (!_templateManagerAlreadyRunning)
             {
-                if (obj != null && obj.DoingParam != null)
+                if (obj != null && obj.Value != null)
                 {
                     try
                     {
@@ -352,7 +351,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 if (_isRichTextReadOnly != value)
                 {
                     _isRichTextReadOnly = value;
-                    RaisePropertyChanged("IsRichTextReadOnly");
+                    OnPropertyChanged("IsRichTextReadOnly");
                 }
             }
         }
@@ -370,8 +369,8 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             // DidAddUpdateOrDeleteJournalTemplate.
             if (RichTextChanged(sender, e, "RichTextBox Entered/Pasted"))
             {
-                if (_template != null) _template.JournalTitle = "";
-                _eventAggregator.GetEvent<AddorUpdateorDeleteJournaltempateEvent>().Publish(null);
+                if (_template != null) _template.Description = "";
+                _eventAggregator.GetEvent<DidAddUpdateOrDeleteJournalTemplate>().Publish(null);
             }
 
             // Once the text no longer matches the template, the pending new item in the template
@@ -379,7 +378,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             // above, so the reload still sees the old template.
             if (_template != null && RichTextDifferent(GetRichText()))
             {
-                RaisePropertyChanged("_template");
+                OnPropertyChanged("Template");
                 _moduleApiService.ExecuteIfInUIThread(() => ((IEditableCollectionView)_view.TemplateItems.View).CancelNew());
                 _template = null;
             }
@@ -477,6 +476,14 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             return true;
         }
 
+        /// <summary>
+        /// A template is still valid while the configuration offers a template with its filter.
+        /// </summary>
+        private bool CheckValidTemplate(ModuleConfiguration config, JournalTemplate template)
+        {
+            return config.Templates.Any(x => x.FilterValues == template.FilterValues);
+        }
+
         public byte[] SetpublicBlob(string value)
         {
             return ToBlob(value);
@@ -572,7 +579,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 if (_LanguageID != value)
                 {
                     _LanguageID = value;
-                    RaisePropertyChanged("LanguageID");
+                    OnPropertyChanged("LanguageID");
                 }
             }
         }
@@ -585,7 +592,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 if (_RBoxText != value)
                 {
                     _RBoxText = value;
-                    RaisePropertyChanged("rText");
+                    OnPropertyChanged("rText");
                 }
             }
         }
@@ -600,7 +607,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 if (_action != value)
                 {
                     _action = value;
-                    RaisePropertyChanged("Action");
+                    OnPropertyChanged("Action");
                 }
             }
         }
@@ -613,7 +620,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 if (_HeaderText != value)
                 {
                     _HeaderText = value;
-                    RaisePropertyChanged("HeaderText");
+                    OnPropertyChanged("HeaderText");
                 }
             }
         }
@@ -626,7 +633,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 if (_FontSymbol != value)
                 {
                     _FontSymbol = value;
-                    RaisePropertyChanged("FontSymbol");
+                    OnPropertyChanged("FontSymbol");
                 }
             }
         }
@@ -638,7 +645,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 if (_CharacterSymbol != value)
                 {
                     _CharacterSymbol = value;
-                    RaisePropertyChanged("CharacterSymbol");
+                    OnPropertyChanged("CharacterSymbol");
                 }
             }
         }
@@ -651,7 +658,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 if (_BoldSymbol != value)
                 {
                     _BoldSymbol = value;
-                    RaisePropertyChanged("BoldSymbol");
+                    OnPropertyChanged("BoldSymbol");
                 }
             }
         }
@@ -664,7 +671,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 if (_ItalicSymbol != value)
                 {
                     _ItalicSymbol = value;
-                    RaisePropertyChanged("ItalicSymbol");
+                    OnPropertyChanged("ItalicSymbol");
                 }
             }
         }
@@ -677,7 +684,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 if (_UnderLineSymbol != value)
                 {
                     _UnderLineSymbol = value;
-                    RaisePropertyChanged("UnderLineSymbol");
+                    OnPropertyChanged("UnderLineSymbol");
                 }
             }
         }
@@ -712,7 +719,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 if (_template != value)
                 {
                     _template = value;
-                    this.RaisePropertyChanged("Template");
+                    this.OnPropertyChanged("Template");
                 }
             }
         }
@@ -733,7 +740,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 if (_template != value)
                 {
                     _template = value;
-                    this.RaisePropertyChanged("DummyTemplate");
+                    this.OnPropertyChanged("DummyTemplate");
                 }
             }
         }
@@ -746,7 +753,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 if (_dummyTemplates != value)
                 {
                     _dummyTemplates = value;
-                    RaisePropertyChanged("DummyTemplates");
+                    OnPropertyChanged("DummyTemplates");
                 }
             }
         }
@@ -783,7 +790,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 if (_templates != value)
                 {
                     _templates = value;
-                    RaisePropertyChanged("Templates");
+                    OnPropertyChanged("Templates");
                 }
             }
         }
@@ -805,7 +812,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 if (_fontFamily != value)
                 {
                     _fontFamily = value;
-                    RaisePropertyChanged("FontFamily");
+                    OnPropertyChanged("FontFamily");
                 }
             }
         }
@@ -818,7 +825,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 if (_fontSize != value)
                 {
                     _fontSize = value;
-                    RaisePropertyChanged("FontSize");
+                    OnPropertyChanged("FontSize");
                 }
             }
         }
@@ -831,7 +838,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 if (_foreground != value)
                 {
                     _foreground = value;
-                    RaisePropertyChanged("Foreground");
+                    OnPropertyChanged("Foreground");
                 }
             }
         }
@@ -844,7 +851,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 if (_background != value)
                 {
                     _background = value;
-                    RaisePropertyChanged("Background");
+                    OnPropertyChanged("Background");
                 }
             }
         }

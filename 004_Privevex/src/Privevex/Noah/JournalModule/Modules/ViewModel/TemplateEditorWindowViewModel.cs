@@ -547,10 +547,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         /// </summary>
         private bool Save()
         {
-            // needPasswordSet is false, so subscribers are told no password step is required for
-            // this publish.
-            var arguments = new JournalTemplatePublishData { Template = Template, needPasswordSet = false};
-            _eventAggregator.GetEvent<JournalTemplatePublish>().Publish(arguments);
+            _eventAggregator.GetEvent<DoAddOrUpdateJournalTemplate>().Publish(new DoParam<JournalTemplate>(Template));
             IsDirty = false;
             return true;
         }

@@ -38,7 +38,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             // Subscriptions are kept as tokens so DoUnsubscribeSettingsEvents can remove both
             // handlers from the event aggregator.
             SubscriptionToken_PrepareSwitchSettingsType =
-                _eventAggregator.GetEvent<PrepareSwitchSettingsTypeEvent>().Subscribe(PrepareSwitchSettingsType);
+                _eventAggregator.GetEvent<PrepareSwitchSettingsType>().Subscribe(PrepareSwitchSettingsType);
             SubscriptionToken_DoUnsubscribeSettingsEvents =
                 _eventAggregator.GetEvent<DoUnsubscribeSettingsEvents>().Subscribe(DoUnsubscribeSettingsEvents);
 
@@ -46,7 +46,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             // without a null check.
             LoadTemplates();
 
-            LanguageID = moduleApiService.GetUserLanguage();
+            LanguageID = moduleApiService.GetLanguageId();
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         /// </summary>
         private void LoadTemplates()
         {
-            List<JournalTemplate> lst = _moduleApiService.GetJournalTemplates();
+            List<JournalTemplate> lst = _moduleApiService.GetJournalTemplates()?.ToList();
             if (lst != null)
                 if (_templates == null)
                     Templates = new ObservableCollection<JournalTemplate>(lst);
@@ -101,6 +101,14 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 _saveSettings(null, null);
         }
 
+        /// <summary>
+        /// The save of the page's editable bar: stores the list and closes the page.
+        /// </summary>
+        public void EditableBarSave(object owner)
+        {
+            SaveSettings();
+        }
+
         public void SaveSettingsWithoutClose()
         {
             _moduleApiService.SaveJournalTemplates(Templates.ToList());
@@ -132,6 +140,13 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 
         public void ResetToDefault()
         {
+        }
+
+        public void PreSaveSettings(List<SettingType> settings, ref IModuleAPIService moduleAPIService)
+        {
+            if (IsDirty && moduleAPIService.ShowBoxMessageBox(moduleAPIService.GetResourceString("MODULE_WINDOW_MESSAGE_TEMPLATE_SAVE_TEMPLATE_CHANGES"),
+                    moduleAPIService.GetResourceString("MODULE_PROMPT_BOX_CAPTION_UNSAVED_CHANGES_TEMPLATE"), DialogInterop.DialogForm.PromptBox.PBoxButton.OKCancel) == 1)
+                SaveSettingsWithoutClose();
         }
 
         public event EventHandler CloseSettingsView
@@ -209,7 +224,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         }
 
         /// <summary>
-        /// Resolves a SortValue collision after t changed: swaps t with one other template holding
+        /// Resolves a SortOrder collision after t changed: swaps t with one other template holding
         /// the same value, then bumps every third template still on either value by 1 until none
         /// remain. Example: t=20, u=20, v=20 gives v=21 and leaves t and u both on 20.
         /// </summary>
@@ -219,26 +234,26 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 return;
 
             // If the sort order of two templates was set to the same value
-            if (Templates.Count(x => x.SortValue == t.SortValue) > 1)
+            if (Templates.Count(x => x.SortOrder == t.SortOrder) > 1)
             {
                 // Sort order fix      
-                JournalTemplate t1 = Templates.FirstOrDefault(x => x.CategoryId != t.CategoryId && x.SortValue == t.SortValue);
+                JournalTemplate t1 = Templates.FirstOrDefault(x => x.CategoryId != t.CategoryId && x.SortOrder == t.SortOrder);
                 if (t1 != null)
                 {
-                    // Switch SortValue of the two templates
-                    int tmp = t.SortValue;
-                    t.SortValue = t1.SortValue;
-                    t1.SortValue = tmp;
+                    // Switch SortOrder of the two templates
+                    int tmp = t.SortOrder;
+                    t.SortOrder = t1.SortOrder;
+                    t1.SortOrder = tmp;
 
-                    // Now move SortValue 1 step up for all other templates
-                    while (Templates.Count(x => x.SortValue == t.SortValue || x.SortValue == t1.SortValue) > 0)
+                    // Now move SortOrder 1 step up for all other templates
+                    while (Templates.Count(x => x.SortOrder == t.SortOrder || x.SortOrder == t1.SortOrder) > 0)
                     {
-                        t1 = Templates.FirstOrDefault(x => (x.SortValue == t.SortValue || x.SortValue == t1.SortValue)
+                        t1 = Templates.FirstOrDefault(x => (x.SortOrder == t.SortOrder || x.SortOrder == t1.SortOrder)
                                                            && x.CategoryId != t.CategoryId
                                                            && x.CategoryId != t1.CategoryId);
 
                         if (t1 != null)
-                            t1.SortValue += 1;
+                            t1.SortOrder += 1;
                         else
                             break;
                     }
@@ -259,27 +274,27 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         {
             Debug.Assert(SelectedTemplate != null);
 
-            // Nothing to do with a single template or when the selection is already at SortValue 1
+            // Nothing to do with a single template or when the selection is already at SortOrder 1
             // or below.
             if (((Templates?.Count() == 1 && Templates.ElementAt(0).CategoryId == SelectedTemplate.CategoryId))
-                || SelectedTemplate.SortValue <= 1)
+                || SelectedTemplate.SortOrder <= 1)
                 // no action
                 return;
 
             List<JournalTemplate> lst = new List<JournalTemplate>(Templates);
-            // Locates rows by SortValue, so this assumes values are unique and the neighbour is
+            // Locates rows by SortOrder, so this assumes values are unique and the neighbour is
             // exactly one less; with gaps (such as the +10 steps from Add) no neighbour is found
             // and only the list is rebuilt.
-            JournalTemplate t = lst.FirstOrDefault(x => x.SortValue == SelectedTemplate.SortValue);
+            JournalTemplate t = lst.FirstOrDefault(x => x.SortOrder == SelectedTemplate.SortOrder);
 
             // Only necessary if next row exists and the position shall be changed
-            JournalTemplate t1 = lst.FirstOrDefault(x => x.SortValue == SelectedTemplate.SortValue - 1);
+            JournalTemplate t1 = lst.FirstOrDefault(x => x.SortOrder == SelectedTemplate.SortOrder - 1);
             if (t1 != null)
             {
-                // Switch SortValue of the two templates
-                int tmp = t.SortValue;
-                t.SortValue = t1.SortValue;
-                t1.SortValue = tmp;
+                // Switch SortOrder of the two templates
+                int tmp = t.SortOrder;
+                t.SortOrder = t1.SortOrder;
+                t1.SortOrder = tmp;
 
             }
             // Assigning a new collection raises the Templates change notification so the list view
@@ -307,25 +322,25 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 
             // Max throws on an empty list; the command is only enabled with a selection, so the
             // list has at least one item here.
-            int maxSortValue = Templates.Max(x => x.SortValue);
+            int maxSortOrder = Templates.Max(x => x.SortOrder);
             if ((Templates?.Count() == 1 && Templates.ElementAt(0).CategoryId == SelectedTemplate.CategoryId)
-                || SelectedTemplate.SortValue >= maxSortValue)
+                || SelectedTemplate.SortOrder >= maxSortOrder)
                 // no action
                 return;
 
-            // Unlike Up, the copy is sorted, so the new collection comes out in SortValue order.
-            List<JournalTemplate> lst = new List<JournalTemplate>(Templates.OrderBy(x => x.SortValue));
+            // Unlike Up, the copy is sorted, so the new collection comes out in SortOrder order.
+            List<JournalTemplate> lst = new List<JournalTemplate>(Templates.OrderBy(x => x.SortOrder));
 
-            JournalTemplate t = lst.FirstOrDefault(x => x.SortValue == SelectedTemplate.SortValue);
+            JournalTemplate t = lst.FirstOrDefault(x => x.SortOrder == SelectedTemplate.SortOrder);
 
             // Only necessary if next row exists and the position shall be changed
-            JournalTemplate t1 = lst.FirstOrDefault(x => x.SortValue == SelectedTemplate.SortValue + 1);
+            JournalTemplate t1 = lst.FirstOrDefault(x => x.SortOrder == SelectedTemplate.SortOrder + 1);
             if (t1 != null)
             {
-                // Switch SortValue of the two templates
-                int tmp = t.SortValue;
-                t.SortValue = t1.SortValue;
-                t1.SortValue = tmp;
+                // Switch SortOrder of the two templates
+                int tmp = t.SortOrder;
+                t.SortOrder = t1.SortOrder;
+                t1.SortOrder = tmp;
 
             }
             Templates = new ObservableCollection<JournalTemplate>(lst);
@@ -369,7 +384,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 
             // If more than one row exists, refresh the ListView to refresh the SortOrder because a change of "Active" affects that.
             if (_templates.Count > 1)
-                Templates = new ObservableCollection<JournalTemplate>(Templates.OrderBy(x => x.SortValue));
+                Templates = new ObservableCollection<JournalTemplate>(Templates.OrderBy(x => x.SortOrder));
 
             SelectedTemplate = Templates.ElementAt(itm);
 
@@ -428,15 +443,15 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             if (dialog.DialogResult == true)
             {
                 t = dialog.TemplateManagerDialog.Template;
-                // The edited copy is merged back by CategoryId after any SortValue collision is
+                // The edited copy is merged back by CategoryId after any SortOrder collision is
                 // resolved.
                 CheckAndFixSortOrder(t);
                 AddOrUpdateJournalTemplate(t);
                 IsDirty = true;
 
-                // If more than one row exists, refresh the ListView to refresh the SortOrder because change in SortValue affects that.
+                // If more than one row exists, refresh the ListView to refresh the SortOrder because change in SortOrder affects that.
                 if (_templates.Count > 1)
-                    Templates = new ObservableCollection<JournalTemplate>(Templates.OrderBy(x => x.SortValue));
+                    Templates = new ObservableCollection<JournalTemplate>(Templates.OrderBy(x => x.SortOrder));
             }
 
             RefreshButtons();
@@ -529,7 +544,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             if (dialog.DialogResult == true)
             {
                 dialog.TemplateManagerDialog.Template.Active = true;
-                dialog.TemplateManagerDialog.Template.SortValue = (Templates.Count > 0 ? Templates.Max(t => t.SortValue) : 0) + 10;
+                dialog.TemplateManagerDialog.Template.SortOrder = (Templates.Count > 0 ? Templates.Max(t => t.SortOrder) : 0) + 10;
 
                 Templates.Add(dialog.TemplateManagerDialog.Template);
                 IsDirty = true;
@@ -539,7 +554,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 SelectedTemplate = Templates.Last();
             }
             // Refresh the ListView to refresh the SortOrder
-            Templates = new ObservableCollection<JournalTemplate>(Templates.OrderBy(x => x.SortValue));
+            Templates = new ObservableCollection<JournalTemplate>(Templates.OrderBy(x => x.SortOrder));
             RefreshButtons();
         }
         private bool CanExecuteAddCommand(object arg)
@@ -558,7 +573,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             set
             {
                 _saveText = value;
-                NotifyPropertyChanged("SaveText");
+                OnPropertyChanged("SaveText");
             }
         }
         public string CloseText
@@ -570,7 +585,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             set
             {
                 _closeText = value;
-                NotifyPropertyChanged("CloseText");
+                OnPropertyChanged("CloseText");
             }
         }
 
@@ -589,7 +604,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             set
             {
                 _templates = value;
-                NotifyPropertyChanged("Templates");
+                OnPropertyChanged("Templates");
             }
         }
 
@@ -603,7 +618,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             set
             {
                 _selectedTemplate = value;
-                NotifyPropertyChanged("SelectedTemplate");
+                OnPropertyChanged("SelectedTemplate");
 
                 RefreshButtons();
             }
@@ -630,7 +645,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         private void DoUnsubscribeSettingsEvents(DoParam obj)
         {
             if (SubscriptionToken_PrepareSwitchSettingsType != null)
-                _eventAggregator.GetEvent<PrepareSwitchSettingsTypeEvent>().Unsubscribe(SubscriptionToken_PrepareSwitchSettingsType);
+                _eventAggregator.GetEvent<PrepareSwitchSettingsType>().Unsubscribe(SubscriptionToken_PrepareSwitchSettingsType);
             if (SubscriptionToken_DoUnsubscribeSettingsEvents != null)
                 _eventAggregator.GetEvent<DoUnsubscribeSettingsEvents>().Unsubscribe(SubscriptionToken_DoUnsubscribeSettingsEvents);
         }

@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Privevex.Noah.InternalComponents;
 using Privevex.Noah.JournalModule.Infrastructure;
+using Privevex.Noah.JournalModule.Modules.ViewModel;
 
 namespace Privevex.Noah.JournalModule.Modules.View.Controls
 {
@@ -27,7 +28,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Controls
         {
             OnNoahJournalViewEvent("canSwitchAction");
 
-            if (ViewModel.IsDirty)
+            if ((ViewModel as IActionListViewModel).IsDirty)
                 return false;
             return true;
         }
@@ -82,7 +83,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Controls
         protected virtual void OnNoahJournalViewEvent(string text)
         {
             if (_noahJournalViewEvent != null)
-                _noahJournalViewEvent(text);
+                _noahJournalViewEvent(false, this, new NoahEventArgs(text, EventArgs.Empty));
         }
 
         private void PART_SearchTextBox_Search(Object sender, RoutedEventArgs e)

@@ -1,5 +1,6 @@
 using Privevex.Noah.JournalModule.Infrastructure;
 using System.Windows.Controls;
+using System.Windows.Data;
 
 namespace Privevex.Noah.JournalModule.Modules.View.Controls
 {
@@ -12,5 +13,12 @@ namespace Privevex.Noah.JournalModule.Modules.View.Controls
         /// Gets the richTextBox element.
         /// </summary>
         RichTextBox RichText { get; }
+
+        object DataContext { get; set; }
+
+        /// <summary>
+        /// The view of the template list offered in the editor.
+        /// </summary>
+        CollectionViewSource TemplateItems { get; }
     }
 }

@@ -16,14 +16,12 @@ using Privevex.Noah.InternalComponents.Extentions;
 using Privevex.Noah.JournalModule.Business;
 using Privevex.Noah.JournalModule.Infrastructure;
 using Privevex.Noah.JournalModule.Modules.Receiver;
-using Privevex.Noah.JournalModule.Properties;
 using Privevex.Noah.JournalModule.Reports;
 using Privevex.Noah.InternalComponents;
 using System.Windows.Threading;
 using Privevex.Noah.InternalComponents.Constants;
 using PRIVEVEX.Privevex.Noah.BusinessJournal.Modules.Business;
 using Privevex.Noah.JournalModule.Extentions;
-using ClientData = Privevex.Noah.JournalModule.Business.ClientData;
 
 namespace Privevex.Noah.JournalModule.Modules.View.Windows
 {
@@ -540,7 +538,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                                         failCount++;
                                         if (failCount == textForPrint.Length)
                                         {
-                                            resPrivate = Properties.Resources.NoTextForPresenting;
+                                            resPrivate = global::JournalModule.Properties.Resources.NoTextForPresenting;
                                         }
                                     }
                                 }
@@ -552,7 +550,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                             {
                                 if (failCount == textForPrint.Length)
                                 {
-                                    resPrivate = Properties.Resources.NoTextForPresenting;
+                                    resPrivate = global::JournalModule.Properties.Resources.NoTextForPresenting;
                                 }
                             }
                         }

@@ -2,8 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Privevex.Noah.JournalModule.Infrastructure;
-using Privevex.Noah.JournalModule.ViewAdapter;
-using Privevex.Noah.JournalModule.Events;
 
 namespace Privevex.Noah.JournalModule.Modules.View.Windows
 {

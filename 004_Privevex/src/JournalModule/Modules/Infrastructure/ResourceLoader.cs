@@ -1,0 +1,15 @@
+using Privevex.Noah.JournalModule.Infrastructure;
+
+namespace JournalModule.Modules.Infrastructure
+{
+    public static class ResourceLoader
+    {
+        /// <summary>
+        /// Localized text for the key in the given language, through the module's one lookup.
+        /// </summary>
+        public static string GetResString2(string key, int languageId)
+        {
+            return LocaleResourceWrapper.GetResource(key, languageId);
+        }
+    }
+}
