@@ -1,10 +1,7 @@
 using System.Windows.Controls;
-using Privevex.Noah.ExternalComponents;
 using System.Windows.Input;
 using System.Windows;
-using Privevex.Noah.InternalComponents;
 using System.Windows.Controls.Primitives;
-using log4net;
 using System.Runtime.CompilerServices;
 
 namespace Privevex.Noah.InternalComponents
@@ -15,31 +12,75 @@ namespace Privevex.Noah.InternalComponents
     public class DatePickerControl : DatePicker
     {
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public DatePickerControl() { }
+        public DatePickerControl()
+        {
+            Unloaded += CustomDatePickerUnloaded;
+            SelectedDateChanged += DateChanged;
+        }
+
+        /// <summary>
+        /// The text box of the template; the watermark is shown in it.
+        /// </summary>
+        private DatePickerTextBox _dateTextBox;
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public override void OnApplyTemplate() { }
+        public override void OnApplyTemplate()
+        {
+            if (_dateTextBox != null)
+                _dateTextBox.LostFocus -= dateTextBox_LostFocus;
+            base.OnApplyTemplate();
+            _dateTextBox = GetTemplateChild("PART_TextBox") as DatePickerTextBox;
+            if (_dateTextBox != null)
+            {
+                _dateTextBox.LostFocus += dateTextBox_LostFocus;
+                _dateTextBox.ApplyTemplate();
+            }
+            HandleWatermark();
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        private void DateChanged(object sender, SelectionChangedEventArgs e) { }
+        private void DateChanged(object sender, SelectionChangedEventArgs e)
+        {
+            HandleWatermark();
+        }
 
         /// <summary>
         /// Runs on unload so handlers attached in OnApplyTemplate do not keep the control alive.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        private void CustomDatePickerUnloaded(object sender, RoutedEventArgs e) { }
+        private void CustomDatePickerUnloaded(object sender, RoutedEventArgs e)
+        {
+            if (_dateTextBox != null)
+                _dateTextBox.LostFocus -= dateTextBox_LostFocus;
+        }
 
         /// <summary>
         /// Called again whenever the date or the typed text changes, so the watermark matches the
         /// current value.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public void HandleWatermark() { }
+        public void HandleWatermark()
+        {
+            // The watermark shows the date format to type while there is no date.
+            ContentControl watermark = _dateTextBox != null ? _dateTextBox.Template.FindName("PART_Watermark", _dateTextBox) as ContentControl : null;
+            if (watermark == null)
+                return;
+            watermark.Content = SelectedDate == null && string.IsNullOrEmpty(_dateTextBox.Text)
+                ? Language.GetSpecificCulture().DateTimeFormat.ShortDatePattern
+                : null;
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        protected override void OnKeyUp(KeyEventArgs e) { }
+        protected override void OnKeyUp(KeyEventArgs e)
+        {
+            base.OnKeyUp(e);
+            HandleWatermark();
+        }
         
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        private void dateTextBox_LostFocus(object sender, RoutedEventArgs e) { }
+        private void dateTextBox_LostFocus(object sender, RoutedEventArgs e)
+        {
+            HandleWatermark();
+        }
     }
 }

@@ -1,10 +1,9 @@
 using System;
-using Microsoft.Win32;
+using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
 using System.Windows.Media.Imaging;
-using Privevex.Noah.ExternalComponents;
-using System.Windows;
 using System.Runtime.CompilerServices;
 
 namespace Privevex.Noah.InternalComponents
@@ -15,54 +14,129 @@ namespace Privevex.Noah.InternalComponents
     internal class ManufacturerData
     {
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static byte[] Combine(params byte[][] arrays) { return null; }
+        public static byte[] Combine(params byte[][] arrays)
+        {
+            return arrays.SelectMany(a => a).ToArray();
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static string MD5ToString(byte[] MD5) { return null; }
+        public static string MD5ToString(byte[] MD5)
+        {
+            return Convert.ToHexString(MD5);
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static void PutMD5(byte[] ba, byte[] MD5) { }
+        public static void PutMD5(byte[] ba, byte[] MD5)
+        {
+            Buffer.BlockCopy(MD5, 0, ba, MD5Offset, MD5Lenght);
+        }
 
         /// <summary>
         /// ExcludeMD5Entry leaves out the stored digest region, so a buffer can be hashed while its
         /// digest is still embedded in it.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static byte[] CalculateMD5(byte[] Input, bool ExcludeMD5Entry) { return null; }
+        public static byte[] CalculateMD5(byte[] Input, bool ExcludeMD5Entry)
+        {
+            if (!ExcludeMD5Entry)
+                return System.Security.Cryptography.MD5.HashData(Input);
+            return System.Security.Cryptography.MD5.HashData(Combine(Input.Take(MD5Offset).ToArray(), Input.Skip(MD5Offset + MD5Lenght).ToArray()));
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static byte[] GetMD5(byte[] ba) { return null; }
+        public static byte[] GetMD5(byte[] ba)
+        {
+            int offset = MD5Offset;
+            return CopyBytes(ba, MD5Lenght, ref offset);
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static void CompareMD5(byte[] MD5FromBytes, byte[] MD5Claculated) { }
+        public static void CompareMD5(byte[] MD5FromBytes, byte[] MD5Claculated)
+        {
+            if (!MD5FromBytes.SequenceEqual(MD5Claculated))
+                throw new CryptographicException("MD5 mismatch: stored " + MD5ToString(MD5FromBytes) + ", calculated " + MD5ToString(MD5Claculated));
+        }
 
         /// <summary>
         /// Offset is passed by ref so that successive calls read consecutive fields from the same
         /// buffer.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static byte[] CopyBytes(byte[] Src, int Length, ref int Offset) { return null; }
+        public static byte[] CopyBytes(byte[] Src, int Length, ref int Offset)
+        {
+            byte[] result = new byte[Length];
+            Buffer.BlockCopy(Src, Offset, result, 0, Length);
+            Offset += Length;
+            return result;
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static byte[] EncodeObjectXMLByteArray(object o) { return null; }
+        public static byte[] EncodeObjectXMLByteArray(object o)
+        {
+            using (var stream = new MemoryStream())
+            {
+                new XmlSerializer(o.GetType()).Serialize(stream, o);
+                return stream.ToArray();
+            }
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static object DecodeObjectXMLByteArray(byte[] ba, System.Type ObjType) { return null; }
+        public static object DecodeObjectXMLByteArray(byte[] ba, System.Type ObjType)
+        {
+            using (var stream = new MemoryStream(ba))
+                return new XmlSerializer(ObjType).Deserialize(stream);
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static byte[] MakeArrayWithHeader(string CalledFrom, int Version, object o) { return null; }
+        public static byte[] MakeArrayWithHeader(string CalledFrom, int Version, object o)
+        {
+            byte[] ba = Combine(BitConverter.GetBytes(Version), new byte[MD5Lenght], EncodeObjectXMLByteArray(o));
+            PutMD5(ba, CalculateMD5(ba, true));
+            return ba;
+        }
 
         /// <summary>
         /// CalledFrom, Version and MD5 are the header values written by MakeArrayWithHeader.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static byte[] GetDataFromByteArrayWithHeader(string CalledFrom, byte[] ByteArrayWithHeader, out int Version, out byte[] MD5) { Version = 0; MD5 = null; return null; }
+        public static byte[] GetDataFromByteArrayWithHeader(string CalledFrom, byte[] ByteArrayWithHeader, out int Version, out byte[] MD5)
+        {
+            if (ByteArrayWithHeader.Length < MD5Offset + MD5Lenght)
+                throw new InvalidDataException(CalledFrom + ": the stored data is shorter than its header.");
+            int offset = 0;
+            Version = BitConverter.ToInt32(CopyBytes(ByteArrayWithHeader, sizeof(int), ref offset), 0);
+            MD5 = CopyBytes(ByteArrayWithHeader, MD5Lenght, ref offset);
+            CompareMD5(MD5, CalculateMD5(ByteArrayWithHeader, true));
+            return CopyBytes(ByteArrayWithHeader, ByteArrayWithHeader.Length - offset, ref offset);
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static BitmapImage ImageFromBuffer(byte[] bytes) { return null; }
+        public static BitmapImage ImageFromBuffer(byte[] bytes)
+        {
+            if (bytes == null || bytes.Length == 0)
+                return null;
+            var image = new BitmapImage();
+            image.BeginInit();
+            image.CacheOption = BitmapCacheOption.OnLoad;
+            image.StreamSource = new MemoryStream(bytes);
+            image.EndInit();
+            image.Freeze();
+            return image;
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static byte[] ImageToBuffer(BitmapSource bitmapSource) { return null; }
+        public static byte[] ImageToBuffer(BitmapSource bitmapSource)
+        {
+            if (bitmapSource == null)
+                return null;
+            var encoder = new PngBitmapEncoder();
+            encoder.Frames.Add(BitmapFrame.Create(bitmapSource));
+            using (var stream = new MemoryStream())
+            {
+                encoder.Save(stream);
+                return stream.ToArray();
+            }
+        }
 
         public static readonly int PRIVEVEXManufacturerID = 1;
         /// <summary>

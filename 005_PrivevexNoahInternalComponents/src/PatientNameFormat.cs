@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using Privevex.Noah.JournalModule.Infrastructure;
 
 namespace Privevex.Noah.InternalComponents
 {
@@ -9,23 +10,72 @@ namespace Privevex.Noah.InternalComponents
     public class PatientNameFormat
     {
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        string SeparatorToString(Separator separator) { return null; }
+        string SeparatorToString(Separator separator)
+        {
+            switch (separator)
+            {
+                case Separator.Comma: return ", ";
+                case Separator.Blank: return " ";
+                default: return string.Empty;
+            }
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        string PartToString(Part part, int languageID) { return null; }
+        string PartToString(Part part, int languageID)
+        {
+            return part == Part.None ? string.Empty : LocaleResourceWrapper.GetResource(part.ToString(), languageID);
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public string ToString(int languageID) { return null; }
+        public string ToString(int languageID)
+        {
+            return Join(PartToString(Part1, languageID), PartToString(Part2, languageID), PartToString(Part3, languageID));
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        string Part2Name(Part part, string firstName, string middleName, string lastName) { return null; }
+        string Part2Name(Part part, string firstName, string middleName, string lastName)
+        {
+            switch (part)
+            {
+                case Part.FirstName: return firstName;
+                case Part.MiddleName: return middleName;
+                case Part.LastName: return lastName;
+                default: return null;
+            }
+        }
 
         /// <summary>
         /// Any of the three names may be passed; only the parts this format selects end up in the
         /// result.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public string FormattedName(string firstName, string middleName, string lastName) { return null; }
+        public string FormattedName(string firstName, string middleName, string lastName)
+        {
+            return Join(Part2Name(Part1, firstName, middleName, lastName), Part2Name(Part2, firstName, middleName, lastName),
+                Part2Name(Part3, firstName, middleName, lastName));
+        }
+
+        /// <summary>
+        /// Joins the three texts in order, leaving out empty ones; two texts are joined by the
+        /// separator that follows the first of them.
+        /// </summary>
+        string Join(string text1, string text2, string text3)
+        {
+            string[] texts = { text1, text2, text3 };
+            Separator[] separators = { Separator1, Separator2, Separator.None };
+            string result = string.Empty;
+            Separator pending = Separator.None;
+            for (int i = 0; i < texts.Length; i++)
+            {
+                if (string.IsNullOrEmpty(texts[i]))
+                    continue;
+                if (result.Length > 0)
+                    result += SeparatorToString(pending);
+                result += texts[i];
+                pending = separators[i];
+            }
+            return result;
+        }
 
         public enum Part
         {
@@ -52,7 +102,7 @@ namespace Privevex.Noah.InternalComponents
         public static PatientNameFormat Default
         {
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get { return new PatientNameFormat { Part1 = Part.FirstName, Separator1 = Separator.Blank, Part2 = Part.MiddleName, Separator2 = Separator.Blank, Part3 = Part.LastName }; }
         }
 
         /// <summary>
@@ -63,7 +113,28 @@ namespace Privevex.Noah.InternalComponents
         public static List<PatientNameFormat> Formats
         {
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
-            get { return null; }
+            get
+            {
+                if (_formats == null)
+                    _formats = new List<PatientNameFormat>
+                    {
+                        Default,
+                        new PatientNameFormat { Part1 = Part.FirstName, Separator1 = Separator.Blank, Part2 = Part.LastName },
+                        new PatientNameFormat { Part1 = Part.LastName, Separator1 = Separator.Comma, Part2 = Part.FirstName, Separator2 = Separator.Blank, Part3 = Part.MiddleName },
+                        new PatientNameFormat { Part1 = Part.LastName, Separator1 = Separator.Comma, Part2 = Part.FirstName },
+                        new PatientNameFormat { Part1 = Part.LastName, Separator1 = Separator.Blank, Part2 = Part.FirstName }
+                    };
+                return _formats;
+            }
+        }
+
+        /// <summary>
+        /// True when both formats have the same parts and separators.
+        /// </summary>
+        public bool SameAs(PatientNameFormat other)
+        {
+            return other != null && Part1 == other.Part1 && Separator1 == other.Separator1 && Part2 == other.Part2
+                && Separator2 == other.Separator2 && Part3 == other.Part3;
         }
     }
 }

@@ -1,10 +1,9 @@
 using System;
+using System.Linq;
 using System.Windows.Media.Imaging;
 using System.Xml.Serialization;
-using Privevex.Noah.ExternalComponents;
-using System.Reflection;
 using System.Runtime.CompilerServices;
-using System.Security.Cryptography;
+using Privevex.Noah.JournalModule.Infrastructure;
 
 namespace Privevex.Noah.InternalComponents
 {
@@ -18,7 +17,12 @@ namespace Privevex.Noah.InternalComponents
         public PrintConfigurationComboBoxSelection() { }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public PrintConfigurationComboBoxSelection(PatientMemberName patienMember, string comboboxText, string labelText) { }
+        public PrintConfigurationComboBoxSelection(PatientMemberName patienMember, string comboboxText, string labelText)
+        {
+            PatientMember = patienMember;
+            ComboboxText = comboboxText;
+            LabelText = labelText;
+        }
 
         public PatientMemberName PatientMember;
         public string LabelText; // text to label 
@@ -37,13 +41,27 @@ namespace Privevex.Noah.InternalComponents
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public PrintConfigurationData(string headLine1, string headLine2, BitmapImage userLogo, string patientNameLabel,
-            PatientMemberName[] selectedPatientMember, PrintConfigurationComboBoxSelection[] comboBoxSelections, string patientNameLabel2, bool includeFooterOnAdditionalPages) { }
+            PatientMemberName[] selectedPatientMember, PrintConfigurationComboBoxSelection[] comboBoxSelections, string patientNameLabel2, bool includeFooterOnAdditionalPages)
+        {
+            HeadLine1 = headLine1;
+            HeadLine2 = headLine2;
+            UserLogo = userLogo;
+            PatientNameLabel = patientNameLabel;
+            SelectedPatientMember = selectedPatientMember;
+            ComboBoxSelections = comboBoxSelections;
+            PatientNameLabel2 = patientNameLabel2;
+            IncludeFooterOnAdditionalPages = includeFooterOnAdditionalPages;
+            ImageToBuffer();
+        }
 
         /// <summary>
         /// Copies UserLogo into UserLogoBA so the logo is part of the serialized data.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public void ImageToBuffer() { }
+        public void ImageToBuffer()
+        {
+            UserLogoBA = ManufacturerData.ImageToBuffer(UserLogo);
+        }
 
         public string HeadLine1;        
         public string HeadLine2;
@@ -79,66 +97,182 @@ namespace Privevex.Noah.InternalComponents
         /// initial settings are loaded from.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public PrintConfiguration(IManufacturerDataAccess manufacturerDataAccess, int languageID, int regionID, ComponentName componentName, bool LoadDefaultCnf, bool ForceLoadXMLDefault, bool LoadDefaultUserLogo) { }
+        public PrintConfiguration(IManufacturerDataAccess manufacturerDataAccess, int languageID, int regionID, ComponentName componentName, bool LoadDefaultCnf, bool ForceLoadXMLDefault, bool LoadDefaultUserLogo)
+        {
+            ManufacturerDataAccess = manufacturerDataAccess;
+            LanguageID = languageID;
+            RegionID = regionID;
+            ComponentName = componentName;
+            ComponentName1 = componentName.ToString();
+            // The built-in defaults, the stored default entry, or the stored current entry
+            // (falling back to the default one).
+            if (ForceLoadXMLDefault)
+                DefaultPrintConfiguration();
+            else if (LoadDefaultCnf)
+                GetDefaultCnf(LoadDefaultUserLogo);
+            else
+                GetCnf(LoadDefaultUserLogo);
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static string GetString(string strID) { return null; }
+        public static string GetString(string strID)
+        {
+            return LocaleResourceWrapper.GetResource(strID, LanguageID);
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static string GetStringFromName(PatientMemberName id) { return null; }
+        public static string GetStringFromName(PatientMemberName id)
+        {
+            return id == PatientMemberName.None ? string.Empty : GetString(id.ToString());
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static string GetLabelTextFromName(PatientMemberName id) { return null; }
+        public static string GetLabelTextFromName(PatientMemberName id)
+        {
+            return id == PatientMemberName.None ? string.Empty : GetString(id + "Label");
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        void MapNameEnumToComboboxText(PrintConfigurationComboBoxSelection[] comboSelections) { }
+        void MapNameEnumToComboboxText(PrintConfigurationComboBoxSelection[] comboSelections)
+        {
+            foreach (PrintConfigurationComboBoxSelection selection in comboSelections)
+                selection.ComboboxText = GetStringFromName(selection.PatientMember);
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        void MapNameEnumToLabelText(PrintConfigurationComboBoxSelection[] comboSelections) { }
+        void MapNameEnumToLabelText(PrintConfigurationComboBoxSelection[] comboSelections)
+        {
+            foreach (PrintConfigurationComboBoxSelection selection in comboSelections)
+                selection.LabelText = GetLabelTextFromName(selection.PatientMember);
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        void DefaultPrintConfiguration() { }
+        void DefaultPrintConfiguration()
+        {
+            PatientMemberName[] selected;
+            PrintConfigurationXML.ReadPrintConfiguration(RegionID, out selected);
+            Array.Resize(ref selected, NoOfComboboxSelections);
+            PrintConfigurationComboBoxSelection[] selections = selected.Select(name => new PrintConfigurationComboBoxSelection(name, null, null)).ToArray();
+            MapNameEnumToComboboxText(selections);
+            MapNameEnumToLabelText(selections);
+            CnfData = new PrintConfigurationData(string.Empty, string.Empty, null, GetString("PatientNameLabel"), selected, selections, GetString("PatientNameLabel"), false);
+            CnfData.PatientNameFormat = PatientNameFormat.Default;
+            CnfData.PatientNameFormat2 = PatientNameFormat.Default;
+        }
 
         /// <summary>
         /// The Default flag decides whether the key is built for the default settings or for the
         /// current ones.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        string MakeKey(bool Default) { return null; }
+        string MakeKey(bool Default)
+        {
+            return Util.MakeManufacturerSetupKey(ManufacturerDataType.PrintConfiguration, ComponentName, new[] { RegionID.ToString(), Default ? "Default" : "Current" });
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        PrintConfigurationData GetPrintConfigurationData(byte[] ba) { return null; }
+        PrintConfigurationData GetPrintConfigurationData(byte[] ba)
+        {
+            int version;
+            byte[] md5;
+            byte[] xml = ManufacturerData.GetDataFromByteArrayWithHeader("PrintConfiguration " + ComponentName1, ba, out version, out md5);
+            PrintConfigurationData data = (PrintConfigurationData)ManufacturerData.DecodeObjectXMLByteArray(xml, typeof(PrintConfigurationData));
+            data.UserLogo = ManufacturerData.ImageFromBuffer(data.UserLogoBA);
+            return data;
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        internal void SetComboBoxLabelText(PatientMemberName PatientMemberName, string Text) { }
+        internal void SetComboBoxLabelText(PatientMemberName PatientMemberName, string Text)
+        {
+            foreach (PrintConfigurationComboBoxSelection selection in CnfData.ComboBoxSelections.Where(c => c.PatientMember == PatientMemberName))
+                selection.LabelText = Text;
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public string GetComboBoxLabelText(PatientMemberName PatientMemberName) { return null; }
+        public string GetComboBoxLabelText(PatientMemberName PatientMemberName)
+        {
+            PrintConfigurationComboBoxSelection selection = CnfData.ComboBoxSelections.FirstOrDefault(c => c.PatientMember == PatientMemberName);
+            return selection != null ? selection.LabelText : null;
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        void GetDefaultCnf(bool LoadDefaultUserLogo) { }
+        void GetDefaultCnf(bool LoadDefaultUserLogo)
+        {
+            if (!GetCompanyDefaultCnf())
+                DefaultPrintConfiguration();
+            else if (!LoadDefaultUserLogo)
+            {
+                CnfData.UserLogo = null;
+                CnfData.UserLogoBA = null;
+            }
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        bool GetCompanyDefaultCnf() { return true; }
+        bool GetCompanyDefaultCnf()
+        {
+            byte[] ba = ManufacturerDataAccess.GetData(MakeKey(true));
+            if (ba == null)
+                return false;
+            CnfData = GetPrintConfigurationData(ba);
+            TrimCnfData();
+            return true;
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        void TrimCnfData() { }
+        void TrimCnfData()
+        {
+            PatientMemberName[] selected = CnfData.SelectedPatientMember ?? new PatientMemberName[0];
+            PrintConfigurationComboBoxSelection[] selections = CnfData.ComboBoxSelections ?? new PrintConfigurationComboBoxSelection[0];
+            Array.Resize(ref selected, NoOfComboboxSelections);
+            Array.Resize(ref selections, NoOfComboboxSelections);
+            for (int i = 0; i < NoOfComboboxSelections; i++)
+            {
+                if (selections[i] == null)
+                    selections[i] = new PrintConfigurationComboBoxSelection(selected[i], GetStringFromName(selected[i]), GetLabelTextFromName(selected[i]));
+                selections[i].LabelText = selections[i].LabelText != null ? selections[i].LabelText.Trim() : string.Empty;
+            }
+            CnfData.SelectedPatientMember = selected;
+            CnfData.ComboBoxSelections = selections;
+            CnfData.HeadLine1 = (CnfData.HeadLine1 ?? string.Empty).Trim();
+            CnfData.HeadLine2 = (CnfData.HeadLine2 ?? string.Empty).Trim();
+            CnfData.PatientNameLabel = (CnfData.PatientNameLabel ?? string.Empty).Trim();
+            CnfData.PatientNameLabel2 = (CnfData.PatientNameLabel2 ?? string.Empty).Trim();
+            CnfData.PatientNameFormat = CnfData.PatientNameFormat ?? PatientNameFormat.Default;
+            CnfData.PatientNameFormat2 = CnfData.PatientNameFormat2 ?? PatientNameFormat.Default;
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public void GetCnf(bool LoadDefaultUserLogo) { }
+        public void GetCnf(bool LoadDefaultUserLogo)
+        {
+            byte[] ba = ManufacturerDataAccess.GetData(MakeKey(false));
+            if (ba == null)
+            {
+                GetDefaultCnf(LoadDefaultUserLogo);
+                return;
+            }
+            CnfData = GetPrintConfigurationData(ba);
+            TrimCnfData();
+        }
 
         /// <summary>
         /// Default chooses whether the settings are written to the default entry or to the current
         /// one.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public void PutCnf(bool Default) { }
+        public void PutCnf(bool Default)
+        {
+            CnfData.ImageToBuffer();
+            ManufacturerDataAccess.PutData(MakeKey(Default), ManufacturerData.MakeArrayWithHeader("PrintConfiguration " + ComponentName1, Version, CnfData));
+        }
 
         /// <summary>
         /// Default chooses whether the default entry or the current one is deleted.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public void DelCnf(bool Default) { }
+        public void DelCnf(bool Default)
+        {
+            ManufacturerDataAccess.DeleteData(MakeKey(Default));
+        }
 
         public PrintConfigurationData CnfData;
         /// <summary>

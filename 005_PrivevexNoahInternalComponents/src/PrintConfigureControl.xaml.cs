@@ -9,7 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
-using Privevex.Noah.ExternalComponents;
 using Privevex.Noah.NoahModel;
 using TextBox = System.Windows.Controls.TextBox;
 using Button = System.Windows.Controls.Button;
@@ -214,8 +213,6 @@ namespace Privevex.Noah.InternalComponents
 
         private void SaveUserSignature(BitmapImage image)
         {
-            // A null image returns here, so RemoveSignatureClick's call saves nothing and the
-            // removal only clears the images held in Config.
             if (image == null)
                 return;
 
@@ -283,7 +280,7 @@ namespace Privevex.Noah.InternalComponents
         private void Signature_Click(object sender, RoutedEventArgs e)
         {
             // Without a data access object the signature could not be stored, so the dialog is not
-            // opened. The Change menu item skips this check.
+            // opened. The Change menu item checks the same.
             if (ManufacturerDataAccess == null)
                 return;
 
@@ -325,6 +322,8 @@ namespace Privevex.Noah.InternalComponents
                     Config.Parameters = null;
                     UIFacade.SendRequest(input, out output, callbackMsgBuilder: new MethodCallbackMsgBuilder());
                     Config.Parameters = input.Parameters;
+                    if (_printConfiguration != null)
+                        SavePrintConfiguration();
                     if (Error != null)
                     {
                         var arg = new ControlsErrorEventArgs()
@@ -367,8 +366,8 @@ namespace Privevex.Noah.InternalComponents
 
         private void OnResetToDefault(object sender, RoutedEventArgs e)
         {
-            var callbackResult = MethodCallbackMsgBuilder.ShowMessageBox(ResourcesInternalComponents.MsgDlgResetPrintConfigText,
-                           ResourcesInternalComponents.MsgDlgResetPrintConfigTitle);
+            var callbackResult = MethodCallbackMsgBuilder.ShowMessageBox(GetInternalString(ResourcesInternalComponents.MsgDlgResetPrintConfigText),
+                           GetInternalString(ResourcesInternalComponents.MsgDlgResetPrintConfigTitle));
 
             // A reset happens only after the user confirms. The combo box catches up through the
             // PageSetup change notification.
@@ -386,9 +385,67 @@ namespace Privevex.Noah.InternalComponents
             IsDirty = true;
         }
 
+        /// <summary>
+        /// Fills the editing fields from the stored print configuration of the control's region
+        /// and component. Without a data access the fields stay empty.
+        /// </summary>
         private void ControlLoaded(object sender, RoutedEventArgs e)
         {
+            if (ManufacturerDataAccess == null)
+                return;
+
+            _printConfiguration = new PrintConfiguration(ManufacturerDataAccess, LanguageID, RegionID, ComponentName, false, false, true);
+            PrintConfigurationData data = _printConfiguration.CnfData;
+            m_Headline1.Text = data.HeadLine1;
+            m_Headline2.Text = data.HeadLine2;
+            LblPatientName.Text = data.PatientNameLabel;
+            LblPatientName2.Text = data.PatientNameLabel2;
+            List<string> formats = PatientNameFormat.Formats.ConvertAll(f => f.ToString(LanguageID));
+            CmbPatientNameFormat1.ItemsSource = formats;
+            CmbPatientNameFormat1.SelectedIndex = PatientNameFormat.Formats.FindIndex(f => f.SameAs(data.PatientNameFormat));
+            CmbPatientNameFormat2.ItemsSource = formats;
+            CmbPatientNameFormat2.SelectedIndex = PatientNameFormat.Formats.FindIndex(f => f.SameAs(data.PatientNameFormat2));
+            // The selection boxes offer None and every member used in the XML, in enum order.
+            List<string> memberTexts = new List<string>();
+            for (int i = 0; i <= PrintConfigurationXML.NoPatientMemberUsedInComboBoxSelect; i++)
+                memberTexts.Add(PrintConfiguration.GetStringFromName((PatientMemberName)i));
+            for (int i = 0; i < SelectionLabels.Length; i++)
+            {
+                SelectionLabels[i].Text = data.ComboBoxSelections[i].LabelText;
+                SelectionBoxes[i].ItemsSource = memberTexts;
+                SelectionBoxes[i].SelectedIndex = (int)data.ComboBoxSelections[i].PatientMember;
+            }
+            // Filling the text boxes is no edit.
+            IsDirty = false;
         }
+
+        /// <summary>
+        /// Writes the editing fields back and stores the print configuration, as the default
+        /// entry when "save as default" is checked.
+        /// </summary>
+        private void SavePrintConfiguration()
+        {
+            PrintConfigurationData data = _printConfiguration.CnfData;
+            data.HeadLine1 = m_Headline1.Text;
+            data.HeadLine2 = m_Headline2.Text;
+            data.PatientNameLabel = LblPatientName.Text;
+            data.PatientNameLabel2 = LblPatientName2.Text;
+            if (CmbPatientNameFormat1.SelectedIndex >= 0)
+                data.PatientNameFormat = PatientNameFormat.Formats[CmbPatientNameFormat1.SelectedIndex];
+            if (CmbPatientNameFormat2.SelectedIndex >= 0)
+                data.PatientNameFormat2 = PatientNameFormat.Formats[CmbPatientNameFormat2.SelectedIndex];
+            for (int i = 0; i < SelectionLabels.Length; i++)
+            {
+                PatientMemberName member = (PatientMemberName)Math.Max(0, SelectionBoxes[i].SelectedIndex);
+                data.SelectedPatientMember[i] = member;
+                data.ComboBoxSelections[i] = new PrintConfigurationComboBoxSelection(member, PrintConfiguration.GetStringFromName(member), SelectionLabels[i].Text);
+            }
+            _printConfiguration.PutCnf(cbSaveAsDefault.IsChecked == true);
+        }
+
+        private PrintConfiguration _printConfiguration;
+        private TextBox[] SelectionLabels { get { return new[] { Lbl1, Lbl2, Lbl3, Lbl4, Lbl5, Lbl6, Lbl7, Lbl8, Lbl9 }; } }
+        private System.Windows.Controls.ComboBox[] SelectionBoxes { get { return new[] { Cmb1, Cmb2, Cmb3, Cmb4, Cmb5, Cmb6, Cmb7, Cmb8, Cmb9 }; } }
         private void OnLostFocus(object sender, RoutedEventArgs e)
         {
             Save();
@@ -407,7 +464,7 @@ namespace Privevex.Noah.InternalComponents
             // The confirmation text depends on the page setup: 1 and 2 each have their own
             // message, and any other value uses the third.
             System.Windows.Forms.DialogResult result = Noah.NWMessageBox.Show(MsgBoxCaption,
-                Config.PageSetup == 1 ? ResourcesInternalComponents.QueryRemovePFSHeaderImage : (Config.PageSetup == 2 ? ResourcesInternalComponents.QueryRemovePCLPHeaderImage : ResourcesInternalComponents.QueryRemovePCSPHeaderImage),
+                GetInternalString(Config.PageSetup == 1 ? ResourcesInternalComponents.QueryRemovePFSHeaderImage : (Config.PageSetup == 2 ? ResourcesInternalComponents.QueryRemovePCLPHeaderImage : ResourcesInternalComponents.QueryRemovePCSPHeaderImage)),
                 System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxDefaultButton.Button2);
 
             return (result == System.Windows.Forms.DialogResult.OK);
@@ -418,12 +475,16 @@ namespace Privevex.Noah.InternalComponents
             if (Config.ImageBitmapRight2 == null && Config.ImageBitmapLeft2 == null)
                 return;
 
-            SaveUserSignature(null);
+            if (ManufacturerDataAccess != null)
+                new UserSignature(ManufacturerDataAccess).DeleteData();
             Config.ImageBitmapRight2 = null;
             Config.ImageBitmapLeft2 = null;
         }
         private void ChangeSignatureClick(object sender, RoutedEventArgs e)
         {
+            if (ManufacturerDataAccess == null)
+                return;
+
             OpenSignatureDialog();
         }
 

@@ -325,11 +325,11 @@ namespace Privevex.Noah.InternalComponents
             dlg.LanguageID = languageID;
             // Each text is looked up by key through Language.GetMessage, so this overload does not
             // depend on strings passed in by the caller.
-            dlg.ReadOnlyMode = Language.GetMessage("sys_AltADispafromRevmode");
-            dlg.ReadOnlyModeDescription = Language.GetMessage("InformationRevModeA");
-            dlg.ReadOnlyModeOptionCancel = Language.GetMessage("sys_cancel");
-            dlg.ReadOnlyModeOptionNo = Language.GetMessage("sys_OptionN");
-            dlg.ReadOnlyModeOptionYes = Language.GetMessage("sys_OptionY");
+            dlg.ReadOnlyMode = InternalComponents.Language.GetMessage("sys_AltADispafromRevmode");
+            dlg.ReadOnlyModeDescription = InternalComponents.Language.GetMessage("InformationRevModeA");
+            dlg.ReadOnlyModeOptionCancel = InternalComponents.Language.GetMessage("sys_cancel");
+            dlg.ReadOnlyModeOptionNo = InternalComponents.Language.GetMessage("sys_OptionN");
+            dlg.ReadOnlyModeOptionYes = InternalComponents.Language.GetMessage("sys_OptionY");
  
             // Set before the window opens. OK only closes the window and writes no result, so this
             // value is what the caller gets whether OK or the close box ends the dialog.

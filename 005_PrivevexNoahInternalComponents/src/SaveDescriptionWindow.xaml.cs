@@ -64,8 +64,8 @@ namespace Privevex.Noah.InternalComponents
         public static readonly DependencyProperty CancelButtonTextProperty = DependencyProperty.Register("CancelButtonText", typeof(string), typeof(SaveDescriptionWindow), new PropertyMetadata(null));
         public static readonly DependencyProperty DiscardButtonTextProperty = DependencyProperty.Register("DiscardButtonText", typeof(string), typeof(SaveDescriptionWindow), new PropertyMetadata(null));
         /// <summary>
-        /// Only the discard command sets this to true. Callers tell discard apart from OK or cancel
-        /// by this flag, since all three just close the window.
+        /// Only the discard command sets this to true. Callers tell discard apart from cancel by
+        /// this flag, since ShowDialog returns false for both; OK returns true.
         /// </summary>
         public static readonly DependencyProperty DiscardButtonPressedProperty = DependencyProperty.Register("DiscardButtonPressed", typeof(bool), typeof(SaveDescriptionWindow), new PropertyMetadata(false));
         #endregion
@@ -135,18 +135,18 @@ namespace Privevex.Noah.InternalComponents
 
         /// <summary>
         /// OK keeps the typed description. The text box updates Description on every keystroke, so
-        /// it is already current here.
+        /// it is already current here. Setting DialogResult closes the window and makes ShowDialog
+        /// return true.
         /// </summary>
         void OnOkCommand(object obj)
         {
             EvaluationDate = DateTime.Now;
-            Close();
+            DialogResult = true;
         }
 
         /// <summary>
-        /// Cancel leaves the typed description in place, and nothing on this window records that
-        /// cancel was pressed. Only DiscardButtonPressed marks a choice, and it is set only by
-        /// discard.
+        /// Cancel leaves the typed description in place; ShowDialog returns false, as it does when
+        /// the window is closed without a choice.
         /// </summary>
         void OnCancelCommand(object obj)
         {

@@ -1,12 +1,12 @@
 using System;
-using System.Diagnostics.CodeAnalysis;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Runtime.CompilerServices;
+using Privevex.Noah.JournalModule.Infrastructure;
 
-using Privevex.Noah.ExternalComponents;
 namespace Privevex.Noah.InternalComponents
 {
     /// <summary>
@@ -18,6 +18,7 @@ namespace Privevex.Noah.InternalComponents
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public StatusBarControl()
 		{
+			InitializeComponent();
 		}
 		
         #region StatusBarControl Events
@@ -30,6 +31,8 @@ namespace Privevex.Noah.InternalComponents
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void OnErrorHandler(EventArgs eventargs)
 		{
+			if (Error != null)
+				Error(this, eventargs as ControlsErrorEventArgs);
 		}
 
         #endregion
@@ -53,11 +56,12 @@ namespace Privevex.Noah.InternalComponents
 			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return (int)0;
+                return (int)GetValue(LanguageIDProperty);
             }
 			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(LanguageIDProperty, value);
             }
         }
         #endregion
@@ -79,11 +83,12 @@ namespace Privevex.Noah.InternalComponents
 			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return (ICommand)null;
+                return (ICommand)GetValue(MixedViewCommandProperty);
             }
 			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(MixedViewCommandProperty, value);
             }
         }
         #endregion
@@ -106,11 +111,12 @@ namespace Privevex.Noah.InternalComponents
 			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return (ICommand)null;
+                return (ICommand)GetValue(DetailViewCommandProperty);
             }
 			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(DetailViewCommandProperty, value);
             }
         }
         #endregion
@@ -132,11 +138,12 @@ namespace Privevex.Noah.InternalComponents
 			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return (ICommand)null;
+                return (ICommand)GetValue(HelpCommandProperty);
             }
 			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(HelpCommandProperty, value);
             }
         }
         #endregion
@@ -165,6 +172,7 @@ namespace Privevex.Noah.InternalComponents
 			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(HelpVisibilityProperty, value);
             }
         }
         #endregion
@@ -186,11 +194,12 @@ namespace Privevex.Noah.InternalComponents
 			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return (ICommand)null;
+                return (ICommand)GetValue(SettingsCommandProperty);
             }
 			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(SettingsCommandProperty, value);
             }
         }
         #endregion
@@ -217,6 +226,7 @@ namespace Privevex.Noah.InternalComponents
 			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(SettingsVisibilityProperty, value);
             }
         }
         #endregion
@@ -238,11 +248,12 @@ namespace Privevex.Noah.InternalComponents
 			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return (ICommand)null;
+                return (ICommand)GetValue(AboutModuleCommandProperty);
             }
 			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(AboutModuleCommandProperty, value);
             }
         }
         #endregion
@@ -269,6 +280,7 @@ namespace Privevex.Noah.InternalComponents
 			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(AboutModuleVisibilityProperty, value);
             }
         }
         #endregion
@@ -292,11 +304,12 @@ namespace Privevex.Noah.InternalComponents
 			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return (bool)true;
+                return (bool)GetValue(IsCheckedMixedViewProperty);
             }
 			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(IsCheckedMixedViewProperty, value);
             }
         }
         #endregion
@@ -320,11 +333,12 @@ namespace Privevex.Noah.InternalComponents
 			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return (bool)true;
+                return (bool)GetValue(IsCheckedDetailViewProperty);
             }
 			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(IsCheckedDetailViewProperty, value);
             }
         }
         #endregion
@@ -347,11 +361,12 @@ namespace Privevex.Noah.InternalComponents
 			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return (bool)true;
+                return (bool)GetValue(IsCheckedSettingsButtonProperty);
             }
 			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(IsCheckedSettingsButtonProperty, value);
             }
         }
         #endregion
@@ -374,11 +389,12 @@ namespace Privevex.Noah.InternalComponents
 			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return (bool)true;
+                return (bool)GetValue(IsCheckedAboutModuleButtonProperty);
             }
 			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(IsCheckedAboutModuleButtonProperty, value);
             }
         }
         #endregion
@@ -400,11 +416,12 @@ namespace Privevex.Noah.InternalComponents
 			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return (string)null;
+                return (string)GetValue(ModuleNameProperty);
             }
 			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(ModuleNameProperty, value);
             }
         }
         #endregion
@@ -431,7 +448,8 @@ namespace Privevex.Noah.InternalComponents
         [MethodImpl(MethodImplOptions.NoInlining)]
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            return null;
+            // value is the language id, parameter the resource key.
+            return LocaleResourceWrapper.GetResource((string)parameter, value is int ? (int)value : 0);
         }
 
         /// <summary>
@@ -440,7 +458,7 @@ namespace Privevex.Noah.InternalComponents
         [MethodImpl(MethodImplOptions.NoInlining)]
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            return null;
+            throw new NotSupportedException();
         }
     }
 
@@ -463,13 +481,16 @@ namespace Privevex.Noah.InternalComponents
         [MethodImpl(MethodImplOptions.NoInlining)]
         public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            return null;
+            // values[0] is the language id; parameter is the resource key of the tooltip, whose
+            // text takes the further values as format arguments.
+            string text = LocaleResourceWrapper.GetResource((string)parameter, values[0] is int ? (int)values[0] : 0);
+            return string.Format(text, values.Skip(1).ToArray());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)
         {
-            return null;
+            throw new NotSupportedException();
         }
 
     }

@@ -1,11 +1,6 @@
 using System;
-using System.Windows;
-using System.Windows.Markup;
-using System.Windows.Threading;
-using System.Management;
-using log4net;
+using System.IO;
 using System.Runtime.CompilerServices;
-using Privevex.Noah.ExternalComponents;
 
 namespace Privevex.Noah.InternalComponents
 {
@@ -15,37 +10,85 @@ namespace Privevex.Noah.InternalComponents
     public static class Text
     {
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static void Init(string resourceName, string errorMessageRes) { }
+        public static void Init(string resourceName, string errorMessageRes)
+        {
+            ResourceName = resourceName;
+            ErrorMessagesRes = errorMessageRes;
+        }
 
         /// <summary>
         /// LCID is a Windows locale identifier.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static void SetLanguage(int LCID) { }
+        public static void SetLanguage(int LCID)
+        {
+            _locText.LanguageID = LCID;
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static string Get(string ResNameResID) { return null; }
+        public static string Get(string ResNameResID)
+        {
+            return _locText.GetText(ResNameResID);
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        static bool GetError2(string ResID, out int ErrorID, out string Titel, out string Msg) { ErrorID = 0; Titel = null; Msg = null; return true; }
+        static bool GetError2(string ResID, out int ErrorID, out string Titel, out string Msg)
+        {
+            // An error entry is the text "ErrorID|Title|Message" under the key ErrorMessagesRes + ResID.
+            string[] entry = Get(ErrorMessagesRes + ResID).Split('|');
+            ErrorID = 0;
+            Titel = null;
+            Msg = null;
+            if (entry.Length != 3 || !int.TryParse(entry[0], out ErrorID))
+                return false;
+            Titel = entry[1];
+            Msg = entry[2];
+            return true;
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        static void FatalError(string ResName, out int ErrorID, out string Title, out string Msg) { ErrorID = 0; Title = null; Msg = null; }
+        static void FatalError(string ResName, out int ErrorID, out string Title, out string Msg)
+        {
+            ErrorID = -1;
+            Title = Get("FatalError");
+            Msg = ResName;
+        }
 
         /// <summary>
         /// The callback receives the error ID, so the caller can log it.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static void GetError(string ResID, out int ErrorID, out string Titel, out string Msg, Action<int> EqatecNoah4ErrorLog) { ErrorID = 0; Titel = null; Msg = null; }
+        public static void GetError(string ResID, out int ErrorID, out string Titel, out string Msg, Action<int> EqatecNoah4ErrorLog)
+        {
+            if (!GetError2(ResID, out ErrorID, out Titel, out Msg))
+                FatalError(ResID, out ErrorID, out Titel, out Msg);
+            if (EqatecNoah4ErrorLog != null)
+                EqatecNoah4ErrorLog(ErrorID);
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        static string BuildHelpFileName(string applicationDir, string HelpFileNamePrefix) { return null; }
+        static string BuildHelpFileName(string applicationDir, string HelpFileNamePrefix)
+        {
+            // The help file of the current language, else the one without a language.
+            string fileName = Path.Combine(applicationDir, HelpFileNamePrefix + _locText.LanguageID + ".chm");
+            return File.Exists(fileName) ? fileName : Path.Combine(applicationDir, HelpFileNamePrefix + ".chm");
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static bool LoadHelpText(HelpTextID ht, string HelpFileNamePrefix) { return true; }
+        public static bool LoadHelpText(HelpTextID ht, string HelpFileNamePrefix)
+        {
+            return LoadHelpText(ht, AppDomain.CurrentDomain.BaseDirectory, HelpFileNamePrefix);
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static bool LoadHelpText(HelpTextID ht, string LocationToNoahInst, string HelpFileNamePrefix) { return true; }
+        public static bool LoadHelpText(HelpTextID ht, string LocationToNoahInst, string HelpFileNamePrefix)
+        {
+            string fileName = BuildHelpFileName(LocationToNoahInst, HelpFileNamePrefix);
+            if (!File.Exists(fileName))
+                return false;
+            System.Windows.Forms.Help.ShowHelp(null, fileName, System.Windows.Forms.HelpNavigator.TopicId, (int)ht);
+            return true;
+        }
 
         /// <summary>
         /// Shared by all callers, so the language set by SetLanguage applies to every text lookup.

@@ -1,10 +1,6 @@
-using System;
-using System.Xml.Serialization;
 using System.Windows.Media.Imaging;
-using System.Security.Cryptography;
-using System.Security;
 using System.Runtime.CompilerServices;
-using Privevex.Noah.ExternalComponents;
+using Privevex.Noah.NoahModel;
 
 namespace Privevex.Noah.InternalComponents
 {
@@ -17,7 +13,10 @@ namespace Privevex.Noah.InternalComponents
         public UserSignatureData() { }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public UserSignatureData(byte[] signatureBA) { }
+        public UserSignatureData(byte[] signatureBA)
+        {
+            SignatureBA = signatureBA;
+        }
 
         public byte[] SignatureBA; 
     }
@@ -29,10 +28,17 @@ namespace Privevex.Noah.InternalComponents
     public class UserSignature
     {
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public UserSignature(IManufacturerDataAccess manufacturerDataAccess) { }
+        public UserSignature(IManufacturerDataAccess manufacturerDataAccess)
+        {
+            ManufacturerDataAccess = manufacturerDataAccess;
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        string MakeKey() { return null; }
+        string MakeKey()
+        {
+            // One signature per user, shared by all components.
+            return Util.MakeManufacturerSetupKey(ManufacturerDataType.UserSignature, null, new[] { UserData.User.UserId.ToString() });
+        }
 
         /// <summary>
         /// The version read with the stored data.
@@ -40,14 +46,34 @@ namespace Privevex.Noah.InternalComponents
         public int Version;
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public void PutData(BitmapImage Signature) { }
+        public void PutData(BitmapImage Signature)
+        {
+            UserSignatureData data = new UserSignatureData(ManufacturerData.ImageToBuffer(Signature));
+            ManufacturerDataAccess.PutData(MakeKey(), ManufacturerData.MakeArrayWithHeader("UserSignature.PutData", DataVersion, data));
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public BitmapImage GetData() { return null; }
+        public BitmapImage GetData()
+        {
+            byte[] ba = ManufacturerDataAccess.GetData(MakeKey());
+            if (ba == null)
+                return null;
+            byte[] md5;
+            byte[] xml = ManufacturerData.GetDataFromByteArrayWithHeader("UserSignature.GetData", ba, out Version, out md5);
+            UserSignatureData data = (UserSignatureData)ManufacturerData.DecodeObjectXMLByteArray(xml, typeof(UserSignatureData));
+            return ManufacturerData.ImageFromBuffer(data.SignatureBA);
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public void DeleteData() { }
+        public void DeleteData()
+        {
+            ManufacturerDataAccess.DeleteData(MakeKey());
+        }
 
         IManufacturerDataAccess ManufacturerDataAccess;
+        /// <summary>
+        /// The version written with the data.
+        /// </summary>
+        const int DataVersion = 1;
     }
 }

@@ -2,6 +2,11 @@ using System;
 using System.Runtime.InteropServices;
 using System.Net.NetworkInformation;
 using System.Runtime.CompilerServices;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
 using Microsoft.Win32;
 using Privevex.Noah.ExternalComponents;
 
@@ -13,44 +18,118 @@ namespace Privevex.Noah.InternalComponents
         /// Nullable, so null is returned when the version cannot be determined.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static bool? IsMinWindows8() { return null; }
+        public static bool? IsMinWindows8()
+        {
+            if (!OperatingSystem.IsWindows())
+                return null;
+            OSVERSIONINFO o = new OSVERSIONINFO();
+            o.dwOSVersionInfoSize = Marshal.SizeOf(typeof(OSVERSIONINFO));
+            if (GetVersionEx(ref o) == 0)
+                return null;
+            return o.dwMajorVersion > 6 || (o.dwMajorVersion == 6 && o.dwMinorVersion >= 2);
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static int getOSArchitectureLegacy() { return 0; }
+        public static int getOSArchitectureLegacy()
+        {
+            return Environment.Is64BitOperatingSystem ? 64 : 32;
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static string OSVersionString() { return null; }
+        public static string OSVersionString()
+        {
+            return Environment.OSVersion.VersionString + " (" + getOSArchitectureLegacy() + "-bit)";
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static string GetIPAddresses() { return null; }
+        public static string GetIPAddresses()
+        {
+            // The IPv4 addresses of the network interfaces that are up, loopback left out.
+            var addresses = NetworkInterface.GetAllNetworkInterfaces()
+                .Where(n => n.OperationalStatus == OperationalStatus.Up && n.NetworkInterfaceType != NetworkInterfaceType.Loopback)
+                .SelectMany(n => n.GetIPProperties().UnicastAddresses)
+                .Where(a => a.Address.AddressFamily == AddressFamily.InterNetwork)
+                .Select(a => a.Address.ToString());
+            return string.Join(", ", addresses);
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        static string[] GetSystemInfo(string SubSystem, string SubSystemVersion, string AssemblyOrExePath) { return null; }
+        static string[] GetSystemInfo(string SubSystem, string SubSystemVersion, string AssemblyOrExePath)
+        {
+            var lines = new List<string>
+            {
+                SubSystem + " " + SubSystemVersion,
+                "File: " + AssemblyOrExePath,
+                "File version: " + (File.Exists(AssemblyOrExePath) ? FileVersionInfo.GetVersionInfo(AssemblyOrExePath).FileVersion : string.Empty),
+                "OS: " + OSVersionString(),
+                ".NET: " + Environment.Version,
+                "Machine: " + Environment.MachineName,
+                "IP: " + GetIPAddresses()
+            };
+            return lines.ToArray();
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static string[] GetSystemInfoExe(string SubSystemName, string SubSystemVersion) { return null; }
+        public static string[] GetSystemInfoExe(string SubSystemName, string SubSystemVersion)
+        {
+            return GetSystemInfo(SubSystemName, SubSystemVersion, Environment.ProcessPath);
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static string[] GetSystemInfoDll(string SubSystemName, string SubSystemVersion) { return null; }
+        public static string[] GetSystemInfoDll(string SubSystemName, string SubSystemVersion)
+        {
+            return GetSystemInfo(SubSystemName, SubSystemVersion, typeof(Util).Assembly.Location);
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static bool IsNoahInstalled() { return true; }
+        public static bool IsNoahInstalled()
+        {
+            // GetValue gives null only when the key itself is missing.
+            return Registry.GetValue(InstallInfoRegKey, string.Empty, string.Empty) != null;
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static string GetVersionInfo(string InstallKey) { return null; }
+        public static string GetVersionInfo(string InstallKey)
+        {
+            object value = Registry.GetValue(InstallInfoRegKey, InstallKey, null);
+            return value != null ? value.ToString() : null;
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static GenderEnum ToGenderEnum(Int16 Gender) { return default(GenderEnum); }
+        public static GenderEnum ToGenderEnum(Int16 Gender)
+        {
+            // Gender codes: 0 unknown, 1 male, 2 female; any other value is Empty.
+            switch (Gender)
+            {
+                case 0: return GenderEnum.Unknown;
+                case 1: return GenderEnum.Male;
+                case 2: return GenderEnum.Female;
+                default: return GenderEnum.Empty;
+            }
+        }
 
         /// <summary>
         /// Joins subkeys with ManudacturerSubKeySeparator; Name is nullable, so a key can be built
         /// without a component.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static string MakeManufacturerSetupKey(ManufacturerDataType DataType, ComponentName? Name, string[] SubKeys) { return null; }
+        public static string MakeManufacturerSetupKey(ManufacturerDataType DataType, ComponentName? Name, string[] SubKeys)
+        {
+            var parts = new List<string> { DataType.ToString() };
+            if (Name.HasValue)
+                parts.Add(Name.Value.ToString());
+            if (SubKeys != null)
+                parts.AddRange(SubKeys);
+            return string.Join(ManudacturerSubKeySeparator, parts);
+        }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static string GetTempPathAllUsers() { return null; }
+        public static string GetTempPathAllUsers()
+        {
+            string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Privevex", "Temp");
+            Directory.CreateDirectory(path);
+            return path;
+        }
 
         /// <summary>
         /// Matches the native OSVERSIONINFO layout, and dwOSVersionInfoSize must be set to the

@@ -1,0 +1,10 @@
+namespace Privevex.Noah.InternalComponents
+{
+    /// <summary>
+    /// Help topics; the value is the topic id in the help file.
+    /// </summary>
+    public enum HelpTextID
+    {
+        Journal = 1
+    }
+}

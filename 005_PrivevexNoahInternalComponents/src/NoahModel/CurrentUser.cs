@@ -1,0 +1,10 @@
+namespace Privevex.Noah.NoahModel
+{
+    /// <summary>
+    /// The user who is logged in.
+    /// </summary>
+    public class CurrentUser
+    {
+        public int UserId { get; set; }
+    }
+}
