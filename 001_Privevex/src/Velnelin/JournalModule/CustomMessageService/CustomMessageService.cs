@@ -6,14 +6,14 @@ using System.ComponentModel;
 using System.Configuration;
 using System.Diagnostics;
 using System.Globalization;
+using System.Linq;
 using System.Resources;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using Privevex.Noah.JournalModule.Infrastructure;
 using Microsoft.Practices.Prism.Modularity;
 using Unity;
-using JournalModule.CustomMessageService.Localeresources;
-using JournalModule.CustomMessageService.Properties;
+using Privevex.Noah.InternalComponents;
 
 namespace Privevex.Noah.JournalModule.CustomMessageService
 {
@@ -23,9 +23,20 @@ namespace Privevex.Noah.JournalModule.CustomMessageService
 
         private readonly HashSet<FrameworkElement> _views;
 
+        private readonly IViewMappings _viewMappings;
+
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public CustomMessage()
+        public CustomMessage() : this(new ViewMappings())
         {
+        }
+
+        /// <summary>
+        /// The container gives the one view-model-to-window mapping it holds.
+        /// </summary>
+        public CustomMessage(IViewMappings viewMappings)
+        {
+            _views = new HashSet<FrameworkElement>();
+            _viewMappings = viewMappings;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -39,86 +50,114 @@ namespace Privevex.Noah.JournalModule.CustomMessageService
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return default(ReadOnlyCollection<FrameworkElement>);
+                return new ReadOnlyCollection<FrameworkElement>(_views.ToList());
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Register(FrameworkElement view)
         {
+            Window owner = GetOwner(view);
+            if (owner == null)
+            {
+                // Not in a window yet: registered once it is loaded.
+                view.Loaded += LateRegister;
+                return;
+            }
+            owner.Closed += OwnerClosed;
+            _views.Add(view);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Unregister(FrameworkElement view)
         {
+            view.Loaded -= LateRegister;
+            _views.Remove(view);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool? ShowDialog<T>(object ownerViewModel, object viewModel) where T : Window
         {
-            return default(bool?);
+            return ShowDialog(ownerViewModel, viewModel, typeof(T) == typeof(Window) ? null : typeof(T));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public MessageBoxResult ShowErrorMessageBox(string message, string caption)
         {
-            return default(MessageBoxResult);
+            return CustomMessageBox.ShowDialog(message, caption, MessageBoxButton.OK, MessageBoxImage.Error, 0x0409);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public MessageBoxResult ShowDialogMessageBox(object ownerViewModel, string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon, int languageID = 0x0409)
         {
-            return default(MessageBoxResult);
+            return CustomMessageBox.ShowDialog(FindOwnerWindow(ownerViewModel), messageBoxText, caption, button, icon, languageID);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public int ShowReadOnlyDialogWithTitle(string ReadOnlyConfirmationDescription, string ReadOnlyConfirmationOptionEdit, string ReadOnlyConfirmationOptionEditToolTip, string ReadOnlyConfirmationOptionCopy, string ReadOnlyConfirmationOptionCopyToolTip, string ReadOnlyConfirmationOptionNew, string ReadOnlyConfirmationOptionNewToolTip, string ReadOnlyConfirmationCancel, string title, int langaugeId)
         {
-            return default(int);
+            return ReadOnlyModeDialogWindow.ShowDialog(ReadOnlyConfirmationDescription, ReadOnlyConfirmationOptionEdit, ReadOnlyConfirmationOptionEditToolTip, ReadOnlyConfirmationOptionCopy, ReadOnlyConfirmationOptionCopyToolTip, ReadOnlyConfirmationOptionNew, ReadOnlyConfirmationOptionNewToolTip, ReadOnlyConfirmationCancel, title, langaugeId);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool GetIsRegisteredView(FrameworkElement target)
         {
-            return true;
+            return (bool)target.GetValue(IsRegisteredViewProperty);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetIsRegisteredView(FrameworkElement target, bool value)
         {
+            target.SetValue(IsRegisteredViewProperty, value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void IsRegisteredViewPropertyChanged(DependencyObject target, DependencyPropertyChangedEventArgs e)
         {
+            // The view registers with the one dialog service the container holds.
+            IViewDialog viewDialog = ServiceLocator.GetService<IViewDialog>();
+            if ((bool)e.NewValue)
+                viewDialog.Register((FrameworkElement)target);
+            else
+                viewDialog.Unregister((FrameworkElement)target);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool? ShowDialog(object ownerViewModel, object viewModel, Type dialogType)
         {
-            return default(bool?);
+            // Without a window type, the window mapped to the view model's type is opened.
+            Window dialog = (Window)Activator.CreateInstance(dialogType ?? _viewMappings.Resolve(viewModel.GetType()));
+            dialog.DataContext = viewModel;
+            dialog.Owner = FindOwnerWindow(ownerViewModel);
+            return dialog.ShowDialog();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Window FindOwnerWindow(object viewModel)
         {
-            return default(Window);
+            FrameworkElement view = _views.FirstOrDefault(v => v.DataContext == viewModel);
+            return view == null ? null : GetOwner(view);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void LateRegister(object sender, RoutedEventArgs e)
         {
+            FrameworkElement view = (FrameworkElement)sender;
+            view.Loaded -= LateRegister;
+            Register(view);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OwnerClosed(object sender, EventArgs e)
         {
+            foreach (FrameworkElement view in _views.Where(v => GetOwner(v) == sender).ToList())
+                Unregister(view);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Window GetOwner(FrameworkElement view)
         {
-            return default(Window);
+            return Window.GetWindow(view);
         }
     }
 }
@@ -150,17 +189,23 @@ namespace Privevex.Noah.JournalModule.CustomMessageService
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ViewMappings()
         {
+            mappings = new Dictionary<Type, Type>();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Register(Type viewModelType, Type windowType)
         {
+            mappings[viewModelType] = windowType;
         }
 
+        /// <summary>
+        /// Null for a view-model type that has no window registered.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Type Resolve(Type viewModelType)
         {
-            return default(Type);
+            Type windowType;
+            return mappings.TryGetValue(viewModelType, out windowType) ? windowType : null;
         }
     }
 }
@@ -186,7 +231,11 @@ namespace JournalModule.CustomMessageService.Localeresources
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return default(ResourceManager);
+                if (ReferenceEquals(resourceMan, null))
+                {
+                    resourceMan = new ResourceManager("JournalModule.CustomMessageService.Localeresources.LocaleResources", typeof(LocaleResources).Assembly);
+                }
+                return resourceMan;
             }
         }
 
@@ -196,11 +245,12 @@ namespace JournalModule.CustomMessageService.Localeresources
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return default(CultureInfo);
+                return resourceCulture;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                resourceCulture = value;
             }
         }
 
@@ -209,7 +259,7 @@ namespace JournalModule.CustomMessageService.Localeresources
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return default(string);
+                return ResourceManager.GetString("tbCanSwitchPatient", resourceCulture);
             }
         }
 
@@ -218,7 +268,7 @@ namespace JournalModule.CustomMessageService.Localeresources
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return default(string);
+                return ResourceManager.GetString("tbSwitchPatient", resourceCulture);
             }
         }
     }
@@ -245,7 +295,11 @@ namespace JournalModule.CustomMessageService.Properties
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return default(ResourceManager);
+                if (ReferenceEquals(resourceMan, null))
+                {
+                    resourceMan = new ResourceManager("JournalModule.CustomMessageService.Properties.Resources", typeof(Resources).Assembly);
+                }
+                return resourceMan;
             }
         }
 
@@ -255,11 +309,12 @@ namespace JournalModule.CustomMessageService.Properties
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return default(CultureInfo);
+                return resourceCulture;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                resourceCulture = value;
             }
         }
     }
@@ -283,7 +338,7 @@ namespace JournalModule.CustomMessageService.Properties
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return default(Settings);
+                return defaultInstance;
             }
         }
 

@@ -145,6 +145,11 @@ namespace Privevex.Noah.JournalModule.Infrastructure
 
         void Unregister(FrameworkElement view);
 
+        /// <summary>
+        /// Opens a window of type T modally for the view model, owned by the window of the registered
+        /// view whose DataContext is ownerViewModel. T = Window opens the window that IViewMappings
+        /// maps the view model's type to.
+        /// </summary>
         bool? ShowDialog<T>(object ownerViewModel, object viewModel) where T : Window;
 
         /// <summary>
@@ -152,6 +157,10 @@ namespace Privevex.Noah.JournalModule.Infrastructure
         /// </summary>
         MessageBoxResult ShowDialogMessageBox(object ownerViewModel, string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon, int languageID = 1033);
 
+        /// <summary>
+        /// Returns the option chosen: 0 edit, 1 copy, 2 new, 3 cancel (also when the window is
+        /// closed with no option chosen).
+        /// </summary>
         int ShowReadOnlyDialogWithTitle(string ReadOnlyConfirmationDescription, string ReadOnlyConfirmationOptionEdit, string ReadOnlyConfirmationOptionEditToolTip, string ReadOnlyConfirmationOptionCopy, string ReadOnlyConfirmationOptionCopyToolTip, string ReadOnlyConfirmationOptionNew, string ReadOnlyConfirmationOptionNewToolTip, string ReadOnlyConfirmationCancel, string title, int langaugeId);
 
         MessageBoxResult ShowErrorMessageBox(string message, string caption);
