@@ -1,6 +1,8 @@
 using System.Windows;
 using System.Windows.Media;
 using System.Runtime.CompilerServices;
+using Privevex.Noah.InternalComponents.Extentions;
+using Privevex.Noah.JournalModule.Infrastructure;
 
 namespace Privevex.Noah.InternalComponents
 {
@@ -17,7 +19,7 @@ namespace Privevex.Noah.InternalComponents
         [MethodImpl(MethodImplOptions.NoInlining)]
         public CustomMessageBox()
         {
-
+            InitializeComponent();
         }
 
         /// <summary>
@@ -35,6 +37,7 @@ namespace Privevex.Noah.InternalComponents
 			[MethodImpl(MethodImplOptions.NoInlining)]
             private set
             {
+                _result = value;
             }
         }
 
@@ -44,10 +47,10 @@ namespace Privevex.Noah.InternalComponents
 
         /// <summary>
         /// Registered with CustomMessageBox as owner, so it is a separate property from
-        /// Window.TitleProperty. This CLR property hides Window.Title, so code that holds the
-        /// window typed as Window reaches the base title instead.
+        /// Window.TitleProperty. This CLR property hides Window.Title; each change is handed on to
+        /// Window.Title, so the window caption shows it.
         /// </summary>
-        public static readonly DependencyProperty TitleProperty = DependencyProperty.Register("Title", typeof(string), typeof(CustomMessageBox), new PropertyMetadata(null));
+        public static readonly DependencyProperty TitleProperty = DependencyProperty.Register("Title", typeof(string), typeof(CustomMessageBox), new PropertyMetadata(null, (d, e) => ((Window)d).Title = (string)e.NewValue));
 
         /// <summary>
         /// Gets or sets the title.
@@ -57,11 +60,12 @@ namespace Privevex.Noah.InternalComponents
 			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return (string)null;
+                return (string)GetValue(TitleProperty);
             }
 			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(TitleProperty, value);
             }
         }
 
@@ -83,11 +87,12 @@ namespace Privevex.Noah.InternalComponents
 			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return (int)0;
+                return (int)GetValue(LanguageIDProperty);
             }
 			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(LanguageIDProperty, value);
             }
         }
         #endregion
@@ -113,6 +118,7 @@ namespace Privevex.Noah.InternalComponents
 			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(DefaultResultProperty, value);
             }
         }
 
@@ -133,11 +139,12 @@ namespace Privevex.Noah.InternalComponents
 			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return (string)null;
+                return (string)GetValue(MessageProperty);
             }
 			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(MessageProperty, value);
             }
         }
 
@@ -158,11 +165,12 @@ namespace Privevex.Noah.InternalComponents
 			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return (string)null;
+                return (string)GetValue(CaptionProperty);
             }
 			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(CaptionProperty, value);
             }
         }
 
@@ -187,6 +195,7 @@ namespace Privevex.Noah.InternalComponents
 			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(MessageBoxButtonProperty, value);
             }
         }
 
@@ -211,6 +220,7 @@ namespace Privevex.Noah.InternalComponents
 			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(MessageBoxImageProperty, value);
             }
         }
 
@@ -222,17 +232,22 @@ namespace Privevex.Noah.InternalComponents
 
         /// <summary>
         /// Returns void, so callers of Show get no MessageBoxResult back. Use a ShowDialog overload
-        /// when the answer matters.
+        /// when the answer matters. AllowAlwaysOnTop "1" in the app settings shows this box on top;
+        /// any other value, including a missing key, uses the standard WPF box.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Show(string message, string caption, MessageBoxButton button, MessageBoxImage icon)
         {
+            if (System.Configuration.ConfigurationManager.AppSettings.Get("AllowAlwaysOnTop") == "1")
+                ShowDialogAlwaysOnTop(message, caption, button, icon);
+            else
+                MessageBox.Show(message, caption, button, icon);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static MessageBoxResult ShowDialog(string message)
         {
-            return MessageBoxResult.None;
+            return MessageBoxEx.Show(null, message, MessageBoxButton.OK, MessageBoxImage.Information);
         }
 
 		/// <summary>
@@ -242,13 +257,13 @@ namespace Privevex.Noah.InternalComponents
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static MessageBoxResult ShowDialog(Window owner, string message, string caption, MessageBoxButton button, MessageBoxImage icon, int languageID)
 		{
-            return MessageBoxResult.None;
+            return MessageBoxEx.Show(owner, message, caption, button, icon, languageID);
 		}
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static MessageBoxResult ShowDialog(string message, string caption, MessageBoxButton button, MessageBoxImage icon, int languageID)
         {
-            return MessageBoxResult.None;
+            return MessageBoxEx.Show(null, message, caption, button, icon, languageID);
         }
 
         /// <summary>
@@ -258,7 +273,7 @@ namespace Privevex.Noah.InternalComponents
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static MessageBoxResult ShowDialogAlwaysOnTop(string message, string caption, MessageBoxButton button, MessageBoxImage icon)
         {
-            return MessageBoxResult.None;
+            return MessageBoxEx.Show(null, message, caption, button, icon);
         }
 
         /// <summary>
@@ -268,7 +283,7 @@ namespace Privevex.Noah.InternalComponents
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static MessageBoxResult ShowDialogWithTitle(string title, string message, string caption, MessageBoxButton button, MessageBoxImage icon, int languageID)
         {
-            return MessageBoxResult.None;
+            return MessageBoxEx.Show(null, message, caption, button, icon, languageID, title);
         }
 
         #endregion
@@ -282,7 +297,19 @@ namespace Privevex.Noah.InternalComponents
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static ImageSource GetSystemImage(MessageBoxImage icon)
         {
-            return null;
+            switch (icon)
+            {
+                case MessageBoxImage.Error:
+                    return System.Drawing.SystemIcons.Error.ToImageSource();
+                case MessageBoxImage.Question:
+                    return System.Drawing.SystemIcons.Question.ToImageSource();
+                case MessageBoxImage.Warning:
+                    return System.Drawing.SystemIcons.Warning.ToImageSource();
+                case MessageBoxImage.Information:
+                    return System.Drawing.SystemIcons.Information.ToImageSource();
+                default:
+                    return null;
+            }
         }
 
         #endregion
@@ -290,14 +317,47 @@ namespace Privevex.Noah.InternalComponents
 
         #region Event Handlers
 
+        /// <summary>
+        /// Shows the buttons that MessageBoxButton asks for, their texts in the box's language, and
+        /// the icon.
+        /// </summary>
+        private void CustomMessageBox_OnLoaded(object sender, RoutedEventArgs e)
+        {
+            bool yesNo = MessageBoxButton == MessageBoxButton.YesNo || MessageBoxButton == MessageBoxButton.YesNoCancel;
+            _ok.Visibility = yesNo ? Visibility.Collapsed : Visibility.Visible;
+            _yes.Visibility = _no.Visibility = yesNo ? Visibility.Visible : Visibility.Collapsed;
+            _cancel.Visibility = MessageBoxButton == MessageBoxButton.OKCancel || MessageBoxButton == MessageBoxButton.YesNoCancel ? Visibility.Visible : Visibility.Collapsed;
+            _ok.Content = LocaleResourceWrapper.GetResource("OK", LanguageID);
+            _yes.Content = LocaleResourceWrapper.GetResource("Yes", LanguageID);
+            _no.Content = LocaleResourceWrapper.GetResource("No", LanguageID);
+            _cancel.Content = LocaleResourceWrapper.GetResource("Cancel", LanguageID);
+            imgIcon.Source = GetSystemImage(MessageBoxImage);
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ok_Click(object sender, RoutedEventArgs e)
         {
+            MessageBoxResult = MessageBoxResult.OK;
+            Close();
+        }
+
+        private void yes_Click(object sender, RoutedEventArgs e)
+        {
+            MessageBoxResult = MessageBoxResult.Yes;
+            Close();
+        }
+
+        private void no_Click(object sender, RoutedEventArgs e)
+        {
+            MessageBoxResult = MessageBoxResult.No;
+            Close();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void cancel_Click(object sender, RoutedEventArgs e)
         {
+            MessageBoxResult = MessageBoxResult.Cancel;
+            Close();
         }
 
         #endregion
