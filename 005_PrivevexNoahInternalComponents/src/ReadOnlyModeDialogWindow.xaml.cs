@@ -29,10 +29,11 @@ namespace Privevex.Noah.InternalComponents
                           DependencyProperty.Register("IsCancelChecked", typeof(bool), typeof(ReadOnlyModeDialogWindow), new UIPropertyMetadata(false));
 
         /// <summary>
-        /// Gets or sets the title.
+        /// Gets or sets the title. It hides Window.Title; each change is handed on to Window.Title,
+        /// so the window caption shows it.
         /// </summary>
         public static readonly DependencyProperty TitleProperty =
-                          DependencyProperty.Register("Title", typeof(string), typeof(ReadOnlyModeDialogWindow), new UIPropertyMetadata(string.Empty));
+                          DependencyProperty.Register("Title", typeof(string), typeof(ReadOnlyModeDialogWindow), new UIPropertyMetadata(string.Empty, (d, e) => ((Window)d).Title = (string)e.NewValue));
 
         /// <summary>
         /// Gets or sets the LanguageID.
@@ -125,8 +126,7 @@ namespace Privevex.Noah.InternalComponents
         #endregion
 
         /// <summary>
-        /// Starts as No, but the language-ID overload of ShowDialog sets it to Yes before showing,
-        /// and nothing in this class changes it after that, so that overload always returns Yes.
+        /// Starts as No, so closing the window without pressing yes, no or cancel reads as No.
         /// </summary>
         private MessageBoxResult _result = MessageBoxResult.No;
 
@@ -141,8 +141,7 @@ namespace Privevex.Noah.InternalComponents
         }
 
         /// <summary>
-        /// The setter is private, so only the static ShowDialog methods in this class can set the
-        /// result a caller reads back.
+        /// The setter is private, so only this class can set the result a caller reads back.
         /// </summary>
         public MessageBoxResult MessageBoxResult
         {
@@ -315,9 +314,9 @@ namespace Privevex.Noah.InternalComponents
         #region Methods
 
         /// <summary>
-        /// Fills only the yes/no/cancel texts, which the shown XAML does not bind. The window still
-        /// opens with the four radio buttons, showing empty text because the confirmation
-        /// properties keep their empty defaults.
+        /// Shows the old read-only mode question: its description with yes, no and cancel buttons
+        /// in place of the four confirmation options. Returns the button pressed (No when the
+        /// window is closed without one).
         /// </summary>
         public static MessageBoxResult ShowDialog(int languageID)
         {
@@ -330,17 +329,14 @@ namespace Privevex.Noah.InternalComponents
             dlg.ReadOnlyModeOptionCancel = InternalComponents.Language.GetMessage("sys_cancel");
             dlg.ReadOnlyModeOptionNo = InternalComponents.Language.GetMessage("sys_OptionN");
             dlg.ReadOnlyModeOptionYes = InternalComponents.Language.GetMessage("sys_OptionY");
- 
-            // Set before the window opens. OK only closes the window and writes no result, so this
-            // value is what the caller gets whether OK or the close box ends the dialog.
-            dlg.MessageBoxResult = MessageBoxResult.Yes;
+            dlg.Title = dlg.ReadOnlyMode;
+            dlg.confirmationPanel.Visibility = Visibility.Collapsed;
+            dlg.readOnlyModePanel.Visibility = Visibility.Visible;
  
             // Blocks until the window closes. No Owner is set, so CenterOwner has no owner window
             // to center on.
             dlg.ShowDialog();
  
-            // Always Yes here, because nothing between the assignment above and this line changes
-            // the result.
             return dlg.MessageBoxResult;
         }
         /// <summary>
@@ -389,6 +385,15 @@ namespace Privevex.Noah.InternalComponents
         /// </summary>
         private void OnOkClicked(object sender, RoutedEventArgs e)
         {
+            Close();
+        }
+
+        /// <summary>
+        /// Yes, no or cancel of the old read-only mode question: the button's Tag is the result.
+        /// </summary>
+        private void OnOptionClicked(object sender, RoutedEventArgs e)
+        {
+            MessageBoxResult = (MessageBoxResult)((FrameworkElement)sender).Tag;
             Close();
         }
 
