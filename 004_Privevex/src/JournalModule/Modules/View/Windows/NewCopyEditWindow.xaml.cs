@@ -73,8 +73,15 @@ namespace JournalModule.Modules.View.Windows
             Close();
         }
 
+        /// <summary>
+        /// An option the caller gave no text for (e.g. copy, where copying is not offered) is not
+        /// shown.
+        /// </summary>
         private void NewCopyEditAction_OnLoaded(object sender, RoutedEventArgs e)
         {
+            NewButton.Visibility = string.IsNullOrEmpty(NewTextBlock1.Text) ? Visibility.Collapsed : Visibility.Visible;
+            CopyButton.Visibility = string.IsNullOrEmpty(CopyTextBlock1.Text) ? Visibility.Collapsed : Visibility.Visible;
+            EditButton.Visibility = string.IsNullOrEmpty(EditTextBlock1.Text) ? Visibility.Collapsed : Visibility.Visible;
         }
     }
 }

@@ -6,6 +6,7 @@ using System.Windows.Interop;
 using MessageBox = System.Windows.MessageBox;
 using Noah3 = Privevex.Noah.InternalComponents.Constants;
 using Privevex.Noah.InternalComponents.Extentions;
+using Privevex.Noah.JournalModule.Infrastructure;
 
 using System.Windows.Controls;
 
@@ -181,6 +182,19 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
             }
         }
         #endregion
+
+        /// <summary>
+        /// The caller sets only LanguageID: the caption and the button texts are read in that
+        /// language when the box opens, with the question icon.
+        /// </summary>
+        private void PrintMessageBox_OnLoaded(object sender, RoutedEventArgs e)
+        {
+            Caption = LocaleResourceWrapper.GetResource("Print the current entry or all entries?", LanguageID);
+            Print = LocaleResourceWrapper.GetResource("Print", LanguageID);
+            PrintAll = LocaleResourceWrapper.GetResource("Print all", LanguageID);
+            Cancel = LocaleResourceWrapper.GetResource("Cancel", LanguageID);
+            imgIcon.Source = GetSystemImage(MessageBoxImage.Question);
+        }
 
         /// <summary>
         /// The caller reads MessageBoxResult only after ShowDialog returns. OK means "print only
