@@ -330,8 +330,9 @@ namespace Privevex.Noah.InternalComponents
             dlg.ReadOnlyModeOptionNo = InternalComponents.Language.GetMessage("sys_OptionN");
             dlg.ReadOnlyModeOptionYes = InternalComponents.Language.GetMessage("sys_OptionY");
             dlg.Title = dlg.ReadOnlyMode;
-            dlg.confirmationPanel.Visibility = Visibility.Collapsed;
-            dlg.readOnlyModePanel.Visibility = Visibility.Visible;
+            // Only the yes/no/cancel panel is shown, not the four confirmation options.
+            foreach (UIElement element in dlg.rootPanel.Children)
+                element.Visibility = element == dlg.readOnlyModePanel ? Visibility.Visible : Visibility.Collapsed;
  
             // Blocks until the window closes. No Owner is set, so CenterOwner has no owner window
             // to center on.
