@@ -25,11 +25,18 @@ namespace Privevex.Noah.InternalComponents
     public class SearchTextBox : TextBox { public static readonly RoutedEvent SearchEvent = EventManager.RegisterRoutedEvent("Search", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(SearchTextBox)); public event RoutedEventHandler Search { add { AddHandler(SearchEvent, value); } remove { RemoveHandler(SearchEvent, value); } } }
     public static class ContentElementHelper { public static object GetContentElementFromPoint(ListView listView, Point point) => null; }
     public static class CompanyLocaleManager { public static string GetString(string a, string k, int l) => null; }
-    public class StatusBarControl : UserControl { }
+    public class StatusBarControl : UserControl { public System.Windows.Input.ICommand MixedViewCommand { get; set; } public System.Windows.Input.ICommand DetailViewCommand { get; set; } public System.Windows.Input.ICommand HelpCommand { get; set; } public System.Windows.Input.ICommand SettingsCommand { get; set; } public System.Windows.Input.ICommand AboutModuleCommand { get; set; } }
+    public class UserSignature { public UserSignature(IManufacturerDataAccess manufacturerDataAccess) { } public void PutData(BitmapImage Signature) { } public BitmapImage GetData() => null; public void DeleteData() { } }
     public class PrintConfigureControl : UserControl { }
     public class DatePickerControl : DatePicker { }
 }
-namespace Privevex.Noah.NoahModel { public class RefreshData { } public class ExecResult { } }
+namespace Privevex.Noah.NoahModel
+{
+    public enum LockTransactionMode { LockManual } public enum DataAccessCheckKind { NoDataAccessCheck } public enum eMethodCallbackResult { OK, Cancel, Error }
+    public class RefreshData { public LockTransactionMode TransactionMode { get; set; } public DataAccessCheckKind CheckKind { get; set; } public BitmapImage UserSignatureImage { get; set; } }
+    public class ExecResult { public eMethodCallbackResult Result { get; set; } public string ErrorMessage { get; set; } public void Report() { } }
+    public static class UserData { public static CurrentUser User { get; set; } = new CurrentUser(); } public class CurrentUser { public int UserId { get; set; } }
+}
 namespace Privevex.Noah.ExternalComponents
 {
     public enum GenderEnum { Male, Female, Unknown, Empty }

@@ -109,7 +109,7 @@ namespace Privevex.Noah.JournalModule.Infrastructure
         /// <summary>
         /// The settings window the module has open, if any.
         /// </summary>
-        object AutomatedCloseView { get; }
+        object AutomatedCloseView { get; set; }
         void CallbackModuleFunction(CallBackFunctions function);
 
         /// <summary>
