@@ -7,6 +7,7 @@ using Noah;
 using PRIVEVEX.Privevex.Noah.BusinessJournal.Modules.Business;
 using Privevex.Noah.JournalModule.Business;
 using Privevex.Noah.JournalModule.Infrastructure;
+using Privevex.Noah.JournalModule.Modules.ViewModel;
 using Unity;
 using Xunit;
 
@@ -23,9 +24,9 @@ namespace JournalModule.Tests
             _service = new ModuleAPIService(_eventAggregator, new UnityContainer(), _noah);
         }
 
-        private int AddToNoah(int patientId, short commandCode, short formatCode, string description)
+        private int AddToNoah(int patientId, short commandCode, short formatCode, string description, DateTime createDate = default(DateTime))
         {
-            return _noah.AddAction(new PatientAction { PatientId = patientId, ModuleId = ModuleInfo.ModuleID, CommandCode = commandCode, FormatCode = formatCode, Description = description });
+            return _noah.AddAction(new PatientAction { PatientId = patientId, ModuleId = ModuleInfo.ModuleID, CommandCode = commandCode, FormatCode = formatCode, Description = description, CreateDate = createDate });
         }
 
         [Fact]
@@ -105,12 +106,26 @@ namespace JournalModule.Tests
             _service.Connect2Noah();
             List<DidParam> received = new List<DidParam>();
             _service.GetActionInfo(new DoParam(this, NoahAction.DidChangePatient), received.Add);
-            DoParam param = new DoParam { Sender = this };
 
-            _service.FireActionEvent(NoahAction.CloseAction, param);
+            _service.FireActionEvent(NoahAction.CloseAction, new DoParam { Sender = this });
 
             Assert.Null(_noah.CurrentPatient);
             Assert.False(Assert.Single(received).WeakParam.ContainsKey("Patient"));
+        }
+
+        [Fact]
+        public void EntryListShowsTheOpenPatientsEntriesNewestFirstAndReloadsOnPatientChange()
+        {
+            ActionListViewModel list = new ActionListViewModel(null, _service, _eventAggregator);
+            int older = AddToNoah(1, ModuleInfo.JournalEntryCode, ModuleInfo.JournalEntryFormat, "Older", new DateTime(2023, 1, 5));
+            int newer = AddToNoah(1, ModuleInfo.JournalEntryCode, ModuleInfo.JournalEntryFormat, "Newer", new DateTime(2024, 6, 1));
+            _service.Connect2Noah();
+
+            Assert.Equal(new[] { newer, older }, list.Actions.Select(e => e.RecordID));
+
+            _noah.SelectPatient(2);
+
+            Assert.Empty(list.Actions);
         }
     }
 }

@@ -1,8 +1,14 @@
 using System.Windows;
 using System.Windows.Controls;
 
+using Microsoft.Practices.Prism.Commands;
+using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
+using Privevex.Noah.InternalComponents;
+using Privevex.Noah.JournalModule.Infrastructure;
+using Privevex.Noah.JournalModule.Modules.View.Controls;
+using Privevex.Noah.JournalModule.Modules.ViewModel;
 using Unity;
 using System.Windows.Automation;
 
@@ -44,10 +50,38 @@ namespace ModuleJournalModulePrismStyle
         #region Methods
 
         /// <summary>
-        /// Currently registers nothing, so initializing this module adds no views or services.
+        /// Puts each view, with its view model, in its region of the shell; the status strip's
+        /// buttons publish their events.
         /// </summary>
         protected void RegisterViewsAndServices()
         {
+            IModuleAPIService moduleApiService = _unityContainer.Resolve<IModuleAPIService>();
+            IEventAggregator eventAggregator = _unityContainer.Resolve<IEventAggregator>();
+
+            PatientBannerView patientBannerView = new PatientBannerView();
+            AddView(RegionNames.PatientBanner, patientBannerView, new PatientBannerViewModel(patientBannerView, moduleApiService, eventAggregator, _unityContainer.Resolve<IViewDialog>()));
+            DatePickerSubjectView datePickerSubjectView = new DatePickerSubjectView();
+            AddView(RegionNames.DateSubject, datePickerSubjectView, new DatePickerSubjectViewModel(datePickerSubjectView, eventAggregator));
+            RichTextEditorView richTextEditorView = new RichTextEditorView();
+            AddView(RegionNames.RichText, richTextEditorView, new RichTextEditorViewModel(richTextEditorView, moduleApiService, eventAggregator));
+            AttachedFilesView attachedFilesView = new AttachedFilesView();
+            AddView(RegionNames.AttachedFiles, attachedFilesView, new AttachedFilesViewModel(attachedFilesView, moduleApiService, eventAggregator));
+            ActionListView actionListView = new ActionListView();
+            AddView(RegionNames.ActionList, actionListView, new ActionListViewModel(actionListView, moduleApiService, eventAggregator));
+
+            StatusBarControl statusBar = new StatusBarControl();
+            statusBar.SettingsCommand = new DelegateCommand(() => eventAggregator.GetEvent<CommandDoShowSettings>().Publish(new DoShowSettingsParam { Sender = statusBar }));
+            statusBar.AboutModuleCommand = new DelegateCommand(() => eventAggregator.GetEvent<DoShowAboutBox>().Publish(new DoParam { Sender = statusBar }));
+            statusBar.HelpCommand = new DelegateCommand(() => eventAggregator.GetEvent<DoShowHelp>().Publish(new DoParam { Sender = statusBar }));
+            statusBar.MixedViewCommand = new DelegateCommand(() => eventAggregator.GetEvent<DoSetViewLayout>().Publish(new DoParam<ViewLayoutEnum>(ViewLayoutEnum.Mixed) { Sender = statusBar }));
+            statusBar.DetailViewCommand = new DelegateCommand(() => eventAggregator.GetEvent<DoSetViewLayout>().Publish(new DoParam<ViewLayoutEnum>(ViewLayoutEnum.Detailed) { Sender = statusBar }));
+            _regionManager.Regions[RegionNames.StatusStrip].Add(statusBar);
+        }
+
+        private void AddView(string regionName, IView view, IViewModel viewModel)
+        {
+            view.ViewModel = viewModel;
+            _regionManager.Regions[regionName].Add(view);
         }
 
         private object GetEmptyResult()

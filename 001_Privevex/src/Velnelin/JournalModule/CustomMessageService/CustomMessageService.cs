@@ -132,11 +132,14 @@ namespace Privevex.Noah.JournalModule.CustomMessageService
         [MethodImpl(MethodImplOptions.NoInlining)]
         public CustomMessageService(IUnityContainer container)
         {
+            _container = container;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Initialize()
         {
+            _container.RegisterSingleton<IViewDialog, CustomMessage>();
+            _container.RegisterSingleton<IViewMappings, ViewMappings>();
         }
     }
 }

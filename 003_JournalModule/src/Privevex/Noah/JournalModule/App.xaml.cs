@@ -3,13 +3,15 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
+using Noah;
 using Privevex.Noah.JournalModule.Infrastructure;
 using Unity;
 
 namespace Privevex.Noah.JournalModule
 {
     /// <summary>
-    /// The start: builds the container, the shell and its regions, and initializes the modules.
+    /// The start: builds the container, the shell and its regions, initializes the modules, and
+    /// connects to Noah once the views listen, so they show the open patient.
     /// </summary>
     public partial class App : Application
     {
@@ -23,14 +25,19 @@ namespace Privevex.Noah.JournalModule
             container.RegisterInstance<IEventAggregator>(new EventAggregator());
             IRegionManager regionManager = new RegionManager();
             container.RegisterInstance(regionManager);
+            NoahHost noah = new NoahHost();
+            ModuleAPIService moduleApiService = new ModuleAPIService(container.Resolve<IEventAggregator>(), container, noah);
+            container.RegisterInstance<IModuleAPIService>(moduleApiService);
 
             Shell shell = new Shell();
+            noah.Closing += (s, a) => shell.Close();
             StackPanelRegionAdapter adapter = new StackPanelRegionAdapter(new RegionBehaviorFactory());
             foreach (string regionName in new[] { RegionNames.PatientBanner, RegionNames.DateSubject, RegionNames.RichText, RegionNames.AttachedFiles, RegionNames.StatusStrip, RegionNames.ActionList })
                 regionManager.Regions.Add(adapter.Initialize((StackPanel)shell.FindName(regionName), regionName));
 
             container.Resolve<CustomMessageService.CustomMessageService>().Initialize();
             container.Resolve<global::ModuleJournalModulePrismStyle.ModuleJournalModulePrismStyle>().Initialize();
+            moduleApiService.Connect2Noah();
 
             shell.Show();
         }

@@ -91,6 +91,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 			{
 				return _fileName;
 			}
+			set { _fileName = value; }
 		}
 
 		public byte[] Data

@@ -116,6 +116,9 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 
             // Getting an event aggregator, which helps to subscribe for the event
             _eventAggregator = eventAggregator;
+
+            CloseCommand = new DelegateCommand(ClosePatient);
+            ShowCloseButton = true;
         }
 
         /// <summary>
@@ -150,9 +153,8 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         #region Event handling from Noah
 
         /// <summary>
-        /// A patient change carrying a "Patient" entry reloads the banner. Without that entry the
-        /// banner clears to an empty patient, but the displayed properties stay until
-        /// GetPatientDetails runs again.
+        /// A patient change carrying a "Patient" entry shows that patient; without it (the patient
+        /// was closed) the banner clears.
         /// </summary>
         private void DidChangePatient(DidParam obj)
         {
@@ -161,10 +163,8 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 return;
             }
             // Back to start. Load if in visit, return to start if finished or canceled.
-            if (obj.WeakParam.ContainsKey("Patient"))
-                GetPatientDetails();
-            else
-                Patient = new PatientBannerPatient();
+            Patient = obj.WeakParam.ContainsKey("Patient") ? (PatientBannerPatient)obj.WeakParam["Patient"] : new PatientBannerPatient();
+            GetPatientDetails();
         }
 
         private void DidUpdatePatient(DidParam obj)
@@ -174,7 +174,10 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 return;
             }
             if (obj.WeakParam.ContainsKey("Patient"))
+            {
+                Patient = (PatientBannerPatient)obj.WeakParam["Patient"];
                 GetPatientDetails();
+            }
         }
 
         /// <summary>

@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.Practices.Prism.Events;
+using Privevex.Noah.JournalModule.Business;
+using Privevex.Noah.JournalModule.Infrastructure;
+using Privevex.Noah.JournalModule.Modules.View.Controls;
+
+namespace Privevex.Noah.JournalModule.Modules.ViewModel
+{
+    /// <summary>
+    /// The open patient's journal entries, newest first, each with its archived versions. The
+    /// entry selected becomes the one the other views show.
+    /// </summary>
+    public class ActionListViewModel : ViewModelBase, IActionListViewModel
+    {
+        private readonly IModuleAPIService _moduleApiService;
+        private readonly IEventAggregator _eventAggregator;
+        private List<LogEntry> _entries = new List<LogEntry>();
+        private ViewableCollection<LogEntry> _actions = new ViewableCollection<LogEntry>();
+        private string _filterText;
+        private ModuleRunParameter _currentRecord;
+
+        public ActionListViewModel(IActionListView view, IModuleAPIService moduleApiService, IEventAggregator eventAggregator)
+            : base(view)
+        {
+            _moduleApiService = moduleApiService;
+            _eventAggregator = eventAggregator;
+            _eventAggregator.GetEvent<DidChangePatient>().Subscribe(p => SetInitialView(), ThreadOption.UIThread, true, null);
+        }
+
+        /// <summary>
+        /// The entries shown: those that contain the filter text.
+        /// </summary>
+        public ViewableCollection<LogEntry> Actions
+        {
+            get { return _actions; }
+            private set
+            {
+                _actions = value;
+                OnPropertyChanged("Actions");
+            }
+        }
+
+        /// <summary>
+        /// Loads the open patient's entries and sets no entry.
+        /// </summary>
+        public void SetInitialView()
+        {
+            NoahPatientModel patient = _moduleApiService.GetCurrentPatient(false);
+            int patientId = patient == null ? 0 : patient.Id;
+            // An entry's archived versions follow it in the list the service gives.
+            _entries = _moduleApiService.GetActionsForPatient().GroupBy(a => a.Id).Select(versions =>
+            {
+                LogEntry entry = new LogEntry(versions.First(), patientId);
+                foreach (NoahAction archived in versions.Skip(1))
+                    entry.ArchivedActions.Add(new NoahActionViewModel(archived));
+                return entry;
+            }).OrderByDescending(e => e.Action.CreateDateTime).ToList();
+            ShowEntries();
+            _eventAggregator.GetEvent<DoSetAction>().Publish(new DoParam<NoahAction>(null) { Sender = this });
+        }
+
+        public string FilterText
+        {
+            set
+            {
+                _filterText = value;
+                ShowEntries();
+            }
+        }
+
+        public ModuleRunParameter CurrentRecord
+        {
+            set { _currentRecord = value; }
+        }
+
+        /// <summary>
+        /// Sets the entry of the current record, so the other views show it.
+        /// </summary>
+        public void RefreshPluginView(bool selectionChanged)
+        {
+            LogEntry entry = _entries.FirstOrDefault(e => _currentRecord != null && e.RecordID == _currentRecord.RecordID);
+            if (entry != null)
+                _eventAggregator.GetEvent<DoSetAction>().Publish(new DoParam<NoahAction>(entry.Action) { Sender = this });
+        }
+
+        public bool IsDirty
+        {
+            get { return _moduleApiService.IsDirty; }
+        }
+
+        /// <summary>
+        /// The filter looks at the subject and the text of each entry, ignoring case.
+        /// </summary>
+        private void ShowEntries()
+        {
+            ViewableCollection<LogEntry> actions = new ViewableCollection<LogEntry>();
+            foreach (LogEntry entry in _entries.Where(e => String.IsNullOrEmpty(_filterText) || Contains(e.Action.Description, _filterText) || Contains(EntryText(e.Action), _filterText)))
+                actions.Add(entry);
+            Actions = actions;
+        }
+
+        private static bool Contains(string text, string part)
+        {
+            return text != null && text.IndexOf(part, StringComparison.CurrentCultureIgnoreCase) >= 0;
+        }
+
+        private static string EntryText(NoahAction action)
+        {
+            return action.PublicData == null ? null : NoahEntityBytes.EntityDataToXml(action.PublicData, true).Descendants("JournalRtf").First().Value;
+        }
+    }
+}
