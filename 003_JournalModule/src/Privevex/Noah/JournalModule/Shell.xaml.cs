@@ -3,9 +3,12 @@ using System.Collections.Generic;
 using System.Dynamic;
 using System.Windows;
 using System.Windows.Input;
+using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Xml.Linq;
 using Privevex.Noah.JournalModule.Infrastructure;
+using JournalModule.Infrastructure;
+using Microsoft.Practices.Prism.Events;
 using Noah.Utilities.Internal;
 using log4net.Config;
 
@@ -63,6 +66,29 @@ namespace Privevex.Noah.JournalModule
 
             // 异常处理
             this.AddHandler(BasicExceptionEvent.ExceptionEvent, new EventHandler<EventArgs>(this.ControlsErrorHandler));
+
+            this.ApplyModuleConfiguration(ServiceLocator.GetService<IModuleAPIService>().GetModuleConfiguration());
+        }
+
+        /// <summary>
+        /// Places and sizes the window and sets its font as the stored configuration says; what
+        /// it does not hold keeps the window's default.
+        /// </summary>
+        private void ApplyModuleConfiguration(ModuleConfiguration configuration)
+        {
+            if (configuration.Left.HasValue)
+                this.Left = configuration.Left.Value;
+            if (configuration.Top.HasValue)
+                this.Top = configuration.Top.Value;
+            if (configuration.Width.HasValue)
+                this.Width = configuration.Width.Value;
+            if (configuration.Height.HasValue)
+                this.Height = configuration.Height.Value;
+            if (configuration.FontFamily != null)
+                this.FontFamily = new FontFamily(configuration.FontFamily);
+            if (configuration.FontSize.HasValue)
+                this.FontSize = configuration.FontSize.Value;
+            this.WindowState = configuration.WindowState;
         }
 
         private void CanFindCommandExecute(object sender, CanExecuteRoutedEventArgs e)
@@ -100,6 +126,26 @@ namespace Privevex.Noah.JournalModule
         /// <param name="sender">事件参数.</param>
         private void shellWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            // The views are told first; one of them may cancel the close.
+            this.OnNoahJournalViewEvent(true, e);
+            if (e.Cancel)
+                return;
+
+            // A maximized or minimized window stores the bounds it returns to, and opens again
+            // maximized or normal.
+            IModuleAPIService moduleApiService = ServiceLocator.GetService<IModuleAPIService>();
+            ModuleConfiguration configuration = moduleApiService.GetModuleConfiguration();
+            Rect bounds = this.WindowState == WindowState.Normal ? new Rect(this.Left, this.Top, this.ActualWidth, this.ActualHeight) : this.RestoreBounds;
+            configuration.Left = bounds.Left;
+            configuration.Top = bounds.Top;
+            configuration.Width = bounds.Width;
+            configuration.Height = bounds.Height;
+            configuration.WindowState = this.WindowState == WindowState.Minimized ? WindowState.Normal : this.WindowState;
+            configuration.FontFamily = this.FontFamily.Source;
+            configuration.FontSize = this.FontSize;
+            moduleApiService.SetModuleConfiguration(configuration);
+
+            ServiceLocator.GetService<IEventAggregator>().GetEvent<DidClose>().Publish(new DidParam { Sender = this });
         }
 
         /// <summary>
@@ -109,6 +155,7 @@ namespace Privevex.Noah.JournalModule
         /// <param name="eventArgs">事件传递的参数.</param>
         private void ControlsErrorHandler(object sender, EventArgs eventArgs)
         {
+            ServiceLocator.GetService<IViewDialog>().ShowErrorMessageBox(GlobalResources.GetText("MODULE_WINDOW_MESSAGE_CONTROLS_ERROR"), GlobalResources.GetText("MODULE_PROMPT_BOX_CAPTION_ERROR"));
         }
     }
 }
