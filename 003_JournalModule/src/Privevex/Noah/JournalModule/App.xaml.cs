@@ -4,6 +4,8 @@ using System.Windows.Controls;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
 using Noah;
+using Privevex.Noah.InternalComponents;
+using Privevex.Noah.NoahModel;
 using Privevex.Noah.JournalModule.Infrastructure;
 using Unity;
 
@@ -28,6 +30,7 @@ namespace Privevex.Noah.JournalModule
             NoahHost noah = new NoahHost();
             ModuleAPIService moduleApiService = new ModuleAPIService(container.Resolve<IEventAggregator>(), container, noah);
             container.RegisterInstance<IModuleAPIService>(moduleApiService);
+            DataAccessHandler.ManufacturerDataAccess = moduleApiService.ManufacturerDataAccess;
 
             Shell shell = new Shell();
             noah.Closing += (s, a) => shell.Close();
@@ -38,6 +41,7 @@ namespace Privevex.Noah.JournalModule
             container.Resolve<CustomMessageService.CustomMessageService>().Initialize();
             container.Resolve<global::ModuleJournalModulePrismStyle.ModuleJournalModulePrismStyle>().Initialize();
             moduleApiService.Connect2Noah();
+            Text.SetLanguage(moduleApiService.GetLanguageId());
 
             shell.Show();
         }
