@@ -193,7 +193,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
             doc.BringIntoView();
             doc.FontFamily = new FontFamily("Arial");
             doc.FontSize = 10;
-            doc.ColumnWidth = 7.5;
+            doc.ColumnWidth = printCfg.PixelSizeX;
             doc.PageWidth = printCfg.PixelSizeX;
             // Margins are stored in inches and FlowDocument uses 96 units per inch. For example,
             // MarginX 0.5 gives 48 on each side. The top padding is fixed at 20.
@@ -295,8 +295,6 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                                 {
                                     TextAlignment = TextAlignment.Left
                                 });
-
-                                doc.PageWidth = secondcolumnsize;
                             }
                             break;
                         case "NOAH4_ATTACHED_FILES":
@@ -338,14 +336,14 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                 int sizeFirst;
                 string eol = String.Empty;
 
-                // Enum.Parse throws if ElementType is not an ActionCodes name. Noah2, photo,
+                // ElementType is the one-letter code of an ActionCodes value. Noah2, photo,
                 // signature, screenshot and scanned-document actions skip text measuring and use
                 // the fixed layout in the else branch.
-                if (((ActionCodes)Enum.Parse(typeof(ActionCodes), action.ElementType) != ActionCodes.Noah2) &&
-                    ((ActionCodes)Enum.Parse(typeof(ActionCodes), action.ElementType) != ActionCodes.Photo) &&
-                    ((ActionCodes)Enum.Parse(typeof(ActionCodes), action.ElementType) != ActionCodes.Signature) &&
-                    ((ActionCodes)Enum.Parse(typeof(ActionCodes), action.ElementType) != ActionCodes.ScreenShot) &&
-                    ((ActionCodes)Enum.Parse(typeof(ActionCodes), action.ElementType) != ActionCodes.ScannedDocument))
+                if (((ActionCodes)action.ElementType.ToChar() != ActionCodes.Noah2) &&
+                    ((ActionCodes)action.ElementType.ToChar() != ActionCodes.Photo) &&
+                    ((ActionCodes)action.ElementType.ToChar() != ActionCodes.Signature) &&
+                    ((ActionCodes)action.ElementType.ToChar() != ActionCodes.ScreenShot) &&
+                    ((ActionCodes)action.ElementType.ToChar() != ActionCodes.ScannedDocument))
                 {
                     const string privateFamily = Trees.AlwaysPrivateFamily;
                     string treeFamily = string.Empty;
@@ -381,7 +379,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                         int size = GetTextBoxSize(publicData);
                         string arrSt = GetFirstPartOfAction(publicData, out rest, size);
 
-                        var index = arrSt.IndexOf("<JournalRtf>");
+                        var index = arrSt.IndexOf(bodyPrefix);
                         if (index >= 0)
                         {
                             // Drops everything up to and including the <JournalRtf> tag so that
@@ -417,7 +415,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                                 {
                                     double width = flowDoc.ColumnWidth;
                                     var ft = new FormattedText(Encoding.GetEncoding(950).GetString(arrBuf),
-                                        System.Globalization.CultureInfo.GetCultureInfo("eng-US"), System.Windows.FlowDirection.LeftToRight,
+                                        System.Globalization.CultureInfo.GetCultureInfo("en-US"), System.Windows.FlowDirection.LeftToRight,
                                         new Typeface(new FontFamily("Arial"), FontStyles.Normal, FontWeights.Normal, FontStretch.FromOpenTypeStretch(5)),
                                          flowDoc.FontSize, Brushes.Black, new NumberSubstitution(), TextFormattingMode.Ideal ) { MaxTextWidth = double.MaxValue };
                                     maxP = Math.Max(ft.Width, maxP);
@@ -460,7 +458,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                                         row.Cells.Add(new TableCell(new Paragraph { Inlines = { new Run(column4text) { FontFamily = new FontFamily(fontName) } } }) { TextAlignment = TextAlignment.Left });
                                         double width = flowDoc.ColumnWidth;
                                         var ft = new FormattedText(Encoding.GetEncoding(950).GetString(arrBuf),
-                                            System.Globalization.CultureInfo.GetCultureInfo("eng-US"), System.Windows.FlowDirection.LeftToRight,
+                                            System.Globalization.CultureInfo.GetCultureInfo("en-US"), System.Windows.FlowDirection.LeftToRight,
                                             new Typeface(new FontFamily("Arial"), FontStyles.Normal, FontWeights.Normal, FontStretch.FromOpenTypeStretch(1)),
                                              flowDoc.FontSize, Brushes.Black) { MaxTextWidth = double.MaxValue };
                                         maxP = Math.Max(ft.Width, maxP);
@@ -483,7 +481,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                                     // font with line breaks turned into spaces, so the width
                                     // reflects a single line.
                                     var ft = new FormattedText(fontName.Equals("") ? firstColumntext : firstColumntext.Substring(0, firstColumntext.Length).Replace("\r\n", " "),
-                                        System.Globalization.CultureInfo.GetCultureInfo("eng-US"), System.Windows.FlowDirection.LeftToRight,
+                                        System.Globalization.CultureInfo.GetCultureInfo("en-US"), System.Windows.FlowDirection.LeftToRight,
                                         new Typeface(fontName.Equals("") ? new FontFamily("Arial") : new FontFamily(fontName), FontStyles.Normal, FontWeights.Normal, FontStretch.FromOpenTypeStretch(5)),
                                         flowDoc.FontSize, Brushes.Black,new NumberSubstitution(), TextFormattingMode.Ideal) { MaxTextWidth = double.MaxValue, MaxLineCount=4};
 
@@ -521,7 +519,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                                     {
                                         double width = (item.Length > 1600) ? printCfg.PixelSizeX * 2 : printCfg.PixelSizeX;
                                         var ft = new FormattedText(item.Replace("\r\n", " ").Replace("\n", " ").Replace("\n\r", " "),
-                                            System.Globalization.CultureInfo.GetCultureInfo("eng-US"), System.Windows.FlowDirection.LeftToRight,
+                                            System.Globalization.CultureInfo.GetCultureInfo("en-US"), System.Windows.FlowDirection.LeftToRight,
                                             new Typeface(new FontFamily("Arial"), FontStyles.Normal, FontWeights.Normal, FontStretch.FromOpenTypeStretch(1)),
                                              14, Brushes.Black, new NumberSubstitution(), TextFormattingMode.Ideal) { MaxTextWidth = double.MaxValue, MaxLineCount = 2 };
                                         if (maxP < ft.Width)
@@ -566,7 +564,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                         {
                             double width = printCfg.PixelSizeX;
 
-                            var ft = new FormattedText(Encoding.GetEncoding(950).GetString(Encoding.Unicode.GetBytes(arrSt.TrimEnd("\r\n".ToCharArray()))), System.Globalization.CultureInfo.GetCultureInfo("eng-US"), FlowDirection.LeftToRight,
+                            var ft = new FormattedText(Encoding.GetEncoding(950).GetString(Encoding.Unicode.GetBytes(arrSt.TrimEnd("\r\n".ToCharArray()))), System.Globalization.CultureInfo.GetCultureInfo("en-US"), FlowDirection.LeftToRight,
                                 new Typeface(new FontFamily("Arial"), FontStyles.Normal, FontWeights.Normal, FontStretch.FromOpenTypeStretch(1)), 13, Brushes.Black, new NumberSubstitution(), TextFormattingMode.Ideal)
                             { MaxTextWidth = double.MaxValue, MaxLineCount = int.MaxValue };
 
@@ -611,7 +609,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
 
                             const double width = 1000000.0;
 
-                            var ft = new FormattedText(fullText, System.Globalization.CultureInfo.GetCultureInfo("eng-US"), FlowDirection.LeftToRight,
+                            var ft = new FormattedText(fullText, System.Globalization.CultureInfo.GetCultureInfo("en-US"), FlowDirection.LeftToRight,
                                 new Typeface(new FontFamily("Arial"), FontStyles.Normal, FontWeights.Normal, FontStretch.FromOpenTypeStretch(1)), 13, Brushes.Black, new NumberSubstitution(), TextFormattingMode.Ideal)
                                                                { MaxTextWidth = double.MaxValue, MaxLineCount = int.MaxValue };
 
@@ -631,7 +629,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                             const double width = 1000000.0;
 
                             var ft = new FormattedText(fontName.Equals("") ? fullText.Replace("\r", " ") : fullText.Substring(0, fullText.Length - 1).Replace("\r\n", " "),
-                                System.Globalization.CultureInfo.GetCultureInfo("eng-US"), FlowDirection.LeftToRight,
+                                System.Globalization.CultureInfo.GetCultureInfo("en-US"), FlowDirection.LeftToRight,
                                 new Typeface(new FontFamily(fontName.Equals("") ? "Arial" : fontName), FontStyles.Normal, FontWeights.Normal, FontStretch.FromOpenTypeStretch(1)), 13, Brushes.Black,new NumberSubstitution(), TextFormattingMode.Ideal) { MaxTextWidth = double.MaxValue, MaxLineCount = int.MaxValue };
                             noah4JournalPrintLayoutDetails.SecondColumnSize = Math.Min(secondcolumnsize, !action.PrintPrivate ? ft.Width + 10 : width + 10);
                         }
@@ -682,8 +680,8 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
        
 
         /// <summary>
-        /// Reads a 4-byte little-endian size at offset 12 of the first 160 bytes. A size of 80 or
-        /// less makes it read the same header again. publicData must hold at least 160 bytes.
+        /// Reads the length of the text block, a 4-byte little-endian size at offset 12 of the
+        /// first 160 bytes. publicData must hold at least 160 bytes.
         /// </summary>
         private int GetTextBoxSize(byte[] publicData)
         {
@@ -691,7 +689,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
             var header = new byte[cutoff];
             Array.Copy(publicData, 0, header, 0, cutoff);
             var size = BitConverter.ToInt32(header, 12);
-            return (size <= 80) ? GetTextBoxSize(header) : size;
+            return size;
         }
 
         /// <summary>
