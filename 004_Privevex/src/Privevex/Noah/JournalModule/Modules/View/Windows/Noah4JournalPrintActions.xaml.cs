@@ -11,6 +11,8 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
+using System.IO.Packaging;
+using System.Windows.Xps.Packaging;
 using Microsoft.Practices.Prism.Events;
 using Privevex.Noah.InternalComponents.Extentions;
 using Privevex.Noah.JournalModule.Business;
@@ -713,12 +715,32 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
             return el.GetElementValue("JournalRtf");
         }
 
+        /// <summary>
+        /// On the first activation, when Actions and PrintCfg are set, the viewer shows the
+        /// document.
+        /// </summary>
         private void Window_Activated(object sender, EventArgs e)
         {
             if (!_firstActivated)
             {
                 _firstActivated = true;
+                documentViewer.Document = ToFixedDocument(CreateFlowDocument());
             }
+        }
+
+        /// <summary>
+        /// A DocumentViewer shows only fixed documents, so the flow document's pages are written
+        /// to an XPS document in memory and the viewer shows those.
+        /// </summary>
+        private FixedDocumentSequence ToFixedDocument(FlowDocument flowDoc)
+        {
+            var packageUri = new Uri("pack://noah4journalprint.xps");
+            var package = Package.Open(new MemoryStream(), FileMode.Create, FileAccess.ReadWrite);
+            PackageStore.RemovePackage(packageUri);
+            PackageStore.AddPackage(packageUri, package);
+            var xpsDocument = new XpsDocument(package, CompressionOption.NotCompressed, packageUri.AbsoluteUri);
+            XpsDocument.CreateXpsDocumentWriter(xpsDocument).Write(((IDocumentPaginatorSource)flowDoc).DocumentPaginator);
+            return xpsDocument.GetFixedDocumentSequence();
         }
 
         /// <summary>
@@ -893,14 +915,26 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
             }
         }
 
+        /// <summary>
+        /// Ctrl+P and the viewer's print button. Once this handler has run, the binding marks
+        /// the command handled: the viewer's own print (no question, one copy) and Executed do
+        /// not follow, so the print goes on from here.
+        /// </summary>
 		private void CommandBinding_PreviewExecuted(object sender, ExecutedRoutedEventArgs e)
 		{
-
+            CommandBinding_Executed(sender, e);
 		}
 
+        /// <summary>
+        /// Asks for the printer, prints, and closes as DidClose decides. PrintIt keeps the dialog
+        /// it printed on, so _printDlg is set only when something was printed.
+        /// </summary>
 		private void CommandBinding_Executed(object sender, ExecutedRoutedEventArgs e)
 		{
-            
+            var printDlg = new PrintDialog();
+            if (printDlg.ShowDialog() == true)
+                Print(ref printDlg, NoahPatient, Actions, LanguageID, RegionId, ManufacturerDataAccess, _ModuleApiService);
+            DidClose(new DidParam { Sender = this, DidPrint = _printDlg != null });
 		}
 	}
 }
