@@ -76,6 +76,7 @@ namespace ModuleJournalModulePrismStyle
             statusBar.MixedViewCommand = new DelegateCommand(() => eventAggregator.GetEvent<DoSetViewLayout>().Publish(new DoParam<ViewLayoutEnum>(ViewLayoutEnum.Mixed) { Sender = statusBar }));
             statusBar.DetailViewCommand = new DelegateCommand(() => eventAggregator.GetEvent<DoSetViewLayout>().Publish(new DoParam<ViewLayoutEnum>(ViewLayoutEnum.Detailed) { Sender = statusBar }));
             _regionManager.Regions[RegionNames.StatusStrip].Add(statusBar);
+            _unityContainer.RegisterInstance(new NoahPrintService(moduleApiService, eventAggregator));
         }
 
         private void AddView(string regionName, IView view, IViewModel viewModel)

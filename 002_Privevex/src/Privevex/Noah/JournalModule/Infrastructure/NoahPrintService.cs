@@ -1,11 +1,46 @@
 using System;
+using System.Collections.Generic;
+using System.Windows;
+using Microsoft.Practices.Prism.Events;
 using Privevex.Noah.InternalComponents;
 using Privevex.Noah.JournalModule.Business;
+using Privevex.Noah.JournalModule.Modules.View.Windows;
+using Privevex.Noah.NoahModel;
 
 namespace Privevex.Noah.JournalModule.Infrastructure
 {
     public class NoahPrintService
     {
+        private readonly IModuleAPIService _moduleApiService;
+
+        /// <summary>
+        /// Opens the print window for each print command, as long as the service lives.
+        /// </summary>
+        public NoahPrintService(IModuleAPIService moduleApiService, IEventAggregator eventAggregator)
+        {
+            _moduleApiService = moduleApiService;
+            eventAggregator.GetEvent<CommandDoPrint>().Subscribe(OnCommandDoPrint, ThreadOption.UIThread, true, null);
+        }
+
+        /// <summary>
+        /// Shows the entries the command passes (a List of NoahAction in PassedData) in the print
+        /// window, with the stored print configuration and the open patient.
+        /// </summary>
+        private void OnCommandDoPrint(DoParam param)
+        {
+            var printWindow = new Noah4JournalPrintActions
+            {
+                Owner = Application.Current.MainWindow,
+                Actions = (List<NoahAction>)param.PassedData,
+                PrintCfg = DataAccessHandler.GetPrintConfig(),
+                NoahPatient = _moduleApiService.GetCurrentPatient(false),
+                LanguageID = _moduleApiService.GetLanguageId(),
+                RegionId = _moduleApiService.GetRegionId(),
+                ManufacturerDataAccess = _moduleApiService.ManufacturerDataAccess
+            };
+            printWindow.ShowDialog();
+        }
+
         /// <summary>
         /// Maps a printable field to the patient value shown on paper.
         /// </summary>

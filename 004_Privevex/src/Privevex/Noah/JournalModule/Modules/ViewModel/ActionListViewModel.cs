@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Input;
+using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Privevex.Noah.JournalModule.Business;
 using Privevex.Noah.JournalModule.Infrastructure;
@@ -83,6 +85,24 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             LogEntry entry = _entries.FirstOrDefault(e => _currentRecord != null && e.RecordID == _currentRecord.RecordID);
             if (entry != null)
                 _eventAggregator.GetEvent<DoSetAction>().Publish(new DoParam<NoahAction>(entry.Action) { Sender = this });
+        }
+
+        /// <summary>
+        /// Prints the selected entry, or all entries when none is selected; nothing when there are
+        /// none.
+        /// </summary>
+        public ICommand PrintCommand
+        {
+            get
+            {
+                return new DelegateCommand(() =>
+                {
+                    LogEntry selected = _entries.FirstOrDefault(e => _currentRecord != null && e.RecordID == _currentRecord.RecordID);
+                    List<NoahAction> actions = selected != null ? new List<NoahAction> { selected.Action } : _entries.Select(e => e.Action).ToList();
+                    if (actions.Count > 0)
+                        _eventAggregator.GetEvent<CommandDoPrint>().Publish(new DoParam(this, NoahAction.Print) { PassedData = actions });
+                });
+            }
         }
 
         public bool IsDirty
