@@ -27,6 +27,9 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             _moduleApiService = moduleApiService;
             _eventAggregator = eventAggregator;
             _eventAggregator.GetEvent<DidChangePatient>().Subscribe(p => SetInitialView(), ThreadOption.UIThread, true, null);
+            _eventAggregator.GetEvent<DoUpdateActionList>().Subscribe(p => LoadEntries());
+            _eventAggregator.GetEvent<DidSaveAction>().Subscribe(p => LoadEntries());
+            _eventAggregator.GetEvent<DoShowArchivedActions>().Subscribe(p => LoadEntries());
         }
 
         /// <summary>
@@ -47,6 +50,16 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         /// </summary>
         public void SetInitialView()
         {
+            LoadEntries();
+            _eventAggregator.GetEvent<DoSetAction>().Publish(new DoParam<NoahAction>(null) { Sender = this });
+        }
+
+        /// <summary>
+        /// Loads the open patient's entries, with their archived versions when the archive settings
+        /// show them.
+        /// </summary>
+        private void LoadEntries()
+        {
             NoahPatientModel patient = _moduleApiService.GetCurrentPatient(false);
             int patientId = patient == null ? 0 : patient.Id;
             // An entry's archived versions follow it in the list the service gives.
@@ -58,7 +71,6 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 return entry;
             }).OrderByDescending(e => e.Action.CreateDateTime).ToList();
             ShowEntries();
-            _eventAggregator.GetEvent<DoSetAction>().Publish(new DoParam<NoahAction>(null) { Sender = this });
         }
 
         public string FilterText
@@ -76,13 +88,28 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         }
 
         /// <summary>
-        /// Sets the entry of the current record, so the other views show it.
+        /// Sets the entry of the current record, so the other views show it. Unsaved changes of the
+        /// entry shown are saved or discarded first; when the user cancels, it stays.
         /// </summary>
         public void RefreshPluginView(bool selectionChanged)
         {
+            if (!UnsavedDataHandled())
+                return;
             LogEntry entry = _entries.FirstOrDefault(e => _currentRecord != null && e.RecordID == _currentRecord.RecordID);
             if (entry != null)
                 _eventAggregator.GetEvent<DoSetAction>().Publish(new DoParam<NoahAction>(entry.Action) { Sender = this });
+        }
+
+        /// <summary>
+        /// With unsaved changes the user is asked to save or discard them; false when he cancels.
+        /// </summary>
+        private bool UnsavedDataHandled()
+        {
+            if (!IsDirty)
+                return true;
+            DoMessageBoxParam param = new DoMessageBoxParam { Sender = this };
+            _eventAggregator.GetEvent<DoShowUnsavedDataMessageBox>().Publish(param);
+            return !param.Cancel;
         }
 
         public bool IsDirty
