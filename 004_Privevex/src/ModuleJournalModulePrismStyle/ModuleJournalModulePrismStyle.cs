@@ -61,7 +61,7 @@ namespace ModuleJournalModulePrismStyle
             PatientBannerView patientBannerView = new PatientBannerView();
             AddView(RegionNames.PatientBanner, patientBannerView, new PatientBannerViewModel(patientBannerView, moduleApiService, eventAggregator, _unityContainer.Resolve<IViewDialog>()));
             DatePickerSubjectView datePickerSubjectView = new DatePickerSubjectView();
-            AddView(RegionNames.DateSubject, datePickerSubjectView, new DatePickerSubjectViewModel(datePickerSubjectView, eventAggregator));
+            AddView(RegionNames.DateSubject, datePickerSubjectView, new DatePickerSubjectViewModel(datePickerSubjectView, moduleApiService, eventAggregator));
             RichTextEditorView richTextEditorView = new RichTextEditorView();
             AddView(RegionNames.RichText, richTextEditorView, new RichTextEditorViewModel(richTextEditorView, moduleApiService, eventAggregator));
             AttachedFilesView attachedFilesView = new AttachedFilesView();

@@ -68,6 +68,8 @@ namespace Privevex.Noah.JournalModule.Infrastructure
             _eventAggregator.GetEvent<DoSetActionIsDirty>().Subscribe(p => _isDirty = p.Value);
             _eventAggregator.GetEvent<DoSetIsSaving>().Subscribe(p => _isSaving = p.Value);
             _eventAggregator.GetEvent<DoSetDoSetIsFocusChangeAllowed>().Subscribe(p => _isFocusChangeAllowed = p.Value);
+            // Saving stores the entry the views have set and answers its id.
+            _eventAggregator.GetEvent<DoSaveAction>().Subscribe(p => p.Value = SaveAction());
         }
 
         /// <summary>

@@ -7,17 +7,23 @@ using Privevex.Noah.JournalModule.Modules.View.Controls;
 namespace Privevex.Noah.JournalModule.Modules.ViewModel
 {
     /// <summary>
-    /// The date and subject of the current journal entry.
+    /// The date and subject of the current journal entry. A change the user makes leaves the entry
+    /// unsaved; saving hands both to the module API service.
     /// </summary>
     public class DatePickerSubjectViewModel : ViewModelBase
     {
+        private readonly IModuleAPIService _moduleApiService;
+        private readonly IEventAggregator _eventAggregator;
         private DateTime? _date;
         private string _subject;
 
-        public DatePickerSubjectViewModel(IDatePickerSubjectView view, IEventAggregator eventAggregator)
+        public DatePickerSubjectViewModel(IDatePickerSubjectView view, IModuleAPIService moduleApiService, IEventAggregator eventAggregator)
             : base(view)
         {
+            _moduleApiService = moduleApiService;
+            _eventAggregator = eventAggregator;
             eventAggregator.GetEvent<DoSetAction>().Subscribe(DoSetAction);
+            eventAggregator.GetEvent<PrepareSaveAction>().Subscribe(PrepareSaveAction);
         }
 
         public DateTime? Date
@@ -25,8 +31,13 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             get { return _date; }
             set
             {
+                // The date picker knows days only: a value of the same day is no change, and the
+                // entry keeps its time.
+                if (_date?.Date == value?.Date)
+                    return;
                 _date = value;
                 OnPropertyChanged("Date");
+                SetDirty();
             }
         }
 
@@ -35,8 +46,11 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             get { return _subject; }
             set
             {
+                if (_subject == value)
+                    return;
                 _subject = value;
                 OnPropertyChanged("Subject");
+                SetDirty();
             }
         }
 
@@ -45,8 +59,24 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         /// </summary>
         private void DoSetAction(DoParam<NoahAction> obj)
         {
-            Date = obj.Value?.CreateDateTime;
-            Subject = obj.Value?.Description;
+            _date = obj.Value?.CreateDateTime;
+            _subject = obj.Value?.Description;
+            OnPropertyChanged("Date");
+            OnPropertyChanged("Subject");
+        }
+
+        /// <summary>
+        /// The entry is saved with this subject and date; one without a date is dated now.
+        /// </summary>
+        private void PrepareSaveAction(PrepareParam obj)
+        {
+            _moduleApiService.SetDescription(Subject);
+            _moduleApiService.SetEvaluationTimeStamp(Date ?? DateTime.Now);
+        }
+
+        private void SetDirty()
+        {
+            _eventAggregator.GetEvent<DoSetActionIsDirty>().Publish(new DoParam<bool>(true) { Sender = this });
         }
     }
 }

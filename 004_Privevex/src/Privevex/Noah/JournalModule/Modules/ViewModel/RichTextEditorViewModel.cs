@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
+using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
 using Privevex.Noah.JournalModule.Business;
@@ -18,6 +19,9 @@ using Microsoft.Practices.Prism.Commands;
 using System.Text;
 using Microsoft.Practices.Prism.Events;
 using System.Windows.Markup;
+using JournalModule.Modules.View.Windows;
+using PRIVEVEX.Privevex.Noah.BusinessJournal.Modules.Business;
+using Privevex.Noah.JournalModule.Modules.View.Windows;
 
 namespace Privevex.Noah.JournalModule.Modules.ViewModel
 {
@@ -105,6 +109,14 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         }
 
         /// <summary>
+        /// Save (also Ctrl+S) and New of the editor's toolbar, and the insertion of the template
+        /// chosen there.
+        /// </summary>
+        public DelegateCommand SaveCommand { get; private set; }
+        public DelegateCommand NewCommand { get; private set; }
+        public DelegateCommand<JournalTemplate> InsertTemplateCommand { get; private set; }
+
+        /// <summary>
         /// Subscribes to the editor's events, sets itself as the view's data context, builds the
         /// ten-brush colour palette and loads every toolbar tooltip once. Later changes to resource
         /// strings are not picked up.
@@ -123,8 +135,35 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             this._eventAggregator.GetEvent<DidAddUpdateOrDeleteJournalTemplate>().Subscribe(DidAddUpdateOrDeleteJournalTemplate, ThreadOption.UIThread, true, null);
             this._eventAggregator.GetEvent<CanAttachFiles>().Subscribe(CanAttachFiles, ThreadOption.UIThread, true, null);
             this._eventAggregator.GetEvent<CanDetachFiles>().Subscribe(CanDetachFiles, ThreadOption.UIThread, true, null);
+            this._eventAggregator.GetEvent<CanInsertJournalTemplateContent>().Subscribe(CanInsertJournalTemplate);
+            this._eventAggregator.GetEvent<DoInsertJournalTemplateContent>().Subscribe(DoInsertJournalTemplate);
+            this._eventAggregator.GetEvent<CommandDoAdd>().Subscribe(CommandDoAdd);
+            this._eventAggregator.GetEvent<DoCreateNewAction>().Subscribe(DoCreateNewAction);
+            this._eventAggregator.GetEvent<DidCreateNewAction>().Subscribe(DidCreateNewAction);
+            this._eventAggregator.GetEvent<CommandDoSave>().Subscribe(p => SaveAction());
+            this._eventAggregator.GetEvent<PrepareSaveAction>().Subscribe(PrepareSaveAction);
+            this._eventAggregator.GetEvent<DoShowUnsavedDataMessageBox>().Subscribe(DoShowUnsavedDataMessageBox);
             this._view = view;
             this._view.DataContext = this;
+            rText = view.RichText;
+            rText.TextChanged += _RBoxText_TextChanged;
+            rText.PreviewTextInput += rText_PreviewTextInput;
+            _fontFamilies = Fonts.SystemFontFamilies;
+            _fontSizes = new List<double?> { 8, 9, 10, 11, 12, 14, 16, 18, 20, 24, 28, 36, 48, 72 };
+            FontChangeCommand = new DelegateCommand(ChangeFont);
+            // A font, size or colour chosen in the toolbar is applied to the selected text.
+            PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == "FontFamily" || e.PropertyName == "FontSize" || e.PropertyName == "Foreground" || e.PropertyName == "Background")
+                    FontChangeCommand.Execute();
+            };
+            SaveCommand = new DelegateCommand(() => _eventAggregator.GetEvent<CommandDoSave>().Publish(new DoParam { Sender = this }));
+            NewCommand = new DelegateCommand(() => _eventAggregator.GetEvent<CommandDoAdd>().Publish(new DoParam { Sender = this }));
+            InsertTemplateCommand = new DelegateCommand<JournalTemplate>(InsertJournalTemplate);
+            // The main window tells its views when it closes; unsaved changes are asked about first.
+            IShellView shell = Application.Current == null ? null : Application.Current.MainWindow as IShellView;
+            if (shell != null)
+                shell.NoahJournalViewEvent += Shell_NoahJournalViewEvent;
             _foregrounds = new List<Brush>();
             _foregrounds.Add(Brushes.White);
             _foregrounds.Add(Brushes.SaddleBrown);
@@ -165,6 +204,8 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             _CopyToolTip = moduleApiService.GetResourceString("BusinessJournalModule_CopyToolTip");
             _CutToolTip = moduleApiService.GetResourceString("BusinessJournalModule_CutToolTip");
             _PasteToolTip = moduleApiService.GetResourceString("BusinessJournalModule_PasteToolTip");
+
+            DoSetModuleConfiguration(new DoParam<ModuleConfiguration>(moduleApiService.GetModuleConfiguration()));
         }
 
         private void DoSetTextInBlob(DoParam obj)
@@ -183,9 +224,9 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 
         private void DoUpdateSubject(GetParam<string> obj)
         {
-            // This fills the caller's parameter with the current template title. It does not check
-            // _template for null.
-            if (obj != null)
+            // This fills the caller's parameter with the current template title; without a template
+            // the caller's default stays.
+            if (obj != null && _template != null)
                 obj.Value = _template.Description;
         }
 
@@ -230,6 +271,133 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             {
                 Action = null;
             }
+
+            // The editor shows the entry's text, which is in its blob (a new entry has none). An
+            // entry of an earlier day opens read-only; with no entry there is nothing to write in.
+            _template = null;
+            List<JournalTemplate> texts = Action == null ? new List<JournalTemplate>() : NoahJournalTemplate.GetJournalTemplate(Action, Action.EntityId, Config, null, false);
+            SetRichText(texts.Count > 0 ? texts[0].JournalText : null);
+            IsRichTextReadOnly = Action == null || (Action.Id != 0 && !_moduleApiService.IsActionFromToday(Action));
+            _eventAggregator.GetEvent<DoSetActionIsDirty>().Publish(new DoParam<bool>(false) { Sender = this });
+        }
+
+        /// <summary>
+        /// Saves the entry shown: the views hand their parts to the module API service
+        /// (PrepareSaveAction), the service stores the entry in Noah and answers its id
+        /// (DoSaveAction), the attached files follow and the list reloads (DidSaveAction); then the
+        /// saved entry is set. False when there is no entry to save.
+        /// </summary>
+        private bool SaveAction()
+        {
+            if (Action == null)
+                return false;
+            _eventAggregator.GetEvent<PrepareSaveAction>().Publish(new PrepareParam { Sender = this });
+            GetParam<int> save = new GetParam<int>(0) { Sender = this };
+            _eventAggregator.GetEvent<DoSaveAction>().Publish(save);
+            _eventAggregator.GetEvent<DidSaveAction>().Publish(new DidParam { Sender = this });
+            _eventAggregator.GetEvent<DoSetAction>().Publish(new DoParam<NoahAction>(_moduleApiService.GetActionsForPatient().First(a => a.Id == save.Value)) { Sender = this });
+            return true;
+        }
+
+        /// <summary>
+        /// The entry is saved with the editor's text, under its id (0 for a new entry).
+        /// </summary>
+        private void PrepareSaveAction(PrepareParam obj)
+        {
+            _moduleApiService.SetActionId(Action == null ? 0 : Action.Id);
+            _moduleApiService.SetpublicBlob(GetEntryText());
+        }
+
+        /// <summary>
+        /// New: once unsaved changes are saved or discarded, a new entry is prepared, created and set.
+        /// </summary>
+        private void CommandDoAdd(DoParam obj)
+        {
+            if (!UnsavedDataHandled())
+                return;
+            PrepareParam prepare = new PrepareParam { Sender = this };
+            _eventAggregator.GetEvent<PrepareCreateNewAction>().Publish(prepare);
+            if (!prepare.Preparing)
+                return;
+            _eventAggregator.GetEvent<DoCreateNewAction>().Publish(new DoParam { Sender = this });
+            _eventAggregator.GetEvent<DidCreateNewAction>().Publish(new DidParam { Sender = this });
+        }
+
+        /// <summary>
+        /// A new entry is a journal text of today; Noah gives it an id when it is saved.
+        /// </summary>
+        private void DoCreateNewAction(DoParam obj)
+        {
+            _eventAggregator.GetEvent<DoSetAction>().Publish(new DoParam<NoahAction>(new NoahActionModel { ElementType = "T", CreateDateTime = DateTime.Now }) { Sender = this });
+        }
+
+        /// <summary>
+        /// A new entry of today with the subject and text of the one shown; it is not saved yet.
+        /// </summary>
+        private void CopyAction()
+        {
+            string text = GetEntryText();
+            _eventAggregator.GetEvent<DoSetAction>().Publish(new DoParam<NoahAction>(new NoahActionModel { ElementType = "T", CreateDateTime = DateTime.Now, Description = Action.Description }) { Sender = this });
+            SetRichText(Encoding.Unicode.GetBytes(text));
+            _eventAggregator.GetEvent<DoSetActionIsDirty>().Publish(new DoParam<bool>(true) { Sender = this });
+        }
+
+        /// <summary>
+        /// With unsaved changes the user is asked to save or discard them; false when he cancels.
+        /// </summary>
+        private bool UnsavedDataHandled()
+        {
+            if (!_moduleApiService.IsDirty)
+                return true;
+            DoMessageBoxParam param = new DoMessageBoxParam { Sender = this };
+            _eventAggregator.GetEvent<DoShowUnsavedDataMessageBox>().Publish(param);
+            return !param.Cancel;
+        }
+
+        /// <summary>
+        /// Asks whether the unsaved changes are saved or discarded; Cancel (or a save that did not
+        /// happen) keeps them and cancels what asked.
+        /// </summary>
+        private void DoShowUnsavedDataMessageBox(DoMessageBoxParam obj)
+        {
+            SaveOrDiscardMessageBox.Results result = SaveOrDiscardMessageBox.ShowDialog(GetResources("MODULE_PROMPT_BOX_CAPTION_UNSAVED_CHANGES_JOURNAL"), GetResources("MODULE_PROMPT_BOX_CAPTION_CONFIRMATION"),
+                GetResources("MODULE_WINDOW_MESSAGE_SAVE_JOURNAL_CHANGES"), GetResources("MODULE_WINDOW_BUTTON_SAVE"), GetResources("MODULE_WINDOW_BUTTON_DISCARD"), GetResources("MODULE_WINDOW_BUTTON_CANCEL"), MessageBoxImage.Question);
+            if (result == SaveOrDiscardMessageBox.Results.OK)
+                obj.Cancel = !SaveAction();
+            else if (result == SaveOrDiscardMessageBox.Results.Discard)
+                _eventAggregator.GetEvent<DoSetActionIsDirty>().Publish(new DoParam<bool>(false) { Sender = this });
+            else
+                obj.Cancel = true;
+            obj.MarkAsHandled();
+        }
+
+        private void Shell_NoahJournalViewEvent(bool isClosing, object sender, EventArgs e)
+        {
+            CancelEventArgs closing = e as CancelEventArgs;
+            if (isClosing && closing != null)
+                closing.Cancel = !UnsavedDataHandled();
+        }
+
+        /// <summary>
+        /// Typing in an entry shown read-only offers to edit it (when editing it is allowed), to copy
+        /// it into a new entry or to start a new one.
+        /// </summary>
+        private void rText_PreviewTextInput(object sender, TextCompositionEventArgs e)
+        {
+            if (!IsRichTextReadOnly || Action == null)
+                return;
+            NewCopyEditAction dialog = new NewCopyEditAction(GetResources("MODULE_JOURNAL_READ_ONLY_DESCRIPTION"),
+                GetResources("MODULE_JOURNAL_READ_ONLY_OPTION_NEW"), null, null,
+                GetResources("MODULE_JOURNAL_READ_ONLY_OPTION_COPY"), null, null,
+                _moduleApiService.IsActionEditable(Action) ? GetResources("MODULE_JOURNAL_READ_ONLY_OPTION_EDIT") : null, null, null,
+                GetResources("MODULE_WINDOW_BUTTON_CANCEL")) { Owner = Window.GetWindow(rText) };
+            dialog.ShowDialog();
+            if (dialog.EditButtonClick)
+                IsRichTextReadOnly = false;
+            else if (dialog.CopyButtonClick)
+                CopyAction();
+            else if (dialog.NewButtonClick)
+                CommandDoAdd(null);
         }
 
 
@@ -252,7 +420,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 
                 // Each configured template is copied with its filter values and its text encoded
                 // as UTF-16. Other fields keep the defaults of JournalTemplate(1).
-                Config.Templates.ForEach(x => temp1.Add(new JournalTemplate(1) { FilterValues = x.FilterValues, JournalText = Encoding.Unicode.GetBytes(x.JournalText) }));
+                Config.Templates.ForEach(x => temp1.Add(new JournalTemplate(1) { FilterValues = x.FilterValues, JournalText = Encoding.Unicode.GetBytes(x.JournalText), JournalTextStr = x.JournalText }));
 
                 if (Config.FolderImageBlob != null)
                 {
@@ -277,6 +445,20 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 
         private void CanInsertJournalTemplate(CanParam obj)
         {
+            // A template goes only into an entry that may be written in.
+            if (Action == null || IsRichTextReadOnly)
+                obj.Cant();
+        }
+
+        /// <summary>
+        /// Inserts the template chosen in the toolbar when the entry allows it.
+        /// </summary>
+        private void InsertJournalTemplate(JournalTemplate template)
+        {
+            CanParam can = new CanParam { Sender = this };
+            _eventAggregator.GetEvent<CanInsertJournalTemplateContent>().Publish(can);
+            if (can.Can)
+                _eventAggregator.GetEvent<DoInsertJournalTemplateContent>().Publish(new DoParam<JournalTemplate>(template) { Sender = this });
         }
 
         private void DoInsertJournalTemplate(DoParam<JournalTemplate> obj)
@@ -292,10 +474,10 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                         _templateManagerAlreadyRunning = true;
                         IsRichTextReadOnly = false;
 
-                        // This path dereferences Action, so it expects a current action. The first
-                        // template returned becomes both the current and the managed template. An
-                        // empty or null result clears the current template.
-                        _dummyTemplates = NoahJournalTemplate.GetJournalTemplate(Action, Action.EntityId, Config, null, false);
+                        // This path dereferences Action, so it expects a current action. The copy of
+                        // the chosen template becomes both the current and the managed template, and
+                        // its text the entry's. An empty or null result clears the current template.
+                        _dummyTemplates = NoahJournalTemplate.GetJournalTemplate(Action, Action.EntityId, Config, obj.Value, false);
                         if (_dummyTemplates != null && _dummyTemplates.Count > 0)
                         {
                             _template = _dummyTemplates.First();
@@ -303,6 +485,8 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 
 
                             NoahJournalTemplate.AddNoahJournalTemplate(_template);
+                            SetRichText(_template.JournalText);
+                            _eventAggregator.GetEvent<DoSetActionIsDirty>().Publish(new DoParam<bool>(true) { Sender = this });
                         }
                         else
                         {
@@ -369,6 +553,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             // DidAddUpdateOrDeleteJournalTemplate.
             if (RichTextChanged(sender, e, "RichTextBox Entered/Pasted"))
             {
+                _eventAggregator.GetEvent<DoSetActionIsDirty>().Publish(new DoParam<bool>(true) { Sender = this });
                 if (_template != null) _template.Description = "";
                 _eventAggregator.GetEvent<DidAddUpdateOrDeleteJournalTemplate>().Publish(null);
             }
@@ -508,6 +693,17 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 
         void ChangeFont()
         {
+            // A read-only entry is not changed.
+            if (IsRichTextReadOnly)
+                return;
+            if (FontFamily != null)
+                rText.Selection.ApplyPropertyValue(TextElement.FontFamilyProperty, FontFamily);
+            if (FontSize.HasValue)
+                rText.Selection.ApplyPropertyValue(TextElement.FontSizeProperty, FontSize.Value);
+            if (Foreground != null)
+                rText.Selection.ApplyPropertyValue(TextElement.ForegroundProperty, Foreground);
+            if (Background != null)
+                rText.Selection.ApplyPropertyValue(TextElement.BackgroundProperty, Background);
         }
 
         void ClearControl()
@@ -519,6 +715,28 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             rText.Document = new FlowDocument();
             _keepTextUnchanged--;
             _ignoreTextChanged--;
+        }
+
+        /// <summary>
+        /// Shows the text (UTF-16) in the current font and colours; as in ClearControl, the swap is
+        /// no edit.
+        /// </summary>
+        void SetRichText(byte[] text)
+        {
+            _ignoreTextChanged++;
+            _keepTextUnchanged++;
+            rText.Document = JournalHelpers.ParseJournalText(text, LanguageID > 1, FontFamily, FontSize, Foreground, Background);
+            _keepTextUnchanged--;
+            _ignoreTextChanged--;
+        }
+
+        /// <summary>
+        /// The editor's text without the line break that ends its last paragraph.
+        /// </summary>
+        string GetEntryText()
+        {
+            string text = GetRichText();
+            return text.EndsWith("\r\n") ? text.Substring(0, text.Length - 2) : text;
         }
 
         void ParseJournalText()
