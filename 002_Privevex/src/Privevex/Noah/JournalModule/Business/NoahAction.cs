@@ -20,6 +20,12 @@ namespace Privevex.Noah.JournalModule.Business
         public static readonly NoahAction CanSetAction = new NoahAction();
         public static readonly NoahAction DoSetAction = new NoahAction();
 
+        /// <summary>
+        /// What saving the entry does with an attached file: store it in Noah, or remove it.
+        /// </summary>
+        public static readonly NoahAction AddFile = new NoahAction();
+        public static readonly NoahAction DeleteFile = new NoahAction();
+
         #endregion
 
         #region Properties

@@ -20,9 +20,9 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 		private string _fileName;
 		private byte[] _data;
 		private AttachedFilesViewModel _attachedFilesViewModel;
-		public static readonly short AttachedFileCode = 260;
+		public static readonly short AttachedFileCode = ModuleInfo.AttachedFileCode;
 
-		public static readonly short AttachedFileFormat = 100;
+		public static readonly short AttachedFileFormat = ModuleInfo.AttachedFileFormat;
 
 		private NoahAction fileAction;
 
@@ -34,10 +34,10 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 		public AttachedFile(string fileName, AttachedFilesViewModel parent)
 		{
 			// Only the name without directory is kept; the bytes are read at once, so a missing or
-			// locked file throws here.
+			// locked file throws here. A file read from disk is new to the entry: saving adds it.
 			_fileName = Path.GetFileName(fileName);
 			Data = File.ReadAllBytes(fileName);
-			FileAction = NoahAction.NoChange;
+			FileAction = NoahAction.AddFile;
 			AttachedFiles = parent;
 
 		}
@@ -84,6 +84,11 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 			get;
 			set;
 		}
+
+		/// <summary>
+		/// Noah's id of the stored file; 0 for one not saved yet.
+		/// </summary>
+		public int ActionId { get; set; }
 
 		public string FileName
 		{
@@ -145,8 +150,8 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 
 		#region Methods
 		/// <summary>
-		/// Clears the entry in place rather than removing it from the parent list; FileName becomes
-		/// empty, Data null and ID all zeros.
+		/// Clears the entry (FileName empty, Data null, ID all zeros) and takes it off the parent
+		/// list; ActionId stays, so saving the journal entry removes the file from Noah.
 		/// </summary>
 		private void OnDeleteFileCommand(object obj)
 		{
@@ -156,8 +161,9 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 
 			ID = new Guid();
 
-			// The action is reset to NoChange, so nothing here marks the entry as deleted.
-			FileAction = NoahAction.NoChange;
+			// Marked deleted: saving the journal entry removes the file from Noah.
+			FileAction = NoahAction.DeleteFile;
+			AttachedFiles.RemoveFile(this);
 		}
 
 		private void OnSaveAsFileCommand(object obj)
