@@ -7,9 +7,10 @@ namespace Privevex.Noah.JournalModule.Business
 {
     /// <summary>
     /// Packs a journal template into the blob stored as a journal entry's public data: a header of
-    /// HeaderSize bytes whose int at offset 12 is the length of the text block, then the text block
-    /// in UTF-16: a four-digit format version and the XML
-    /// &lt;Root&gt;&lt;ActionElement&gt;&lt;JournalRtf&gt;text&lt;/JournalRtf&gt;&lt;/ActionElement&gt;&lt;/Root&gt;.
+    /// HeaderSize bytes whose int at offset 12 is the length of the first part, the first part (the
+    /// four-digit format version), then the XML
+    /// &lt;Root&gt;&lt;ActionElement&gt;&lt;JournalRtf&gt;text&lt;/JournalRtf&gt;&lt;/ActionElement&gt;&lt;/Root&gt;,
+    /// all text in UTF-16.
     /// </summary>
     public static class NoahEntityBytes
     {
@@ -21,22 +22,24 @@ namespace Privevex.Noah.JournalModule.Business
         {
             string text = template.JournalText == null ? String.Empty : Encoding.Unicode.GetString(template.JournalText);
             XElement root = new XElement("Root", new XElement("ActionElement", new XElement("JournalRtf", text)));
-            byte[] block = Encoding.Unicode.GetBytes(FormatVersion + root.ToString(SaveOptions.DisableFormatting));
+            byte[] firstPart = Encoding.Unicode.GetBytes(FormatVersion);
+            byte[] xml = Encoding.Unicode.GetBytes(root.ToString(SaveOptions.DisableFormatting));
 
-            byte[] data = new byte[HeaderSize + block.Length];
-            BitConverter.GetBytes(block.Length).CopyTo(data, SizeOffset);
-            block.CopyTo(data, HeaderSize);
+            byte[] data = new byte[HeaderSize + firstPart.Length + xml.Length];
+            BitConverter.GetBytes(firstPart.Length).CopyTo(data, SizeOffset);
+            firstPart.CopyTo(data, HeaderSize);
+            xml.CopyTo(data, HeaderSize + firstPart.Length);
             return data;
         }
 
         /// <summary>
-        /// The XML of the text block; whitespace between elements is kept when asked.
+        /// The XML after the first part; whitespace between elements is kept when asked.
         /// </summary>
         public static XElement EntityDataToXml(byte[] data, bool preserveWhitespace)
         {
-            int size = BitConverter.ToInt32(data, SizeOffset);
-            string block = Encoding.Unicode.GetString(data, HeaderSize, size);
-            return XElement.Parse(block.Substring(FormatVersion.Length), preserveWhitespace ? LoadOptions.PreserveWhitespace : LoadOptions.None);
+            int start = HeaderSize + BitConverter.ToInt32(data, SizeOffset);
+            string xml = Encoding.Unicode.GetString(data, start, data.Length - start);
+            return XElement.Parse(xml, preserveWhitespace ? LoadOptions.PreserveWhitespace : LoadOptions.None);
         }
     }
 }

@@ -348,6 +348,7 @@ namespace Privevex.Noah.JournalModule.Infrastructure
             action.PublicData = data.PublicData;
             action.CreateDateTime = data.CreateDate;
             action.LastModified = data.ChangeDate;
+            action.KartDate = data.CreateDate.ToString("d");
             return action;
         }
 
