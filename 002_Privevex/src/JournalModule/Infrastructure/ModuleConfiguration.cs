@@ -86,8 +86,10 @@ namespace JournalModule.Infrastructure
         public bool EditOldActionsAllowed { get; set; }
 
         /// <summary>
-        /// Text templates offered in the editor, with the filter that applies them.
+        /// Text templates offered in the editor, with the filter that applies them: the active
+        /// journal templates, which are stored on their own and not with the configuration.
         /// </summary>
+        [XmlIgnore]
         public List<TemplateEntry> Templates { get; set; } = new List<TemplateEntry>();
         public bool FilterWhenRequired { get; set; }
         public bool DeleteFiltered { get; set; }

@@ -47,8 +47,15 @@ namespace Privevex.Noah.JournalModule.Infrastructure
         public byte[] JournalText { get; set; }
         public byte[] JournalTextRTF { get; set; }
 
+        /// <summary>
+        /// The template text as a string.
+        /// </summary>
         [XmlIgnore]
-        public string JournalTextStr { get; set; }
+        public string JournalTextStr
+        {
+            get { return JournalText == null ? null : Encoding.Unicode.GetString(JournalText); }
+            set { JournalText = value == null ? null : Encoding.Unicode.GetBytes(value); }
+        }
 
         /// <summary>
         /// The library and name of the configured template this one was made from.
@@ -154,7 +161,6 @@ namespace Privevex.Noah.JournalModule.Infrastructure
             Deleted = template.Deleted;
             JournalText = template.JournalText;
             JournalTextRTF = template.JournalTextRTF;
-            JournalTextStr = template.JournalTextStr;
             Library = template.Library;
             Name = template.Name;
             FilterValues = template.FilterValues;

@@ -362,7 +362,10 @@ namespace Privevex.Noah.JournalModule.Infrastructure
         public ModuleConfiguration GetModuleConfiguration()
         {
             byte[] data = _noah.GetModuleData(ModuleConfigurationKey);
-            return data == null ? new ModuleConfiguration() : ModuleConfiguration.FromByteArray(data);
+            ModuleConfiguration mc = data == null ? new ModuleConfiguration() : ModuleConfiguration.FromByteArray(data);
+            mc.Templates = GetJournalTemplates().Where(t => t.Active).OrderBy(t => t.SortOrder)
+                .Select(t => new TemplateEntry { JournalText = t.JournalTextStr }).ToList();
+            return mc;
         }
 
         public void SetModuleConfiguration(ModuleConfiguration mc)
@@ -405,11 +408,21 @@ namespace Privevex.Noah.JournalModule.Infrastructure
                 else
                     _noah.PutModuleData(JournalTemplateKey + template.CategoryId, template.ToBlob());
             }
+            PublishTemplates();
         }
 
         public void DeleteJournalTemplate(int categoryId)
         {
             _noah.DeleteModuleData(JournalTemplateKey + categoryId);
+            PublishTemplates();
+        }
+
+        /// <summary>
+        /// The editor offers the active templates through the module configuration.
+        /// </summary>
+        private void PublishTemplates()
+        {
+            _eventAggregator.GetEvent<DoSetModuleConfiguration>().Publish(new DoParam<ModuleConfiguration>(GetModuleConfiguration()));
         }
 
         #endregion

@@ -420,7 +420,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 
                 // Each configured template is copied with its filter values and its text encoded
                 // as UTF-16. Other fields keep the defaults of JournalTemplate(1).
-                Config.Templates.ForEach(x => temp1.Add(new JournalTemplate(1) { FilterValues = x.FilterValues, JournalText = Encoding.Unicode.GetBytes(x.JournalText), JournalTextStr = x.JournalText }));
+                Config.Templates.ForEach(x => temp1.Add(new JournalTemplate(1) { FilterValues = x.FilterValues, JournalText = Encoding.Unicode.GetBytes(x.JournalText) }));
 
                 if (Config.FolderImageBlob != null)
                 {
