@@ -18,7 +18,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
     /// View model for the template manager: holds the editable template list, its selection and
     /// order, and saves or reloads it through the module API service.
     /// </summary>
-    class TemplateManagerViewModel : ViewModelBase, ISettings, ISaveSettings, IResetSettings, ICloseSettings
+    public class TemplateManagerViewModel : ViewModelBase, ISettings, ISaveSettings, IResetSettings, ICloseSettings
     {
         IModuleAPIService _moduleApiService;
         IEventAggregator _eventAggregator;
@@ -28,6 +28,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         SubscriptionToken SubscriptionToken_PrepareSwitchSettingsType;
         SubscriptionToken SubscriptionToken_DoUnsubscribeSettingsEvents;
         EventHandler _saveSettings;
+        EventHandler _closeSettingsView;
 
         public TemplateManagerViewModel(IModuleAPIService moduleApiService,
                                         IEventAggregator eventAggregator)
@@ -50,30 +51,29 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         }
 
         /// <summary>
-        /// First load replaces the collection; later loads merge by CategoryId into the existing
-        /// collection, so templates that are no longer returned stay in the list. A null result
-        /// leaves the list unchanged.
+        /// Replaces the list with the stored templates in sort order, dropping what was not
+        /// stored. A null result leaves the list unchanged.
         /// </summary>
         private void LoadTemplates()
         {
             List<JournalTemplate> lst = _moduleApiService.GetJournalTemplates()?.ToList();
             if (lst != null)
-                if (_templates == null)
-                    Templates = new ObservableCollection<JournalTemplate>(lst);
-                else
-                {
-                    foreach (JournalTemplate t in lst)
-                    {
-                        AddOrUpdateJournalTemplate(t);
-                    }
-                }
+                Templates = new ObservableCollection<JournalTemplate>(lst.OrderBy(x => x.SortOrder));
         }
 
+        private bool _isDirty;
         /// <summary>
-        /// Starts true, so a cancel right after opening always reloads. Only
-        /// SaveSettingsWithoutClose clears it.
+        /// True while the list holds changes that are not stored; OK is enabled only then.
         /// </summary>
-        public bool IsDirty { get; set; } = true;
+        public bool IsDirty
+        {
+            get { return _isDirty; }
+            set
+            {
+                _isDirty = value;
+                OkCommand.RaiseCanExecuteChanged();
+            }
+        }
 
         /// <summary>
         /// Matches on CategoryId: an existing entry is overwritten in place with Assign, so the
@@ -95,7 +95,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         /// </summary>
         public void SaveSettings()
         {
-            _moduleApiService.SaveJournalTemplates(Templates.ToList());
+            SaveSettingsWithoutClose();
 
             if (_saveSettings != null)
                 _saveSettings(null, null);
@@ -130,16 +130,20 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         }
 
         /// <summary>
-        /// Reloads through LoadTemplates, which merges into the current list and does not drop
-        /// templates added since the last load.
+        /// Reloads the stored templates, dropping the changes that were not stored.
         /// </summary>
         public void Reset()
         {
             LoadTemplates();
+            IsDirty = false;
         }
 
+        /// <summary>
+        /// There are no built-in templates: the stored ones are the defaults, so this is Reset.
+        /// </summary>
         public void ResetToDefault()
         {
+            Reset();
         }
 
         public void PreSaveSettings(List<SettingType> settings, ref IModuleAPIService moduleAPIService)
@@ -153,10 +157,12 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         {
             add
             {
+                _closeSettingsView += value;
             }
 
             remove
             {
+                _closeSettingsView -= value;
             }
         }
 
@@ -199,7 +205,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         }
         private bool CanExecuteOkCommand(object arg)
         {
-            return true;
+            return IsDirty;
         }
  
         DelegateCommand<object> _cancelCommand;
@@ -211,54 +217,61 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             }
         }
         /// <summary>
-        /// Discards unsaved edits by reloading, then raises SettingsSaved so the host closes the
-        /// view the same way it does after OK.
+        /// Discards unsaved edits by reloading, then raises CloseSettingsView so the host closes
+        /// the view, as it does after OK.
         /// </summary>
         private void OnCancelCommand(object obj)
         {
             if (IsDirty)
                 Reset();
 
-            if (_saveSettings != null)
-                _saveSettings(null, null);
+            if (_closeSettingsView != null)
+                _closeSettingsView(this, EventArgs.Empty);
         }
 
         /// <summary>
-        /// Resolves a SortOrder collision after t changed: swaps t with one other template holding
-        /// the same value, then bumps every third template still on either value by 1 until none
-        /// remain. Example: t=20, u=20, v=20 gives v=21 and leaves t and u both on 20.
+        /// Resolves a SortOrder collision after t changed: t keeps its value and the templates
+        /// from there on move one step each until the values differ again. Example: t=20, u=20,
+        /// v=21 gives u=21 and v=22.
         /// </summary>
         private void CheckAndFixSortOrder(JournalTemplate t)
         {
-            if (Templates.Count <= 1)
+            int sortOrder = t.SortOrder;
+            foreach (JournalTemplate t1 in Templates.Where(x => x.CategoryId != t.CategoryId && x.SortOrder >= t.SortOrder).OrderBy(x => x.SortOrder).ToList())
+            {
+                if (t1.SortOrder > sortOrder)
+                    break;
+                t1.SortOrder = ++sortOrder;
+            }
+        }
+
+        /// <summary>
+        /// Swaps the sort order of the selected template with its neighbour in the list (one up
+        /// for -1, one down for 1) and shows the list in the new order.
+        /// </summary>
+        private void MoveSelectedTemplate(int step)
+        {
+            JournalTemplate t = SelectedTemplate;
+            List<JournalTemplate> lst = new List<JournalTemplate>(Templates.OrderBy(x => x.SortOrder));
+            int i = lst.IndexOf(t);
+
+            // Nothing to do at the top or the bottom of the list.
+            if (i + step < 0 || i + step >= lst.Count)
                 return;
 
-            // If the sort order of two templates was set to the same value
-            if (Templates.Count(x => x.SortOrder == t.SortOrder) > 1)
-            {
-                // Sort order fix      
-                JournalTemplate t1 = Templates.FirstOrDefault(x => x.CategoryId != t.CategoryId && x.SortOrder == t.SortOrder);
-                if (t1 != null)
-                {
-                    // Switch SortOrder of the two templates
-                    int tmp = t.SortOrder;
-                    t.SortOrder = t1.SortOrder;
-                    t1.SortOrder = tmp;
+            // Switch SortOrder of the two templates
+            JournalTemplate t1 = lst[i + step];
+            int tmp = t.SortOrder;
+            t.SortOrder = t1.SortOrder;
+            t1.SortOrder = tmp;
 
-                    // Now move SortOrder 1 step up for all other templates
-                    while (Templates.Count(x => x.SortOrder == t.SortOrder || x.SortOrder == t1.SortOrder) > 0)
-                    {
-                        t1 = Templates.FirstOrDefault(x => (x.SortOrder == t.SortOrder || x.SortOrder == t1.SortOrder)
-                                                           && x.CategoryId != t.CategoryId
-                                                           && x.CategoryId != t1.CategoryId);
+            // Assigning a new collection raises the Templates change notification so the list view
+            // re-reads the order.
+            Templates = new ObservableCollection<JournalTemplate>(lst.OrderBy(x => x.SortOrder));
+            SelectedTemplate = t;
+            IsDirty = true;
 
-                        if (t1 != null)
-                            t1.SortOrder += 1;
-                        else
-                            break;
-                    }
-                }
-            }
+            RefreshButtons();
         }
 
         DelegateCommand<object> _upCommand;
@@ -274,34 +287,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         {
             Debug.Assert(SelectedTemplate != null);
 
-            // Nothing to do with a single template or when the selection is already at SortOrder 1
-            // or below.
-            if (((Templates?.Count() == 1 && Templates.ElementAt(0).CategoryId == SelectedTemplate.CategoryId))
-                || SelectedTemplate.SortOrder <= 1)
-                // no action
-                return;
-
-            List<JournalTemplate> lst = new List<JournalTemplate>(Templates);
-            // Locates rows by SortOrder, so this assumes values are unique and the neighbour is
-            // exactly one less; with gaps (such as the +10 steps from Add) no neighbour is found
-            // and only the list is rebuilt.
-            JournalTemplate t = lst.FirstOrDefault(x => x.SortOrder == SelectedTemplate.SortOrder);
-
-            // Only necessary if next row exists and the position shall be changed
-            JournalTemplate t1 = lst.FirstOrDefault(x => x.SortOrder == SelectedTemplate.SortOrder - 1);
-            if (t1 != null)
-            {
-                // Switch SortOrder of the two templates
-                int tmp = t.SortOrder;
-                t.SortOrder = t1.SortOrder;
-                t1.SortOrder = tmp;
-
-            }
-            // Assigning a new collection raises the Templates change notification so the list view
-            // re-reads the order.
-            Templates = new ObservableCollection<JournalTemplate>(lst);
-
-            RefreshButtons();
+            MoveSelectedTemplate(-1);
         }
         private bool CanExecuteUpCommand(object arg)
         {
@@ -320,32 +306,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         {
             Debug.Assert(SelectedTemplate != null);
 
-            // Max throws on an empty list; the command is only enabled with a selection, so the
-            // list has at least one item here.
-            int maxSortOrder = Templates.Max(x => x.SortOrder);
-            if ((Templates?.Count() == 1 && Templates.ElementAt(0).CategoryId == SelectedTemplate.CategoryId)
-                || SelectedTemplate.SortOrder >= maxSortOrder)
-                // no action
-                return;
-
-            // Unlike Up, the copy is sorted, so the new collection comes out in SortOrder order.
-            List<JournalTemplate> lst = new List<JournalTemplate>(Templates.OrderBy(x => x.SortOrder));
-
-            JournalTemplate t = lst.FirstOrDefault(x => x.SortOrder == SelectedTemplate.SortOrder);
-
-            // Only necessary if next row exists and the position shall be changed
-            JournalTemplate t1 = lst.FirstOrDefault(x => x.SortOrder == SelectedTemplate.SortOrder + 1);
-            if (t1 != null)
-            {
-                // Switch SortOrder of the two templates
-                int tmp = t.SortOrder;
-                t.SortOrder = t1.SortOrder;
-                t1.SortOrder = tmp;
-
-            }
-            Templates = new ObservableCollection<JournalTemplate>(lst);
-
-            RefreshButtons();
+            MoveSelectedTemplate(1);
         }
         private bool CanExecuteDownCommand(object arg)
         {
@@ -369,9 +330,6 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 from item in Templates
                 where item.CategoryId == SelectedTemplate.CategoryId
                 select item;
-            // The index is taken before the list is re-sorted, so the selection is restored by
-            // position and not by item; after re-sorting it may point at a different template.
-            int itm = Templates.IndexOf(Templates.FirstOrDefault(x => x.CategoryId == SelectedTemplate.CategoryId));
 
             JournalTemplate t = templates.FirstOrDefault();
             t.Active = !t.Active;
@@ -386,7 +344,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             if (_templates.Count > 1)
                 Templates = new ObservableCollection<JournalTemplate>(Templates.OrderBy(x => x.SortOrder));
 
-            SelectedTemplate = Templates.ElementAt(itm);
+            SelectedTemplate = t;
 
             RefreshButtons();
         }
@@ -425,9 +383,10 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                     from x in st.DefaultIfEmpty()
                     where x == null
                     select tc;
-            List<JournalTemplate> list = new List<JournalTemplate>(Templates);
-            // For an existing category the dialog gets the current templates plus a stub for its
-            // own category; otherwise it is offered the free categories.
+            List<JournalTemplate> list = new List<JournalTemplate>();
+            // For an existing category the dialog gets a stub for its own category only, so the
+            // edited template cannot take another template's place; otherwise it is offered the
+            // free categories.
             if (t.CategoryId > 0)
                 list.Add(new JournalTemplate { CategoryId = t.CategoryId, CategoryName = t.CategoryName });
             else
@@ -589,8 +548,14 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             }
         }
 
+        /// <summary>
+        /// The settings window switches to another page after it asked whether to store this
+        /// page's changes: what the user chose not to store is dropped.
+        /// </summary>
         private void PrepareSwitchSettingsType(PrepareParam obj)
         {
+            if (IsDirty)
+                Reset();
         }
 
         // Used as binding target for the Templates list
