@@ -386,11 +386,14 @@ namespace Privevex.Noah.InternalComponents
         }
 
         /// <summary>
-        /// Fills the editing fields from the stored print configuration of the control's region
-        /// and component. Without a data access the fields stay empty.
+        /// Hands the control to its host's close command, through which the host stores it
+        /// (CloseControl), and fills the editing fields from the stored print configuration of the
+        /// control's region and component. Without a data access the fields stay empty.
         /// </summary>
         private void ControlLoaded(object sender, RoutedEventArgs e)
         {
+            if (CloseCommand != null)
+                CloseCommand.Execute(this);
             if (ManufacturerDataAccess == null)
                 return;
 

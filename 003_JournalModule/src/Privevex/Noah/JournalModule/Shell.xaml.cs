@@ -6,8 +6,11 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Xml.Linq;
+using Privevex.Noah.InternalComponents;
 using Privevex.Noah.JournalModule.Infrastructure;
 using JournalModule.Infrastructure;
+using JournalModule.Modules.View.Windows;
+using JournalModule.Modules.ViewModel;
 using Microsoft.Practices.Prism.Events;
 using Noah.Utilities.Internal;
 using log4net.Config;
@@ -68,6 +71,88 @@ namespace Privevex.Noah.JournalModule
             this.AddHandler(BasicExceptionEvent.ExceptionEvent, new EventHandler<EventArgs>(this.ControlsErrorHandler));
 
             this.ApplyModuleConfiguration(ServiceLocator.GetService<IModuleAPIService>().GetModuleConfiguration());
+
+            // The status strip's jobs that end in the shell.
+            IEventAggregator eventAggregator = ServiceLocator.GetService<IEventAggregator>();
+            eventAggregator.GetEvent<CommandDoShowSettings>().Subscribe(this.DoShowSettings);
+            eventAggregator.GetEvent<DoShowAboutBox>().Subscribe(this.DoShowAboutBox);
+            eventAggregator.GetEvent<DoShowHelp>().Subscribe(this.DoShowHelp);
+            eventAggregator.GetEvent<DoSetViewLayout>().Subscribe(p => this.ViewLayout = p.Value);
+        }
+
+        /// <summary>
+        /// The layout of the journal: the entry list beside the entry (Mixed) or the entry alone
+        /// (Detailed); the width of the entry list follows it.
+        /// </summary>
+        public static readonly DependencyProperty ViewLayoutProperty = DependencyProperty.Register("ViewLayout", typeof(ViewLayoutEnum), typeof(Shell));
+
+        public ViewLayoutEnum ViewLayout
+        {
+            get { return (ViewLayoutEnum)this.GetValue(ViewLayoutProperty); }
+            set { this.SetValue(ViewLayoutProperty, value); }
+        }
+
+        /// <summary>
+        /// The status strip's settings button lets the user choose the page (popupModuleSettings);
+        /// a request that names its page opens the settings window on it.
+        /// </summary>
+        private void DoShowSettings(DoShowSettingsParam param)
+        {
+            if (param.Sender is StatusBarControl)
+            {
+                this.popupModuleSettings.PlacementTarget = (UIElement)param.Sender;
+                this.popupModuleSettings.IsOpen = true;
+                return;
+            }
+
+            IModuleAPIService moduleApiService = ServiceLocator.GetService<IModuleAPIService>();
+            IEventAggregator eventAggregator = ServiceLocator.GetService<IEventAggregator>();
+            JournalSettingsWindowViewModel viewModel = new JournalSettingsWindowViewModel(moduleApiService, eventAggregator,
+                (JournalSettingsWindowViewModel.Tab)Enum.Parse(typeof(JournalSettingsWindowViewModel.Tab), param.StartupTab.ToString()));
+            JournalSettingsWindow window = new JournalSettingsWindow { Owner = this, DataContext = viewModel };
+
+            // The settings view model closes the window it finds here.
+            moduleApiService.AutomatedCloseView = window;
+            window.ShowDialog();
+            moduleApiService.AutomatedCloseView = null;
+            eventAggregator.GetEvent<DoUnsubscribeSettingsEvents>().Publish(new DoParam { Sender = viewModel });
+        }
+
+        private void buttonModulePreferences_Click(object sender, RoutedEventArgs e)
+        {
+            this.ShowSettingsPage(sender, DoShowSettingsParam.Tab.Archive);
+        }
+
+        private void buttonPrintConfig_Click(object sender, RoutedEventArgs e)
+        {
+            this.ShowSettingsPage(sender, DoShowSettingsParam.Tab.Print);
+        }
+
+        private void ShowSettingsPage(object sender, DoShowSettingsParam.Tab tab)
+        {
+            this.popupModuleSettings.IsOpen = false;
+            ServiceLocator.GetService<IEventAggregator>().GetEvent<CommandDoShowSettings>().Publish(new DoShowSettingsParam { Sender = sender, StartupTab = tab });
+        }
+
+        /// <summary>
+        /// Shows the module's name and version beside the status strip's button.
+        /// </summary>
+        private void DoShowAboutBox(DoParam param)
+        {
+            System.Reflection.AssemblyName name = typeof(Shell).Assembly.GetName();
+            this.textAboutXox.Text = name.Name + " " + name.Version;
+            this.popupAboutXox.PlacementTarget = param.Sender as UIElement;
+            this.popupAboutXox.IsOpen = true;
+        }
+
+        /// <summary>
+        /// Opens the module's help file (JournalModule.chm beside the program, in the user's
+        /// language when there is one); says so when there is none.
+        /// </summary>
+        private void DoShowHelp(DoParam param)
+        {
+            if (!Text.LoadHelpText(HelpTextID.Journal, "JournalModule"))
+                ServiceLocator.GetService<IViewDialog>().ShowErrorMessageBox(GlobalResources.GetText("MODULE_WINDOW_MESSAGE_NO_HELP"), GlobalResources.GetText("MODULE_PROMPT_BOX_CAPTION_ERROR"));
         }
 
         /// <summary>

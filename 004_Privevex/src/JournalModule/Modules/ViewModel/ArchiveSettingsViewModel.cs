@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Windows.Input;
 using JournalModule.Infrastructure;
+using Privevex.Noah;
 using Microsoft.Practices.Prism.Events;
 using Privevex.Noah.JournalModule.Infrastructure;
 
@@ -19,6 +21,8 @@ namespace JournalModule.Modules.ViewModel
         private IEventAggregator _eventAggregator;
         private bool _showArchived;
         private bool _editOldActionsAllowed;
+        private SubscriptionToken _prepareSwitchToken;
+        private SubscriptionToken _unsubscribeToken;
 
         #endregion
 
@@ -29,11 +33,19 @@ namespace JournalModule.Modules.ViewModel
             ArchiveEditableBar = new EditableBar();
             _showArchived = configuration.ShowArchived;
             _editOldActionsAllowed = configuration.EditOldActionsAllowed;
+            JournalSaveDataCommand = new RelayCommand(JournalSaveDataExecute);
+            _prepareSwitchToken = _eventAggregator.GetEvent<PrepareSwitchSettingsType>().Subscribe(PrepareSwitchSettingsType);
+            _unsubscribeToken = _eventAggregator.GetEvent<DoUnsubscribeSettingsEvents>().Subscribe(DoUnsubscribeSettingsEvents);
         }
 
         #region Properties
 
         public EditableBar ArchiveEditableBar { get; private set; }
+
+        /// <summary>
+        /// The page's save button: stores the values and keeps the window open.
+        /// </summary>
+        public ICommand JournalSaveDataCommand { get; private set; }
 
         public bool IsDirty { get; set; }
 
@@ -99,6 +111,22 @@ namespace JournalModule.Modules.ViewModel
             EditOldActionsAllowed = configuration.EditOldActionsAllowed;
             IsDirty = false;
             ArchiveEditableBar.IsSaveButtonEnabled = false;
+        }
+
+        /// <summary>
+        /// The settings window switches to another page after it asked whether to store this
+        /// page's changes: what the user chose not to store is dropped.
+        /// </summary>
+        private void PrepareSwitchSettingsType(PrepareParam obj)
+        {
+            if (IsDirty)
+                UpdateFromChanged();
+        }
+
+        private void DoUnsubscribeSettingsEvents(DoParam obj)
+        {
+            _eventAggregator.GetEvent<PrepareSwitchSettingsType>().Unsubscribe(_prepareSwitchToken);
+            _eventAggregator.GetEvent<DoUnsubscribeSettingsEvents>().Unsubscribe(_unsubscribeToken);
         }
 
         #endregion

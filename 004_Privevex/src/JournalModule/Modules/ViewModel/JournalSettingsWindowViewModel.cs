@@ -22,14 +22,14 @@ namespace JournalModule.Modules.ViewModel
         }
         private ISettings _content;
         /// <summary>
-        /// Holds the settings page currently shown. Setting it raises no change notification.
+        /// Holds the settings page currently shown.
         /// </summary>
         public ISettings Content
         {
             get { return _content; }
-            set { _content = value; }
+            set { _content = value; OnPropertyChanged("Content"); }
         }
-        private SaveDataViaDialog _saveDialog;
+        private SaveDataViaDialog _saveDialog = new SaveDataViaDialog();
 
         private bool _isPrintConfigurationChecked;
         private bool _isArchiveSettingsChecked;
@@ -87,23 +87,40 @@ namespace JournalModule.Modules.ViewModel
         private IModuleAPIService _moduleApiService;
         private IEventAggregator _eventAggregator;
 
+        private SubscriptionToken _closeToken;
+        private SubscriptionToken _messageBoxToken;
+        private SubscriptionToken _unsubscribeToken;
+
         /// <summary>
-        /// Both handlers are subscribed for the life of this instance and are never unsubscribed
-        /// here.
+        /// The handlers stay subscribed until the window is closed (DoUnsubscribeSettingsEvents).
+        /// The page of startupTab is shown.
         /// </summary>
         public JournalSettingsWindowViewModel(IModuleAPIService moduleApiService, IEventAggregator eventAggregator, Tab startupTab)
         {
             _moduleApiService = moduleApiService;
             _eventAggregator = eventAggregator;
             StartupTab = startupTab;
+            _LanguageID = moduleApiService.GetLanguageId();
             _archiveSettingsText = GetResource("MODULE_WINDOW_SETTINGS_TAB_ARCHIVING");
             _printConfigurationText = GetResource("MODULE_WINDOW_SETTINGS_TAB_PRINT_CONFIGURATION");
             _templateManagementText = GetResource("MODULE_WINDOW_SETTINGS_TAB_TEMPLATE_MANAGEMENT");
             _settingsText = GetResource("MODULE_JOURNAL_EDIT_WINDOW_TITLE_EDIT_SETTING"); ;
 
 
-            _eventAggregator.GetEvent<DoCloseSettingsWindow>().Subscribe((y) => { DoCloseSettingsWindow(y); });
-            _eventAggregator.GetEvent<DoShowUnsavedSettingsMessageBox>().Subscribe((y) => { DoShowUnsavedSettingsMessageBox(y); });
+            _closeToken = _eventAggregator.GetEvent<DoCloseSettingsWindow>().Subscribe((y) => { DoCloseSettingsWindow(y); });
+            _messageBoxToken = _eventAggregator.GetEvent<DoShowUnsavedSettingsMessageBox>().Subscribe((y) => { DoShowUnsavedSettingsMessageBox(y); });
+            _unsubscribeToken = _eventAggregator.GetEvent<DoUnsubscribeSettingsEvents>().Subscribe(DoUnsubscribeSettingsEvents);
+
+            IsArchiveSettingsChecked = startupTab == Tab.Archive;
+            IsPrintConfigurationChecked = startupTab == Tab.Print;
+            IsTemplateManagementChecked = startupTab == Tab.Template;
+        }
+
+        private void DoUnsubscribeSettingsEvents(DoParam obj)
+        {
+            _eventAggregator.GetEvent<DoCloseSettingsWindow>().Unsubscribe(_closeToken);
+            _eventAggregator.GetEvent<DoShowUnsavedSettingsMessageBox>().Unsubscribe(_messageBoxToken);
+            _eventAggregator.GetEvent<DoUnsubscribeSettingsEvents>().Unsubscribe(_unsubscribeToken);
         }
 
         private ICommand _printConfigurationCommand;
@@ -143,25 +160,55 @@ namespace JournalModule.Modules.ViewModel
         }
 
         /// <summary>
-        /// A new print page is built on every switch, so unsaved print edits are lost when leaving
-        /// that page. The archive and template pages are created once and reused.
+        /// A new print page is built on every switch, so it shows the stored configuration. The
+        /// archive and template pages are created once and reused.
         /// </summary>
         private void OnPrintConfigurationCommand(object obj)
         {
-            Content = new PrintConfigureControlViewModel(_moduleApiService, _eventAggregator);
+            SwitchTo(Hook(new PrintConfigureControlViewModel(_moduleApiService, _eventAggregator)));
         }
         private void OnArchiveSettingsCommand(object obj)
         {
             if (_archiveSettingsViewModel == null)
-                _archiveSettingsViewModel = new ArchiveSettingsViewModel(_moduleApiService.GetModuleConfiguration(), _moduleApiService, this, ModuleInfo.ModuleID, _eventAggregator);
-            Content = _archiveSettingsViewModel;
+                _archiveSettingsViewModel = Hook(new ArchiveSettingsViewModel(_moduleApiService.GetModuleConfiguration(), _moduleApiService, this, ModuleInfo.ModuleID, _eventAggregator));
+            SwitchTo(_archiveSettingsViewModel);
         }
 
         private void OnTemplateManagementCommand(object obj)
         {
             if (_templateManagerViewModel == null)
-                _templateManagerViewModel = new TemplateManagerViewModel(_moduleApiService, _eventAggregator);
-            Content = _templateManagerViewModel;
+                _templateManagerViewModel = Hook(new TemplateManagerViewModel(_moduleApiService, _eventAggregator));
+            SwitchTo(_templateManagerViewModel);
+        }
+
+        /// <summary>
+        /// Before another page is shown, the page left asks whether to store its unsaved changes
+        /// (SaveDataViaDialog); on PrepareSwitchSettingsType the pages drop what was not stored.
+        /// </summary>
+        private void SwitchTo(ISettings page)
+        {
+            if (_content != null && _content != page)
+            {
+                _saveDialog.AskAndSaveAnyUnsavedData(_content, _moduleApiService);
+                _eventAggregator.GetEvent<PrepareSwitchSettingsType>().Publish(new PrepareParam { Sender = this });
+            }
+            Content = page;
+        }
+
+        /// <summary>
+        /// A page that saved and closes (SettingsSaved) or asks to close (CloseSettingsView) closes
+        /// the window without asking, as it has nothing left to store.
+        /// </summary>
+        private T Hook<T>(T page) where T : ISettings
+        {
+            page.SettingsSaved += Page_Close;
+            page.CloseSettingsView += Page_Close;
+            return page;
+        }
+
+        private void Page_Close(object sender, EventArgs e)
+        {
+            _eventAggregator.GetEvent<DoCloseSettingsWindow>().Publish(new DoParam { Sender = sender, PassedData = true });
         }
 
 
@@ -190,13 +237,12 @@ namespace JournalModule.Modules.ViewModel
         public event CloseWindowDelegate CloseWindow;
 
         /// <summary>
-        /// Closes when neither cached archive page nor template page is dirty, or when PassedData
-        /// forces it. The print page's dirty state is not consulted. PassedData must be a boxed
-        /// bool, or the cast throws.
+        /// Closes when the page shown is not dirty (a page left has stored or dropped its changes),
+        /// or when PassedData forces it. PassedData must be a boxed bool, or the cast throws.
         /// </summary>
         private void DoCloseSettingsWindow(DoParam obj)
         {
-            if (((_archiveSettingsViewModel == null || !_archiveSettingsViewModel.IsDirty) && (_templateManagerViewModel == null || !_templateManagerViewModel.IsDirty)) || (bool)obj.PassedData == true)
+            if (_content == null || !_content.IsDirty || (bool)obj.PassedData == true)
             {
                 // Without a CloseWindow subscriber, the window stays open silently.
                 if (CloseWindow != null)
@@ -205,7 +251,7 @@ namespace JournalModule.Modules.ViewModel
             else
             {
                 // Otherwise the close is turned into a prompt. OKCancel false means the shown page
-                // is saved before the close goes ahead.
+                // is saved (OK) or not (Cancel) before the close goes ahead.
                 _eventAggregator
                     .GetEvent<DoShowUnsavedSettingsMessageBox>()
                     .Publish(new DoMessageBoxParam()
@@ -229,10 +275,11 @@ namespace JournalModule.Modules.ViewModel
                 int value = _moduleApiService.ShowBoxMessageBox(GetResource("MODULE_WINDOW_MESSAGE_TEMPLATE_SAVE_ARCHIVE_CHANGES"), (obj.OKCancel ? GetResource("MODULE_PROMPT_BOX_CAPTION_CONFIRMATION") : GetResource("MODULE_PROMPT_BOX_CAPTION_UNSAVED_CHANGES_ARCHIVE")), DialogInterop.DialogForm.PromptBox.PBoxButton.OKCancel);
 
                 // With OKCancel false, returned values 1 and 2 both proceed and the page is saved
-                // first. With OKCancel true, only 1 proceeds and nothing is saved first.
+                // first on 1 only. With OKCancel true, only 1 proceeds and nothing is saved first.
+                bool save = !obj.OKCancel && value == 1;
                 if (value == 1 || (!obj.OKCancel && value == 2))
                 {
-                    if (!obj.OKCancel)
+                    if (save)
                     {
                         // This uses the cached archive page, which is the same instance as Content
                         // whenever this branch runs.
@@ -243,7 +290,8 @@ namespace JournalModule.Modules.ViewModel
                     {
                         case DoMessageBoxParam.Descriptor.CloseSettingsWindow:
                             ((JournalSettingsWindow)_moduleApiService.AutomatedCloseView).DialogResult = false;
-                            _moduleApiService.CallbackModuleFunction(CallBackFunctions.ShowJournalSettingsCancelledMessage);
+                            if (!save)
+                                _moduleApiService.CallbackModuleFunction(CallBackFunctions.ShowJournalSettingsCancelledMessage);
                             // Cleared after saving so a following close check no longer finds this
                             // page dirty.
                             _archiveSettingsViewModel.IsDirty = false;
@@ -269,9 +317,10 @@ namespace JournalModule.Modules.ViewModel
                 // This prompt reuses the archive caption for unsaved print changes.
                 int value = _moduleApiService.ShowBoxMessageBox(GetResource("MODULE_WINDOW_MESSAGE_TEMPLATE_SAVE_PRINT_CHANGES"), (obj.OKCancel ? GetResource("MODULE_PROMPT_BOX_CAPTION_CONFIRMATION") : GetResource("MODULE_PROMPT_BOX_CAPTION_UNSAVED_CHANGES_ARCHIVE")), DialogInterop.DialogForm.PromptBox.PBoxButton.OKCancel);
 
+                bool save = !obj.OKCancel && value == 1;
                 if (value == 1 || (!obj.OKCancel && value == 2))
                 {
-                    if (!obj.OKCancel)
+                    if (save)
                     {
                         printConfigurationViewModel.JournalSaveDataExecute(this);
                     }
@@ -280,7 +329,8 @@ namespace JournalModule.Modules.ViewModel
                     {
                         case DoMessageBoxParam.Descriptor.CloseSettingsWindow:
                             ((JournalSettingsWindow)_moduleApiService.AutomatedCloseView).DialogResult = false;
-                            _moduleApiService.CallbackModuleFunction(CallBackFunctions.ShowJournalSettingsCancelledMessage);
+                            if (!save)
+                                _moduleApiService.CallbackModuleFunction(CallBackFunctions.ShowJournalSettingsCancelledMessage);
                             printConfigurationViewModel.IsDirty = false;
                             break;
                         case DoMessageBoxParam.Descriptor.CancelSettingChanges:
@@ -297,17 +347,24 @@ namespace JournalModule.Modules.ViewModel
             }
             else if (Content.GetType() == typeof(TemplateManagerViewModel))
             {
-                // The template page is not saved before the switch. Only SaveTemplateChanges saves
-                // it, and setting cancel and save requests do nothing here.
+                // Setting cancel and save requests do nothing here; SaveTemplateChanges saves the
+                // page, and so does OK on closing.
                 int value = _moduleApiService.ShowBoxMessageBox(GetResource("MODULE_WINDOW_MESSAGE_TEMPLATE_SAVE_TEMPLATE_CHANGES"), (obj.OKCancel ? GetResource("MODULE_PROMPT_BOX_CAPTION_CONFIRMATION") : GetResource("MODULE_PROMPT_BOX_CAPTION_UNSAVED_CHANGES_TEMPLATE")), DialogInterop.DialogForm.PromptBox.PBoxButton.OKCancel);
 
+                bool save = !obj.OKCancel && value == 1;
                 if (value == 1 || (!obj.OKCancel && value == 2))
                 {
+                    if (save)
+                    {
+                        _templateManagerViewModel.SaveSettingsWithoutClose();
+                    }
+
                     switch (obj.DoDescription)
                     {
                         case DoMessageBoxParam.Descriptor.CloseSettingsWindow:
                             ((JournalSettingsWindow)_moduleApiService.AutomatedCloseView).DialogResult = false;
-                            _moduleApiService.CallbackModuleFunction(CallBackFunctions.ShowJournalSettingsCancelledMessage);
+                            if (!save)
+                                _moduleApiService.CallbackModuleFunction(CallBackFunctions.ShowJournalSettingsCancelledMessage);
                             _templateManagerViewModel.IsDirty = false;
                             break;
                         case DoMessageBoxParam.Descriptor.CancelSettingChanges:

@@ -4,6 +4,7 @@ using System.Windows.Input;
 using Privevex.Noah.ExternalComponents;
 using Privevex.Noah.InternalComponents;
 using Privevex.Noah.JournalModule.Infrastructure;
+using Privevex.Noah.NoahModel;
 using System.Windows;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Commands;
@@ -13,7 +14,10 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 {
     /// <summary>
     /// Provides the view with view model featuers. This is accomplished through 
-    /// the only interaction point between this class and the view, the CloseCommand.
+    /// the only interaction point between this class and the view, the CloseCommand: the
+    /// PrintConfigureControl hands itself over through it once loaded, and the page stores the
+    /// configuration through the control (CloseControl), whenever the control reports a
+    /// committed edit (SaveCallback) or the settings window asks.
     /// </summary>
     public class PrintConfigureControlViewModel : Privevex.Noah.JournalModule.Infrastructure.ViewModelBase, ISettings
     {
@@ -23,12 +27,21 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         private IEventAggregator _eventAggregator;
 
         /// <summary>
-        /// Constructor. Subscribes to the settings events.
+        /// Constructor. Reads the stored configuration and what the control needs from Noah, and
+        /// subscribes to the settings events.
         /// </summary>
         public PrintConfigureControlViewModel(IModuleAPIService moduleApiService, IEventAggregator eventAggregator)
         {
             _moduleApiService = moduleApiService;
             _eventAggregator = eventAggregator;
+            _config = DataAccessHandler.GetPrintConfig();
+            _regionCode = moduleApiService.GetRegionId();
+            _languageID = moduleApiService.GetLanguageId();
+            _manufacturerDataAccess = moduleApiService.ManufacturerDataAccess;
+            _ComponentName = ComponentName.JournalModule;
+            _MsgBoxCaption = moduleApiService.GetResourceString("MODULE_WINDOW_SETTINGS_TAB_PRINT_CONFIGURATION");
+            _saveSettingsCallBack = SaveSettingsWithoutClose;
+            _CloseCommand = new RelayCommand(OnCloseCommand);
             
             // The subscriptions are kept until a DoEvent arrives, which removes both of them.
             SubscriptionToken_PrepareSwitchSettingsType = _eventAggregator.GetEvent<PrepareSwitchSettingsType>().Subscribe(this.PrepareSwitchSettingsType);
@@ -43,6 +56,16 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         {
             get { return _CloseCommand; }
             set { _CloseCommand = value; }
+        }
+
+        private PrintConfig _config;
+        /// <summary>
+        /// The print settings the control edits; Reset replaces them with the stored ones.
+        /// </summary>
+        public PrintConfig Config
+        {
+            get { return _config; }
+            set { _config = value; OnPropertyChanged("Config"); }
         }
 
         private int _regionCode;
@@ -146,23 +169,33 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         #region ISettings Members
 
         private bool _isDirty;
+        /// <summary>
+        /// Bound both ways to the control's IsDirty: an edit in the control sets it, a save or
+        /// reset clears it there too.
+        /// </summary>
         public bool IsDirty
         {
             get { return _isDirty; }
-            set { _isDirty = value; }
+            set { _isDirty = value; OnPropertyChanged("IsDirty"); }
+        }
+
+        public void SaveSettings()
+        {
+            SaveSettingsWithoutClose();
+            OnSettingsSaved();
         }
 
         /// <summary>
-        /// The ISettings operations here have empty bodies and are kept only to satisfy the
-        /// interface.
+        /// The control stores the configuration and its fields when it has changes (CloseControl);
+        /// before it has handed itself over there is nothing edited to store.
         /// </summary>
-        public void SaveSettings()
-        {
-        }
-
-
         public void SaveSettingsWithoutClose()
         {
+            PrintConfigureControl control = CloseCommandSender as PrintConfigureControl;
+            if (control != null)
+                control.CloseControl();
+            IsDirty = false;
+            PrintConfigurationEditableBar.IsSaveButtonEnabled = false;
         }
 
 
@@ -176,12 +209,24 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             }
         }
 
+        /// <summary>
+        /// Takes the stored configuration back; edits not stored are not stored later.
+        /// </summary>
         public void Reset()
         {
+            Config = DataAccessHandler.GetPrintConfig();
+            IsDirty = false;
+            PrintConfigurationEditableBar.IsSaveButtonEnabled = false;
         }
 
+        /// <summary>
+        /// Puts the default settings into the configuration; they are stored with the next save.
+        /// </summary>
         public void ResetToDefault()
         {
+            DataAccessHandler.ResetToDefaultPrintConfig(Config);
+            IsDirty = true;
+            PrintConfigurationEditableBar.IsSaveButtonEnabled = true;
         }
 
         public void PreSaveSettings(List<SettingType> settings, ref IModuleAPIService moduleAPIService)
