@@ -8,6 +8,7 @@ using Privevex.Noah.JournalModule.Modules.ViewModel;
 using Privevex.Noah.JournalModule;
 using System.ComponentModel;
 using Microsoft.Win32;
+using Microsoft.Practices.Prism.Events;
 
 namespace JournalModule.Modules.View.Windows
 {
@@ -18,13 +19,12 @@ namespace JournalModule.Modules.View.Windows
     {
         #region Constructor
         /// <summary>
-        /// Window for editing journal text templates; it is its own data context, so bindings in
-        /// the XAML resolve against members of this class.
+        /// Window for editing journal text templates; its TemplateEditorWindowViewModel makes itself
+        /// the data context, so bindings in the XAML resolve against the view model.
         /// </summary>
         public TemplateEditorWindow()
         {
             InitializeComponent();
-            this.DataContext = this;
         }
 
         #endregion
@@ -53,7 +53,15 @@ namespace JournalModule.Modules.View.Windows
 
         private void CanHelpCommandExecute(object sender, CanExecuteRoutedEventArgs e)
         {
+            e.CanExecute = true;
+        }
 
+        /// <summary>
+        /// F1 opens the module's help.
+        /// </summary>
+        private void HelpCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            ServiceLocator.GetService<IEventAggregator>().GetEvent<DoShowHelp>().Publish(new DoParam { Sender = this });
         }
 
         /// <summary>

@@ -9,6 +9,7 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using Privevex.Noah.JournalModule.Infrastructure;
 using JournalModule.Modules.View.Windows;
+using Privevex.Noah.JournalModule.Modules.View.Windows;
 using Microsoft.Practices.Prism.Events;
 
 namespace Privevex.Noah.JournalModule.Modules.ViewModel
@@ -49,11 +50,16 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         private FontFamily _newActionFontFamily = null;
 
         private string _orgSubjectText = null;
+        /// <summary>
+        /// The editor's text as RTF when it was loaded or last saved.
+        /// </summary>
+        private string _orgRichText = null;
         private bool _isDirty;
 
         /// <summary>
-        /// The resource texts and tool tips are read here, with the LanguageID in effect at
-        /// construction time. A LanguageID assigned later does not reload them.
+        /// The resource texts and tool tips are read here, with the user's language. The view
+        /// gets this view model as its data context and shows the template's subject and text:
+        /// its RTF when it has one, else its plain text.
         /// </summary>
         public TemplateEditorWindowViewModel(TemplateEditorWindow view, IModuleAPIService moduleApiService, IEventAggregator eventAggregator, JournalTemplate template)
         {
@@ -61,6 +67,22 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             _moduleApiService = moduleApiService;
             _eventAggregator = eventAggregator;
             Template = template;
+            _LanguageID = moduleApiService.GetLanguageId();
+
+            _view.ViewModel = this;
+            _view.DataContext = this;
+            rText = _view.RichText;
+            _fontFamilies = Fonts.SystemFontFamilies;
+            _fontSizes = new List<double?> { 8, 9, 10, 11, 12, 14, 16, 18, 20, 24, 28, 36 };
+            _foregrounds = new List<Brush> { Brushes.Black, Brushes.White, Brushes.Red, Brushes.Green, Brushes.Blue, Brushes.Yellow, Brushes.Orange, Brushes.Purple };
+            _subject = _orgSubjectText = template.Description;
+            if (template.JournalTextRTF != null)
+                SetRichText(template.JournalTextRTF);
+            else
+                _RBoxText.Document = JournalHelpers.ParseJournalText(template.JournalText, true, null, null, null, null);
+            _orgRichText = GetRichText();
+            _RBoxText.TextChanged += _RBoxText_TextChanged;
+            _RBoxText.SelectionChanged += rText_SelectionChanged;
 
             // Starts clean; only later edits to Subject or the rich text mark the template dirty.
             IsDirty = false;
@@ -213,33 +235,22 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 
         /// <summary>
         /// Text changes made while _ignoreTextChanged is 1 or more, such as programmatic loads, do
-        /// not mark the template dirty.
+        /// not mark the template dirty. Text typed back to what was loaded is no change.
         /// </summary>
         private void _RBoxText_TextChanged(object sender, TextChangedEventArgs e)
         {
             if (_ignoreTextChanged < 1)
             {
-                IsDirty = true;
-                RichTextChanged(sender, e, GetResource("MODULE_DIALOG_EXTRACTION_TEXT_CHANGED"), true);
+                IsDirty = RichTextChanged(sender, e, GetResource("MODULE_DIALOG_EXTRACTION_TEXT_CHANGED"), true) || Subject != _orgSubjectText;
             }
         }
 
         /// <summary>
-        /// Accepts a RichTextBox or a plain TextBox as sender and always returns true.
+        /// Whether the editor's text differs from the text loaded or last saved.
         /// </summary>
         private bool RichTextChanged(object sender, TextChangedEventArgs e, string changedDescription, bool forceDialog = false, bool hideCopyOption = false)
         {
-            Control rtBox = null;
-            if (sender.GetType() == typeof(RichTextBox))
-            {
-                rtBox = (RichTextBox)sender;
-            }
-            else if (sender.GetType() == typeof(TextBox))
-            {
-                rtBox = (TextBox)sender;
-            }
-
-            return true;
+            return RichTextDifferent(_orgRichText);
         }
 
         /// <summary>
@@ -273,8 +284,22 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             return true;
         }
 
+        /// <summary>
+        /// Gives the selected text the font, size and colours chosen in the toolbar; not while
+        /// they are being taken from the selection.
+        /// </summary>
         private void ChangeFont()
         {
+            if (_ignoreFontChanges > 0 || _RBoxText == null)
+                return;
+            if (FontFamily != null)
+                _RBoxText.Selection.ApplyPropertyValue(TextElement.FontFamilyProperty, FontFamily);
+            if (FontSize.HasValue)
+                _RBoxText.Selection.ApplyPropertyValue(TextElement.FontSizeProperty, FontSize.Value);
+            if (Foreground != null)
+                _RBoxText.Selection.ApplyPropertyValue(TextElement.ForegroundProperty, Foreground);
+            if (Background != null)
+                _RBoxText.Selection.ApplyPropertyValue(TextElement.BackgroundProperty, Background);
         }
 
         private void ClearControl()
@@ -284,37 +309,33 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 
 
         /// <summary>
-        /// Replaces the whole document. Selecting everything first makes Load overwrite all
-        /// existing content instead of inserting at the caret.
+        /// Replaces the whole document: the range covers all existing content, so Load overwrites
+        /// it instead of inserting at the caret.
         /// </summary>
         private void SetRichText(byte[] publicData)
         {
             using (System.IO.MemoryStream memoryStream = new System.IO.MemoryStream(publicData))
             {
-                _RBoxText.SelectAll();
-                _RBoxText.Selection.Load(memoryStream, System.Windows.DataFormats.Rtf);
+                new TextRange(_RBoxText.Document.ContentStart, _RBoxText.Document.ContentEnd).Load(memoryStream, System.Windows.DataFormats.Rtf);
                 memoryStream.Close();
             }
         }
 
         /// <summary>
-        /// Serializes the whole document as RTF. SelectAll is needed because Save writes only the
-        /// current selection. As a side effect, the editor's selection is left covering all text.
+        /// Serializes the whole document as RTF, leaving the user's selection as it is. RTF is
+        /// written as 7-bit text without a preamble.
         /// </summary>
         private string GetRichText()
         {
             byte[] publicData = Encoding.ASCII.GetBytes(string.Empty);
             using (System.IO.MemoryStream memoryStream = new System.IO.MemoryStream())
             {
-                _RBoxText.SelectAll();
-                _RBoxText.Selection.Save(memoryStream, System.Windows.DataFormats.Rtf);
+                new TextRange(_RBoxText.Document.ContentStart, _RBoxText.Document.ContentEnd).Save(memoryStream, System.Windows.DataFormats.Rtf);
                 memoryStream.Flush();
                 publicData = memoryStream.ToArray();
                 memoryStream.Close();
             }
-            // Skips the length of the UTF-8 preamble, 3 bytes, before decoding. For a 100-byte
-            // stream, 97 bytes starting at offset 3 are decoded.
-            return Encoding.UTF8.GetString(publicData, UTF8Encoding.UTF8.GetPreamble().Length, publicData.Length - UTF8Encoding.UTF8.GetPreamble().Length);
+            return Encoding.ASCII.GetString(publicData);
         }
 
         private string GetResources(string value)
@@ -405,7 +426,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         }
 
         /// <summary>
-        /// Read-only and not filled in this class, so these lists stay null unless set elsewhere.
+        /// Read-only; the constructor fills them for the toolbar's combo boxes.
         /// </summary>
         public ICollection<FontFamily> FontFamilies
         {
@@ -431,9 +452,19 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         {
         }
 
+        /// <summary>
+        /// The toolbar shows the font, size and colours of the selection, without applying them
+        /// back; a mixed value shows as none.
+        /// </summary>
         private void rText_SelectionChanged(object sender, RoutedEventArgs e)
         {
-
+            _ignoreFontChanges++;
+            FontFamily = _RBoxText.Selection.GetPropertyValue(TextElement.FontFamilyProperty) as FontFamily;
+            object fontSize = _RBoxText.Selection.GetPropertyValue(TextElement.FontSizeProperty);
+            FontSize = fontSize is double ? (double?)fontSize : null;
+            Foreground = _RBoxText.Selection.GetPropertyValue(TextElement.ForegroundProperty) as Brush;
+            Background = _RBoxText.Selection.GetPropertyValue(TextElement.BackgroundProperty) as Brush;
+            _ignoreFontChanges--;
         }
 
         public System.Windows.Media.FontFamily FontFamily
@@ -445,6 +476,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 {
                     _fontFamily = value;
                     OnPropertyChanged("FontFamily");
+                    ChangeFont();
                 }
             }
         }
@@ -458,6 +490,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 {
                     _fontSize = value;
                     OnPropertyChanged("FontSize");
+                    ChangeFont();
                 }
             }
         }
@@ -471,6 +504,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 {
                     _foreground = value;
                     OnPropertyChanged("Foreground");
+                    ChangeFont();
                 }
             }
         }
@@ -484,6 +518,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 {
                     _background = value;
                     OnPropertyChanged("Background");
+                    ChangeFont();
                 }
             }
         }
@@ -542,11 +577,21 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         }
 
         /// <summary>
-        /// Publishes the template on the event aggregator and clears the dirty flag right away. The
-        /// result of the publish is not checked, and the method always returns true.
+        /// Puts the subject and the text (plain, and as RTF) into the template, publishes it on the
+        /// event aggregator for whoever keeps it, and clears the dirty flag. The result of the
+        /// publish is not checked, and the method always returns true.
         /// </summary>
         private bool Save()
         {
+            string text = new TextRange(_RBoxText.Document.ContentStart, _RBoxText.Document.ContentEnd).Text;
+            // The range ends the last paragraph with a line break that is not part of the text.
+            if (text.EndsWith("\r\n"))
+                text = text.Substring(0, text.Length - 2);
+            _orgSubjectText = Subject;
+            _orgRichText = GetRichText();
+            Template.Description = Subject;
+            Template.JournalText = Encoding.Unicode.GetBytes(text);
+            Template.JournalTextRTF = Encoding.ASCII.GetBytes(_orgRichText);
             _eventAggregator.GetEvent<DoAddOrUpdateJournalTemplate>().Publish(new DoParam<JournalTemplate>(Template));
             IsDirty = false;
             return true;
@@ -555,7 +600,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 
         private bool OnSaveCommandCanExecute(object obj)
         {
-            return true;
+            return IsDirty;
         }
 
         private ICommand _saveCommand;
@@ -577,6 +622,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         /// </summary>
         private void OnDiscardCommand(object obj)
         {
+            IsDirty = false;
             _view.Close();
         }
 
@@ -586,11 +632,21 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         }
 
         /// <summary>
-        /// Called by the view when it closes. It only records the closing state and always allows
-        /// the close.
+        /// Called by the view when it closes. Unsaved changes are saved, discarded or keep the
+        /// window open, as the user answers.
         /// </summary>
         public bool WindowClosing()
         {
+            if (IsDirty)
+            {
+                SaveOrDiscardMessageBox.Results result = SaveOrDiscardMessageBox.ShowDialog(EditTemplateText,
+                    GetResource("MODULE_PROMPT_BOX_CAPTION_UNSAVED_CHANGES_TEMPLATE"), GetResource("MODULE_WINDOW_MESSAGE_TEMPLATE_SAVE_TEMPLATE_CHANGES"),
+                    SaveButtonText, DiscardButtonText, GetResource("MODULE_WINDOW_BUTTON_CANCEL"), MessageBoxImage.Question);
+                if (result == SaveOrDiscardMessageBox.Results.Cancel)
+                    return false;
+                if (result == SaveOrDiscardMessageBox.Results.OK)
+                    Save();
+            }
             _isClosing = true;
             return true;
         }
