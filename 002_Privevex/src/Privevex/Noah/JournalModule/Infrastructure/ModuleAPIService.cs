@@ -408,21 +408,13 @@ namespace Privevex.Noah.JournalModule.Infrastructure
                 else
                     _noah.PutModuleData(JournalTemplateKey + template.CategoryId, template.ToBlob());
             }
-            PublishTemplates();
+            _eventAggregator.GetEvent<DidAddUpdateOrDeleteJournalTemplate>().Publish(new DoParam { Sender = this });
         }
 
         public void DeleteJournalTemplate(int categoryId)
         {
             _noah.DeleteModuleData(JournalTemplateKey + categoryId);
-            PublishTemplates();
-        }
-
-        /// <summary>
-        /// The editor offers the active templates through the module configuration.
-        /// </summary>
-        private void PublishTemplates()
-        {
-            _eventAggregator.GetEvent<DoSetModuleConfiguration>().Publish(new DoParam<ModuleConfiguration>(GetModuleConfiguration()));
+            _eventAggregator.GetEvent<DidAddUpdateOrDeleteJournalTemplate>().Publish(new DoParam { Sender = this });
         }
 
         #endregion

@@ -507,6 +507,10 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 
         private void DidAddUpdateOrDeleteJournalTemplate(DoParam obj)
         {
+            // A stored template changed, so the editor offers the templates anew; an edit of the
+            // text publishes no parameter.
+            if (obj != null)
+                DoSetModuleConfiguration(new DoParam<ModuleConfiguration>(_moduleApiService.GetModuleConfiguration()));
             if (Action != null)
             {
                 // A saved action (non-zero EntityId) reloads its templates from the business
