@@ -1,5 +1,3 @@
-using System.Windows;
-using System.Windows.Controls;
 
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
@@ -10,7 +8,6 @@ using Privevex.Noah.JournalModule.Infrastructure;
 using Privevex.Noah.JournalModule.Modules.View.Controls;
 using Privevex.Noah.JournalModule.Modules.ViewModel;
 using Unity;
-using System.Windows.Automation;
 
 namespace ModuleJournalModulePrismStyle
 {

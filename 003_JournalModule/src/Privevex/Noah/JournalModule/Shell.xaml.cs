@@ -1,11 +1,7 @@
 using System;
-using System.Collections.Generic;
-using System.Dynamic;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
-using System.Windows.Media.Animation;
-using System.Xml.Linq;
 using Privevex.Noah.InternalComponents;
 using Privevex.Noah.JournalModule.Infrastructure;
 using JournalModule.Infrastructure;
@@ -13,8 +9,6 @@ using JournalModule.Modules.View.Windows;
 using JournalModule.Modules.ViewModel;
 using Microsoft.Practices.Prism.Events;
 using Noah.Utilities.Internal;
-using log4net.Config;
-
 
 namespace Privevex.Noah.JournalModule
 {

@@ -3,16 +3,7 @@ using Privevex.Noah.JournalModule.Infrastructure;
 
 using System.Windows.Threading;
 
-using System.Windows.Controls;
-using System.Windows;
-
-
-using System.Windows.Documents;
-
-
-using Microsoft.Practices.Prism.Commands;
 using JournalModule.Modules.ViewModel;
-using Privevex.Noah.JournalModule.Business;
 
 namespace JournalModule.Modules.Implementation
 {

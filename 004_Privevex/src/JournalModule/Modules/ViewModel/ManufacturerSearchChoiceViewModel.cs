@@ -1,6 +1,4 @@
 using Privevex.Noah.ExternalComponents;
-using Microsoft.Practices.Prism.Commands;
-using System.Windows.Threading;
 
 namespace JournalModule.Modules.ViewModel
 {

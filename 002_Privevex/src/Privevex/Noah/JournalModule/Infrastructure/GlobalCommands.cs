@@ -1,5 +1,4 @@
 using Microsoft.Practices.Prism.Commands;
-using Privevex.Noah.JournalModule.Business;
 
 namespace Privevex.Noah.JournalModule.Infrastructure
 {

@@ -1,6 +1,4 @@
-using System;
 using System.Reflection;
-using System.Resources;
 using Privevex.Noah.InternalComponents;
 
 namespace Privevex.Noah.JournalModule.Infrastructure

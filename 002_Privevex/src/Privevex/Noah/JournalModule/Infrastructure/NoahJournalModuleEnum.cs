@@ -1,5 +1,3 @@
-using Microsoft.Practices.Prism;
-using Privevex.Noah.JournalModule.Business;
 
 namespace Privevex.Noah.JournalModule.Infrastructure
 {

@@ -7,7 +7,6 @@ using JournalModule.Modules.ViewModel;
 using Microsoft.Practices.Prism.Events;
 using Privevex.Noah.InternalComponents;
 using Privevex.Noah.JournalModule.Infrastructure;
-using System.Windows.Controls.Primitives;
 
 namespace JournalModule.Modules.View.Windows
 {

@@ -1,13 +1,10 @@
-using System.Drawing.Printing;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Privevex.Noah.JournalModule.Infrastructure;
 using Privevex.Noah.JournalModule.Modules.View.Controls;
 using Privevex.Noah.JournalModule.Modules.ViewModel;
-using Privevex.Noah.JournalModule;
 using System.ComponentModel;
-using Microsoft.Win32;
 using Microsoft.Practices.Prism.Events;
 
 namespace JournalModule.Modules.View.Windows

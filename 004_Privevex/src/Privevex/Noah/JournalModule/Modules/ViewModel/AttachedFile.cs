@@ -1,12 +1,9 @@
 using System;
-using System.Windows;
 using System.Windows.Input;
 using Privevex.Noah.JournalModule.Infrastructure;
 using System.IO;
 using Privevex.Noah.JournalModule.Business;
-using Privevex.Noah.JournalModule.Modules.ViewModel;
 using Privevex.Noah.AppService;
-
 
 namespace Privevex.Noah.JournalModule.Modules.ViewModel
 {

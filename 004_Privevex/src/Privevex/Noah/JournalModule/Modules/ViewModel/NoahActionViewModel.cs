@@ -1,10 +1,5 @@
-using System;
 using Privevex.Noah.JournalModule.Infrastructure;
-using Privevex.Noah.ExternalComponents;
-using Privevex.Noah.InternalComponents;
-using System.Windows.Threading;
 using Privevex.Noah.JournalModule.Business;
-using System.Windows;
 using JournalModule.Modules.Infrastructure;
 
 namespace Privevex.Noah.JournalModule.Modules.ViewModel

@@ -1,9 +1,5 @@
-using System.Windows;
 using System.Windows.Documents;
 using Privevex.Noah.JournalModule.Infrastructure;
-using Privevex.Noah.InternalComponents;
-using Privevex.Noah.ExternalComponents;
-using Privevex.Noah.JournalModule.Business;
 using System.Windows.Threading;
 using System.Windows.Controls;
  

@@ -1,13 +1,10 @@
 using System;
-using System.Windows;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Privevex.Noah.ExternalComponents;
-using Privevex.Noah.InternalComponents;
 using Privevex.Noah.JournalModule.Business;
 using Privevex.Noah.JournalModule.Infrastructure;
 using Privevex.Noah.JournalModule.Modules.View.Controls;
-using System.Windows.Threading;
 
 namespace Privevex.Noah.JournalModule.Modules.ViewModel
 {

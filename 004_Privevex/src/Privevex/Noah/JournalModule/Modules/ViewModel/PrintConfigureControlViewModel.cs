@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Input;
-using Privevex.Noah.ExternalComponents;
 using Privevex.Noah.InternalComponents;
 using Privevex.Noah.JournalModule.Infrastructure;
 using Privevex.Noah.NoahModel;
-using System.Windows;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Prism.Commands;
 using JournalModule.Modules.ViewModel;
 
 namespace Privevex.Noah.JournalModule.Modules.ViewModel

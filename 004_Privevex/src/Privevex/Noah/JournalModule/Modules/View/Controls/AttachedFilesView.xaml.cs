@@ -1,7 +1,5 @@
 using Privevex.Noah.JournalModule.Infrastructure;
-using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Interop;
 
 namespace Privevex.Noah.JournalModule.Modules.View.Controls
 {

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -19,8 +18,6 @@ using Privevex.Noah.JournalModule.Business;
 using Privevex.Noah.JournalModule.Infrastructure;
 using Privevex.Noah.JournalModule.Modules.Receiver;
 using Privevex.Noah.JournalModule.Reports;
-using Privevex.Noah.InternalComponents;
-using System.Windows.Threading;
 using Privevex.Noah.InternalComponents.Constants;
 using PRIVEVEX.Privevex.Noah.BusinessJournal.Modules.Business;
 using Privevex.Noah.JournalModule.Extentions;

@@ -1,7 +1,5 @@
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Media;
-using Privevex.Noah.JournalModule.Infrastructure;
 
 namespace Privevex.Noah.JournalModule.Modules.View.Windows
 {

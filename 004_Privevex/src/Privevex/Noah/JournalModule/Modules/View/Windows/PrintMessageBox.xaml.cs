@@ -1,14 +1,10 @@
 using System.Windows;
 
 using System.Windows.Media;
-using System.Windows.Interop;
 
 using MessageBox = System.Windows.MessageBox;
-using Noah3 = Privevex.Noah.InternalComponents.Constants;
 using Privevex.Noah.InternalComponents.Extentions;
 using Privevex.Noah.JournalModule.Infrastructure;
-
-using System.Windows.Controls;
 
 namespace Privevex.Noah.JournalModule.Modules.View.Windows
 {

@@ -1,11 +1,8 @@
-using System;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Media;
 using Privevex.Noah.InternalComponents.Extentions;
 
 //Using "MessageBox" create ambiguity with type defined in this namespace = namespace of current MessageBox
-using WPFMessageBox = System.Windows.MessageBox;
 
 namespace Privevex.Noah.JournalModule.Modules.View.Windows
 {
