@@ -101,8 +101,6 @@ namespace Privevex.Noah.InternalComponents
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static byte[] GetDataFromByteArrayWithHeader(string CalledFrom, byte[] ByteArrayWithHeader, out int Version, out byte[] MD5)
         {
-            if (ByteArrayWithHeader.Length < MD5Offset + MD5Lenght)
-                throw new InvalidDataException(CalledFrom + ": the stored data is shorter than its header.");
             int offset = 0;
             Version = BitConverter.ToInt32(CopyBytes(ByteArrayWithHeader, sizeof(int), ref offset), 0);
             MD5 = CopyBytes(ByteArrayWithHeader, MD5Lenght, ref offset);

@@ -97,7 +97,7 @@ namespace Privevex.Noah.InternalComponents
         public Part Part3;
 
         /// <summary>
-        /// Returns a format object; nothing shown says whether it is shared or newly built.
+        /// A newly built format: first, middle and last name, separated by blanks.
         /// </summary>
         public static PatientNameFormat Default
         {

@@ -67,6 +67,8 @@ namespace ModuleJournalModulePrismStyle
             AddView(RegionNames.ActionList, actionListView, new ActionListViewModel(actionListView, moduleApiService, eventAggregator));
 
             StatusBarControl statusBar = new StatusBarControl();
+            statusBar.LanguageID = moduleApiService.GetLanguageId();
+            statusBar.ModuleName = typeof(ModuleJournalModulePrismStyle).Assembly.GetName().Name;
             statusBar.SettingsCommand = new DelegateCommand(() => eventAggregator.GetEvent<CommandDoShowSettings>().Publish(new DoShowSettingsParam { Sender = statusBar }));
             statusBar.AboutModuleCommand = new DelegateCommand(() => eventAggregator.GetEvent<DoShowAboutBox>().Publish(new DoParam { Sender = statusBar }));
             statusBar.HelpCommand = new DelegateCommand(() => eventAggregator.GetEvent<DoShowHelp>().Publish(new DoParam { Sender = statusBar }));

@@ -2,7 +2,6 @@
 // (internal here): one subscriber's action, filter and thread option.
 using System;
 using System.Threading;
-using System.Threading.Tasks;
 
 namespace Microsoft.Practices.Prism.Events
 {
@@ -31,9 +30,7 @@ namespace Microsoft.Practices.Prism.Events
             if (filter != null && !filter(value))
                 return true;
 
-            if (_threadOption == ThreadOption.BackgroundThread)
-                Task.Run(() => action(value));
-            else if (_threadOption == ThreadOption.UIThread && _context != null)
+            if (_threadOption == ThreadOption.UIThread && _context != null)
                 _context.Send(_ => action(value), null); // synchronous, so answers reach the publisher
             else
                 action(value);

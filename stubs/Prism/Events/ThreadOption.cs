@@ -4,7 +4,6 @@ namespace Microsoft.Practices.Prism.Events
     public enum ThreadOption
     {
         PublisherThread,
-        UIThread,
-        BackgroundThread
+        UIThread
     }
 }

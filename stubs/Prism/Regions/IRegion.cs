@@ -8,7 +8,5 @@ namespace Microsoft.Practices.Prism.Regions
         IViewsCollection Views { get; }
 
         void Add(object view);
-
-        void Remove(object view);
     }
 }

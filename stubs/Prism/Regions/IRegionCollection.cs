@@ -8,7 +8,5 @@ namespace Microsoft.Practices.Prism.Regions
 
         /// <summary>Adds the region under its Name; throws ArgumentException when the name is taken.</summary>
         void Add(IRegion region);
-
-        bool ContainsRegionWithName(string regionName);
     }
 }

@@ -1,7 +1,5 @@
 // Stand-in for Prism 4: Microsoft.Practices.Prism.Regions.Region, a region that holds any number of
 // views at once.
-using System;
-
 namespace Microsoft.Practices.Prism.Regions
 {
     public class Region : IRegion
@@ -18,12 +16,6 @@ namespace Microsoft.Practices.Prism.Regions
         public void Add(object view)
         {
             _views.Add(view);
-        }
-
-        public void Remove(object view)
-        {
-            if (!_views.Remove(view))
-                throw new ArgumentException("The view is not in region '" + Name + "'.", nameof(view));
         }
     }
 }

@@ -6,10 +6,7 @@ namespace Microsoft.Practices.Prism.Regions
     {
         protected RegionAdapterBase(IRegionBehaviorFactory regionBehaviorFactory)
         {
-            RegionBehaviorFactory = regionBehaviorFactory;
         }
-
-        protected IRegionBehaviorFactory RegionBehaviorFactory { get; }
 
         /// <summary>Creates the region, names it, adapts it to the host and returns it.</summary>
         public IRegion Initialize(T regionTarget, string regionName)

@@ -22,11 +22,5 @@ namespace Microsoft.Practices.Prism.Regions
             lock (_regions)
                 _regions.Add(region.Name, region);
         }
-
-        public bool ContainsRegionWithName(string regionName)
-        {
-            lock (_regions)
-                return _regions.ContainsKey(regionName);
-        }
     }
 }

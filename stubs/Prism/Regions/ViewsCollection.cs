@@ -18,17 +18,6 @@ namespace Microsoft.Practices.Prism.Regions
             CollectionChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, view, _views.Count - 1));
         }
 
-        /// <summary>False when the view was not in the list.</summary>
-        internal bool Remove(object view)
-        {
-            int index = _views.IndexOf(view);
-            if (index < 0)
-                return false;
-            _views.RemoveAt(index);
-            CollectionChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, view, index));
-            return true;
-        }
-
         public IEnumerator<object> GetEnumerator()
         {
             return _views.GetEnumerator();

@@ -25,6 +25,11 @@ namespace JournalModule.Tests
         {
             bool shared = PrintConfigurationXML.UseSharedProfile;
             PrintConfigurationXML.UseSharedProfile = false;
+            // A profile the user already has is put back afterwards.
+            MemoryStream existing = null;
+            using (Stream stream = PrintConfigurationXML.GetPrintConfigurationProfileStream())
+                if (stream != null)
+                    stream.CopyTo(existing = new MemoryStream());
             try
             {
                 PrintConfigurationXML.WritePrintConfigurationXML();
@@ -42,7 +47,9 @@ namespace JournalModule.Tests
                 using (var stream = PrintConfigurationXML.GetPrintConfigurationProfileStream() as FileStream)
                     if (stream != null)
                         path = stream.Name;
-                if (path != null)
+                if (path != null && existing != null)
+                    File.WriteAllBytes(path, existing.ToArray());
+                else if (path != null)
                     File.Delete(path);
                 PrintConfigurationXML.UseSharedProfile = shared;
             }

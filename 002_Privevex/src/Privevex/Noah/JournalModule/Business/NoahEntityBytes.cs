@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 using System.Xml.Linq;
 using Privevex.Noah.JournalModule.Infrastructure;
@@ -30,6 +31,14 @@ namespace Privevex.Noah.JournalModule.Business
             firstPart.CopyTo(data, HeaderSize);
             xml.CopyTo(data, HeaderSize + firstPart.Length);
             return data;
+        }
+
+        /// <summary>
+        /// The journal text the blob holds.
+        /// </summary>
+        public static string EntityDataToText(byte[] data)
+        {
+            return EntityDataToXml(data, true).Descendants("JournalRtf").First().Value;
         }
 
         /// <summary>

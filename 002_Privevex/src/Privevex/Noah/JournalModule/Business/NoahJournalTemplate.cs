@@ -37,7 +37,7 @@ namespace Privevex.Noah.JournalModule.Business
             }
             else if (entityId != 0 && action.PublicData != null)
             {
-                string text = NoahEntityBytes.EntityDataToXml(action.PublicData, true).Descendants("JournalRtf").First().Value;
+                string text = NoahEntityBytes.EntityDataToText(action.PublicData);
                 templates.Add(new JournalTemplate(0) { Description = action.Description, JournalText = Encoding.Unicode.GetBytes(text) });
             }
             return templates.Where(t => !onlyActive || t.Active).ToList();

@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 
@@ -27,6 +28,22 @@ namespace Privevex.Noah.JournalModule.Infrastructure
             foreach (string line in value.Replace("\r\n", "\n").Split('\n'))
                 document.Blocks.Add(new Paragraph(new Run(line)));
             return document;
+        }
+
+        /// <summary>
+        /// Applies the chosen font, size and colours to the selected text; what is not chosen
+        /// stays.
+        /// </summary>
+        public static void ApplyFont(RichTextBox richTextBox, FontFamily fontFamily, double? fontSize, Brush foreground, Brush background)
+        {
+            if (fontFamily != null)
+                richTextBox.Selection.ApplyPropertyValue(TextElement.FontFamilyProperty, fontFamily);
+            if (fontSize.HasValue)
+                richTextBox.Selection.ApplyPropertyValue(TextElement.FontSizeProperty, fontSize.Value);
+            if (foreground != null)
+                richTextBox.Selection.ApplyPropertyValue(TextElement.ForegroundProperty, foreground);
+            if (background != null)
+                richTextBox.Selection.ApplyPropertyValue(TextElement.BackgroundProperty, background);
         }
     }
 }

@@ -95,7 +95,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         /// </summary>
         public void RefreshPluginView(bool selectionChanged)
         {
-            if (!UnsavedDataHandled())
+            if (!_eventAggregator.UnsavedDataHandled(_moduleApiService, this))
                 return;
             LogEntry entry = _entries.FirstOrDefault(e => _currentRecord != null && e.RecordID == _currentRecord.RecordID);
             if (entry != null)
@@ -118,18 +118,6 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                         _eventAggregator.GetEvent<CommandDoPrint>().Publish(new DoParam(this, NoahAction.Print) { PassedData = actions });
                 });
             }
-        }
-
-        /// <summary>
-        /// With unsaved changes the user is asked to save or discard them; false when he cancels.
-        /// </summary>
-        private bool UnsavedDataHandled()
-        {
-            if (!IsDirty)
-                return true;
-            DoMessageBoxParam param = new DoMessageBoxParam { Sender = this };
-            _eventAggregator.GetEvent<DoShowUnsavedDataMessageBox>().Publish(param);
-            return !param.Cancel;
         }
 
         public bool IsDirty
@@ -155,7 +143,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 
         private static string EntryText(NoahAction action)
         {
-            return action.PublicData == null ? null : NoahEntityBytes.EntityDataToXml(action.PublicData, true).Descendants("JournalRtf").First().Value;
+            return action.PublicData == null ? null : NoahEntityBytes.EntityDataToText(action.PublicData);
         }
     }
 }

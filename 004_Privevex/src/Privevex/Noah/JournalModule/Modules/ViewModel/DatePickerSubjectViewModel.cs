@@ -16,6 +16,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         private readonly IEventAggregator _eventAggregator;
         private DateTime? _date;
         private string _subject;
+        private bool _hasEntry;
 
         public DatePickerSubjectViewModel(IDatePickerSubjectView view, IModuleAPIService moduleApiService, IEventAggregator eventAggregator)
             : base(view)
@@ -35,7 +36,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 // entry keeps its time.
                 if (_date?.Date == value?.Date)
                     return;
-                _date = value;
+                _date = value == null ? (DateTime?)null : value.Value.Date + (_date?.TimeOfDay ?? TimeSpan.Zero);
                 OnPropertyChanged("Date");
                 SetDirty();
             }
@@ -59,6 +60,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         /// </summary>
         private void DoSetAction(DoParam<NoahAction> obj)
         {
+            _hasEntry = obj.Value != null;
             _date = obj.Value?.CreateDateTime;
             _subject = obj.Value?.Description;
             OnPropertyChanged("Date");
@@ -74,9 +76,13 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             _moduleApiService.SetEvaluationTimeStamp(Date ?? DateTime.Now);
         }
 
+        /// <summary>
+        /// Only a change to an entry is unsaved; without one there is nothing to save.
+        /// </summary>
         private void SetDirty()
         {
-            _eventAggregator.GetEvent<DoSetActionIsDirty>().Publish(new DoParam<bool>(true) { Sender = this });
+            if (_hasEntry)
+                _eventAggregator.GetEvent<DoSetActionIsDirty>().Publish(new DoParam<bool>(true) { Sender = this });
         }
     }
 }

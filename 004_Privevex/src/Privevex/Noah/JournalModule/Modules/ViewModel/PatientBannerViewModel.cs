@@ -136,7 +136,9 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         private void ClosePatient()
         {
             // Will be used when close is clicked in the banner control
-            // Request to close the patient, on Save action
+            // Request to close the patient, once unsaved changes are saved or discarded
+            if (!_eventAggregator.UnsavedDataHandled(_moduleApiService, this))
+                return;
             DoParam dofor = new DoParam();
             dofor.Sender = this;
             // The request is marked as a Noah event and raised by this banner. Every handler below

@@ -157,7 +157,9 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 if (e.PropertyName == "FontFamily" || e.PropertyName == "FontSize" || e.PropertyName == "Foreground" || e.PropertyName == "Background")
                     FontChangeCommand.Execute();
             };
-            SaveCommand = new DelegateCommand(() => _eventAggregator.GetEvent<CommandDoSave>().Publish(new DoParam { Sender = this }));
+            // Save is offered while there are unsaved changes.
+            SaveCommand = new DelegateCommand(() => _eventAggregator.GetEvent<CommandDoSave>().Publish(new DoParam { Sender = this }), () => _moduleApiService.IsDirty);
+            _eventAggregator.GetEvent<DoSetActionIsDirty>().Subscribe(p => SaveCommand.RaiseCanExecuteChanged());
             NewCommand = new DelegateCommand(() => _eventAggregator.GetEvent<CommandDoAdd>().Publish(new DoParam { Sender = this }));
             InsertTemplateCommand = new DelegateCommand<JournalTemplate>(InsertJournalTemplate);
             // The main window tells its views when it closes; unsaved changes are asked about first.
@@ -313,7 +315,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         /// </summary>
         private void CommandDoAdd(DoParam obj)
         {
-            if (!UnsavedDataHandled())
+            if (!_eventAggregator.UnsavedDataHandled(_moduleApiService, this))
                 return;
             PrepareParam prepare = new PrepareParam { Sender = this };
             _eventAggregator.GetEvent<PrepareCreateNewAction>().Publish(prepare);
@@ -343,18 +345,6 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         }
 
         /// <summary>
-        /// With unsaved changes the user is asked to save or discard them; false when he cancels.
-        /// </summary>
-        private bool UnsavedDataHandled()
-        {
-            if (!_moduleApiService.IsDirty)
-                return true;
-            DoMessageBoxParam param = new DoMessageBoxParam { Sender = this };
-            _eventAggregator.GetEvent<DoShowUnsavedDataMessageBox>().Publish(param);
-            return !param.Cancel;
-        }
-
-        /// <summary>
         /// Asks whether the unsaved changes are saved or discarded; Cancel (or a save that did not
         /// happen) keeps them and cancels what asked.
         /// </summary>
@@ -375,7 +365,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         {
             CancelEventArgs closing = e as CancelEventArgs;
             if (isClosing && closing != null)
-                closing.Cancel = !UnsavedDataHandled();
+                closing.Cancel = !_eventAggregator.UnsavedDataHandled(_moduleApiService, this);
         }
 
         /// <summary>
@@ -700,14 +690,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             // A read-only entry is not changed.
             if (IsRichTextReadOnly)
                 return;
-            if (FontFamily != null)
-                rText.Selection.ApplyPropertyValue(TextElement.FontFamilyProperty, FontFamily);
-            if (FontSize.HasValue)
-                rText.Selection.ApplyPropertyValue(TextElement.FontSizeProperty, FontSize.Value);
-            if (Foreground != null)
-                rText.Selection.ApplyPropertyValue(TextElement.ForegroundProperty, Foreground);
-            if (Background != null)
-                rText.Selection.ApplyPropertyValue(TextElement.BackgroundProperty, Background);
+            JournalHelpers.ApplyFont(rText, FontFamily, FontSize, Foreground, Background);
         }
 
         void ClearControl()

@@ -291,14 +291,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         {
             if (_ignoreFontChanges > 0 || _RBoxText == null)
                 return;
-            if (FontFamily != null)
-                _RBoxText.Selection.ApplyPropertyValue(TextElement.FontFamilyProperty, FontFamily);
-            if (FontSize.HasValue)
-                _RBoxText.Selection.ApplyPropertyValue(TextElement.FontSizeProperty, FontSize.Value);
-            if (Foreground != null)
-                _RBoxText.Selection.ApplyPropertyValue(TextElement.ForegroundProperty, Foreground);
-            if (Background != null)
-                _RBoxText.Selection.ApplyPropertyValue(TextElement.BackgroundProperty, Background);
+            JournalHelpers.ApplyFont(_RBoxText, FontFamily, FontSize, Foreground, Background);
         }
 
         private void ClearControl()
