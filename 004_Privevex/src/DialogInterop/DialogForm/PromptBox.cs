@@ -1,4 +1,6 @@
 using System.Windows;
+using Privevex.Noah.JournalModule.Infrastructure;
+using Privevex.Noah.JournalModule.Modules.View.Windows;
 
 namespace DialogInterop.DialogForm
 {
@@ -17,8 +19,8 @@ namespace DialogInterop.DialogForm
         /// </summary>
         public static int Show(string text, string caption, PBoxButton button)
         {
-            MessageBoxResult result = MessageBox.Show(text, caption, MessageBoxButton.OKCancel, MessageBoxImage.Question);
-            return result == MessageBoxResult.OK ? 1 : 2;
+            OkCancelMessageBox.Results result = OkCancelMessageBox.ShowDialog(caption, caption, text, GlobalResources.GetText("OK"), GlobalResources.GetText("Cancel"), MessageBoxImage.Question);
+            return result == OkCancelMessageBox.Results.OK ? 1 : 2;
         }
     }
 }
