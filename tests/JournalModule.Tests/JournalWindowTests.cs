@@ -2,13 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
-using Microsoft.Practices.Prism.Events;
-using Noah;
 using PRIVEVEX.Privevex.Noah.BusinessJournal.Modules.Business;
 using Privevex.Noah.JournalModule.Business;
 using Privevex.Noah.JournalModule.Infrastructure;
 using Privevex.Noah.JournalModule.Modules.ViewModel;
-using Unity;
 using Xunit;
 
 namespace JournalModule.Tests
@@ -17,20 +14,11 @@ namespace JournalModule.Tests
     /// The journal window's jobs as far as they run here: the view models with the module API
     /// service against the Noah stand-in, joined by the real event aggregator.
     /// </summary>
-    public class JournalWindowTests
+    public class JournalWindowTests : NoahTestsBase
     {
-        private readonly NoahHost _noah = new NoahHost();
-        private readonly EventAggregator _eventAggregator = new EventAggregator();
-        private readonly ModuleAPIService _service;
-
-        public JournalWindowTests()
-        {
-            _service = new ModuleAPIService(_eventAggregator, new UnityContainer(), _noah);
-        }
-
         private static string Text(NoahAction action)
         {
-            return NoahEntityBytes.EntityDataToXml(action.PublicData, true).Descendants("JournalRtf").Single().Value;
+            return NoahEntityBytes.EntityDataToText(action.PublicData);
         }
 
         /// <summary>

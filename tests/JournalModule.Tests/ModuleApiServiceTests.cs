@@ -2,28 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Microsoft.Practices.Prism.Events;
 using Noah;
 using PRIVEVEX.Privevex.Noah.BusinessJournal.Modules.Business;
 using Privevex.Noah.JournalModule.Business;
 using Privevex.Noah.JournalModule.Infrastructure;
 using Privevex.Noah.JournalModule.Modules.ViewModel;
-using Unity;
 using Xunit;
 
 namespace JournalModule.Tests
 {
-    public class ModuleApiServiceTests
+    public class ModuleApiServiceTests : NoahTestsBase
     {
-        private readonly NoahHost _noah = new NoahHost();
-        private readonly EventAggregator _eventAggregator = new EventAggregator();
-        private readonly ModuleAPIService _service;
-
-        public ModuleApiServiceTests()
-        {
-            _service = new ModuleAPIService(_eventAggregator, new UnityContainer(), _noah);
-        }
-
         private int AddToNoah(int patientId, short commandCode, short formatCode, string description, DateTime createDate = default(DateTime))
         {
             return _noah.AddAction(new PatientAction { PatientId = patientId, ModuleId = ModuleInfo.ModuleID, CommandCode = commandCode, FormatCode = formatCode, Description = description, CreateDate = createDate });
@@ -58,7 +47,7 @@ namespace JournalModule.Tests
             Assert.Equal(date, read.CreateDateTime);
             Assert.Equal(ModuleInfo.JournalEntryCode, read.CommandCode);
             Assert.Equal(ModuleInfo.JournalEntryFormat, read.FormatCode);
-            Assert.Equal("Hears well on the left.", NoahEntityBytes.EntityDataToXml(read.PublicData, true).Descendants("JournalRtf").Single().Value);
+            Assert.Equal("Hears well on the left.", NoahEntityBytes.EntityDataToText(read.PublicData));
 
             Assert.True(_service.DeleteAction(read));
             Assert.DoesNotContain(_service.GetActionsForPatient(), a => a.Id == id);

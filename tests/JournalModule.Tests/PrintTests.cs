@@ -1,28 +1,16 @@
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Prism.Events;
-using Noah;
 using Privevex.Noah.InternalComponents;
 using Privevex.Noah.JournalModule.Business;
 using Privevex.Noah.JournalModule.Extentions;
 using Privevex.Noah.JournalModule.Infrastructure;
 using Privevex.Noah.JournalModule.Modules.ViewModel;
-using Unity;
 using Xunit;
 
 namespace JournalModule.Tests
 {
-    public class PrintTests
+    public class PrintTests : NoahTestsBase
     {
-        private readonly NoahHost _noah = new NoahHost();
-        private readonly EventAggregator _eventAggregator = new EventAggregator();
-        private readonly ModuleAPIService _service;
-
-        public PrintTests()
-        {
-            _service = new ModuleAPIService(_eventAggregator, new UnityContainer(), _noah);
-        }
-
         private int SaveEntry(string text)
         {
             _service.SetActionId(0);
