@@ -71,6 +71,9 @@ namespace JournalModule.Tests
             Assert.Equal(ModuleInfo.AttachedFileCode, file.CommandCode);
             Assert.Empty(_service.GetAttachedFileActionsForPatient(other));
             Assert.DoesNotContain(_service.GetActionsForPatient(), a => a.Id == file.Id);
+
+            _noah.ClosePatient();
+            Assert.Empty(_service.GetAttachedFileActionsForPatient(entry));
         }
 
         [Fact]

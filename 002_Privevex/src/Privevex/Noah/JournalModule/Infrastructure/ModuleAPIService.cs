@@ -200,10 +200,12 @@ namespace Privevex.Noah.JournalModule.Infrastructure
         }
 
         /// <summary>
-        /// The attached files saved to the journal entry.
+        /// The attached files saved to the journal entry; none without an open patient.
         /// </summary>
         public ObservableCollection<NoahAction> GetAttachedFileActionsForPatient(NoahAction noahActionJournal)
         {
+            if (_noah.CurrentPatient == null)
+                return new ObservableCollection<NoahAction>();
             return new ObservableCollection<NoahAction>(_noah.GetActions(_noah.CurrentPatient.Id)
                 .Where(a => a.ParentId == noahActionJournal.Id && a.CommandCode == ModuleInfo.AttachedFileCode && a.FormatCode == ModuleInfo.AttachedFileFormat)
                 .Select(a => ToNoahAction(a, new NoahAction())));

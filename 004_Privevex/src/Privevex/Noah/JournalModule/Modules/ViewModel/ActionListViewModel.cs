@@ -22,6 +22,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         private ViewableCollection<LogEntry> _actions = new ViewableCollection<LogEntry>();
         private string _filterText;
         private ModuleRunParameter _currentRecord;
+        private int _shownId;
 
         public ActionListViewModel(IActionListView view, IModuleAPIService moduleApiService, IEventAggregator eventAggregator)
             : base(view)
@@ -32,6 +33,9 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             _eventAggregator.GetEvent<DoUpdateActionList>().Subscribe(p => LoadEntries());
             _eventAggregator.GetEvent<DidSaveAction>().Subscribe(p => LoadEntries());
             _eventAggregator.GetEvent<DoShowArchivedActions>().Subscribe(p => LoadEntries());
+            _eventAggregator.GetEvent<DoSetAction>().Subscribe(p => _shownId = p.Value == null ? 0 : p.Value.Id);
+            if (view != null)
+                view.NoahJournalViewEvent += View_NoahJournalViewEvent;
         }
 
         /// <summary>
@@ -90,16 +94,40 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         }
 
         /// <summary>
+        /// The row of the entry the other views show; the list selects it again when a switch is
+        /// cancelled.
+        /// </summary>
+        public LogEntry SelectedEntry
+        {
+            get { return Actions.FirstOrDefault(e => e.RecordID == _shownId); }
+        }
+
+        /// <summary>
         /// Sets the entry of the current record, so the other views show it. Unsaved changes of the
-        /// entry shown are saved or discarded first; when the user cancels, it stays.
+        /// entry shown are saved or discarded first; when the user cancels, it stays, selected.
         /// </summary>
         public void RefreshPluginView(bool selectionChanged)
         {
-            if (!_eventAggregator.UnsavedDataHandled(_moduleApiService, this))
-                return;
             LogEntry entry = _entries.FirstOrDefault(e => _currentRecord != null && e.RecordID == _currentRecord.RecordID);
-            if (entry != null)
-                _eventAggregator.GetEvent<DoSetAction>().Publish(new DoParam<NoahAction>(entry.Action) { Sender = this });
+            if (entry == null || entry.RecordID == _shownId)
+                return;
+            if (!_eventAggregator.UnsavedDataHandled(_moduleApiService, this))
+            {
+                OnPropertyChanged("SelectedEntry");
+                return;
+            }
+            _eventAggregator.GetEvent<DoSetAction>().Publish(new DoParam<NoahAction>(entry.Action) { Sender = this });
+        }
+
+        /// <summary>
+        /// Before the expanded entry collapses (canSwitchAction), its unsaved changes are saved or
+        /// discarded; when the user cancels, the view keeps it expanded.
+        /// </summary>
+        private void View_NoahJournalViewEvent(bool isClosing, object sender, EventArgs e)
+        {
+            NoahEventArgs args = e as NoahEventArgs;
+            if (args != null && "canSwitchAction".Equals(args.GetSender()))
+                _eventAggregator.UnsavedDataHandled(_moduleApiService, this);
         }
 
         /// <summary>
@@ -126,10 +154,12 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         }
 
         /// <summary>
-        /// The filter looks at the subject and the text of each entry, ignoring case.
+        /// The filter looks at the subject and the text of each entry, ignoring case. The new rows
+        /// have no selection, so no entry is current.
         /// </summary>
         private void ShowEntries()
         {
+            _currentRecord = null;
             ViewableCollection<LogEntry> actions = new ViewableCollection<LogEntry>();
             foreach (LogEntry entry in _entries.Where(e => String.IsNullOrEmpty(_filterText) || Contains(e.Action.Description, _filterText) || Contains(EntryText(e.Action), _filterText)))
                 actions.Add(entry);

@@ -233,6 +233,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 				System.Diagnostics.Process process = new System.Diagnostics.Process();
 
 				process.StartInfo.FileName = existingFile.FullName;
+				process.StartInfo.UseShellExecute = true;
 				process.StartInfo.Verb = "Open";
 				process.StartInfo.CreateNoWindow = false;
 

@@ -311,10 +311,13 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         }
 
         /// <summary>
-        /// New: once unsaved changes are saved or discarded, a new entry is prepared, created and set.
+        /// New: once unsaved changes are saved or discarded, a new entry is prepared, created and set;
+        /// nothing without an open patient.
         /// </summary>
         private void CommandDoAdd(DoParam obj)
         {
+            if (_moduleApiService.GetCurrentPatient(false) == null)
+                return;
             if (!_eventAggregator.UnsavedDataHandled(_moduleApiService, this))
                 return;
             PrepareParam prepare = new PrepareParam { Sender = this };

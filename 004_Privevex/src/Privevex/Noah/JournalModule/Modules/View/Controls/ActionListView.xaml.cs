@@ -117,6 +117,8 @@ namespace Privevex.Noah.JournalModule.Modules.View.Controls
                 // Plugin over current selected element could be updated
                 (ViewModel as IActionListViewModel).RefreshPluginView(true);
             }
+            else
+                (ViewModel as IActionListViewModel).CurrentRecord = null;
         }
 
         /// <summary>
