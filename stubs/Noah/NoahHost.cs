@@ -1,6 +1,7 @@
-// Stand-in for the Noah host program the module connects to: in process and in memory. Patients,
-// the user, template categories and manufacturers are read at start from patients.xml beside the
-// program; actions, module data and manufacturer data live only as long as the process.
+// Stand-in for the Noah host program the module connects to, in process. Patients, the user,
+// template categories and manufacturers are read at start from patients.xml beside the program.
+// Actions, module data and manufacturer data are written after each change to the store file given
+// at construction and read from it at the next start; without a store file they live only in memory.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,12 +18,20 @@ namespace Noah
         private readonly Dictionary<string, byte[]> _moduleData = new Dictionary<string, byte[]>();
         private readonly Dictionary<string, byte[]> _manufacturerData = new Dictionary<string, byte[]>();
         private int _lastActionId;
+        private readonly string _storePath;
 
-        public NoahHost()
+        /// <summary>
+        /// Keeps actions, module data and manufacturer data in the file at storePath (read when it
+        /// exists); without one they are kept only in memory.
+        /// </summary>
+        public NoahHost(string storePath = null)
         {
             using (FileStream stream = File.OpenRead(Path.Combine(AppContext.BaseDirectory, "patients.xml")))
                 _data = (NoahData)new XmlSerializer(typeof(NoahData)).Deserialize(stream);
             CurrentPatient = _data.Patients.FirstOrDefault(p => p.Id == _data.CurrentPatientId);
+            _storePath = storePath;
+            if (_storePath != null && File.Exists(_storePath))
+                ReadStore();
         }
 
         /// <summary>
@@ -104,6 +113,7 @@ namespace Noah
             if (stored.CreateDate == default(DateTime))
                 stored.CreateDate = stored.ChangeDate;
             _actions.Add(stored);
+            WriteStore();
             return stored.Id;
         }
 
@@ -121,6 +131,7 @@ namespace Noah
             _earlierVersions[action.Id].Insert(0, _actions[index]);
             _actions[index] = action.Copy();
             _actions[index].ChangeDate = DateTime.Now;
+            WriteStore();
             return true;
         }
 
@@ -130,7 +141,9 @@ namespace Noah
         public bool DeleteAction(int actionId)
         {
             _earlierVersions.Remove(actionId);
-            return _actions.RemoveAll(a => a.Id == actionId) > 0;
+            bool removed = _actions.RemoveAll(a => a.Id == actionId) > 0;
+            WriteStore();
+            return removed;
         }
 
         /// <summary>
@@ -160,11 +173,13 @@ namespace Noah
         public void PutModuleData(string key, byte[] data)
         {
             _moduleData[key] = data;
+            WriteStore();
         }
 
         public void DeleteModuleData(string key)
         {
             _moduleData.Remove(key);
+            WriteStore();
         }
 
         /// <summary>
@@ -179,11 +194,13 @@ namespace Noah
         public void PutManufacturerData(string key, byte[] data)
         {
             _manufacturerData[key] = data;
+            WriteStore();
         }
 
         public void DeleteManufacturerData(string key)
         {
             _manufacturerData.Remove(key);
+            WriteStore();
         }
 
         #endregion
@@ -213,6 +230,44 @@ namespace Noah
             if (CurrentPatient != null)
                 ClosePatient();
             Closing?.Invoke(this, EventArgs.Empty);
+        }
+
+        #endregion
+
+        #region Store file
+
+        private void ReadStore()
+        {
+            NoahStore store;
+            using (FileStream stream = File.OpenRead(_storePath))
+                store = (NoahStore)new XmlSerializer(typeof(NoahStore)).Deserialize(stream);
+            _lastActionId = store.LastActionId;
+            _actions.AddRange(store.Actions);
+            foreach (ActionVersions versions in store.EarlierVersions)
+                _earlierVersions[versions.ActionId] = versions.Versions;
+            foreach (StoredData data in store.ModuleData)
+                _moduleData[data.Key] = data.Data;
+            foreach (StoredData data in store.ManufacturerData)
+                _manufacturerData[data.Key] = data.Data;
+        }
+
+        /// <summary>
+        /// Writes the whole store to the store file; nothing without one.
+        /// </summary>
+        private void WriteStore()
+        {
+            if (_storePath == null)
+                return;
+            NoahStore store = new NoahStore
+            {
+                LastActionId = _lastActionId,
+                Actions = _actions,
+                EarlierVersions = _earlierVersions.Select(p => new ActionVersions { ActionId = p.Key, Versions = p.Value }).ToList(),
+                ModuleData = _moduleData.Select(p => new StoredData { Key = p.Key, Data = p.Value }).ToList(),
+                ManufacturerData = _manufacturerData.Select(p => new StoredData { Key = p.Key, Data = p.Value }).ToList()
+            };
+            using (FileStream stream = File.Create(_storePath))
+                new XmlSerializer(typeof(NoahStore)).Serialize(stream, store);
         }
 
         #endregion

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;
@@ -27,7 +29,7 @@ namespace Privevex.Noah.JournalModule
             container.RegisterInstance<IEventAggregator>(new EventAggregator());
             IRegionManager regionManager = new RegionManager();
             container.RegisterInstance(regionManager);
-            NoahHost noah = new NoahHost();
+            NoahHost noah = new NoahHost(Path.Combine(AppContext.BaseDirectory, "NoahStore.xml"));
             ModuleAPIService moduleApiService = new ModuleAPIService(container.Resolve<IEventAggregator>(), container, noah);
             container.RegisterInstance<IModuleAPIService>(moduleApiService);
             DataAccessHandler.ManufacturerDataAccess = moduleApiService.ManufacturerDataAccess;
