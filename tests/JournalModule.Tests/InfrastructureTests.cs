@@ -68,5 +68,14 @@ namespace JournalModule.Tests
             Assert.Equal(0, filtered);
             Assert.Equal(0, unsubscribed);
         }
+
+        [Fact]
+        public void LookedUpKeyGivesItsEnglishTextAndUnknownKeyItself()
+        {
+            LocaleResourceWrapper.Initialize(typeof(LocaleResourceWrapper).Assembly);
+
+            Assert.Equal("Save", LocaleResourceWrapper.GetResource("MODULE_WINDOW_BUTTON_SAVE", 1033));
+            Assert.Equal("NoSuchKey", LocaleResourceWrapper.GetResource("NoSuchKey", 1033));
+        }
     }
 }
