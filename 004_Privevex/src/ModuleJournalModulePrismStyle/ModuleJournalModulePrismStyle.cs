@@ -72,10 +72,21 @@ namespace ModuleJournalModulePrismStyle
             statusBar.SettingsCommand = new DelegateCommand(() => eventAggregator.GetEvent<CommandDoShowSettings>().Publish(new DoShowSettingsParam { Sender = statusBar }));
             statusBar.AboutModuleCommand = new DelegateCommand(() => eventAggregator.GetEvent<DoShowAboutBox>().Publish(new DoParam { Sender = statusBar }));
             statusBar.HelpCommand = new DelegateCommand(() => eventAggregator.GetEvent<DoShowHelp>().Publish(new DoParam { Sender = statusBar }));
-            statusBar.MixedViewCommand = new DelegateCommand(() => eventAggregator.GetEvent<DoSetViewLayout>().Publish(new DoParam<ViewLayoutEnum>(ViewLayoutEnum.Mixed) { Sender = statusBar }));
-            statusBar.DetailViewCommand = new DelegateCommand(() => eventAggregator.GetEvent<DoSetViewLayout>().Publish(new DoParam<ViewLayoutEnum>(ViewLayoutEnum.Detailed) { Sender = statusBar }));
+            statusBar.IsCheckedMixedView = true;
+            statusBar.MixedViewCommand = new DelegateCommand(() => SetViewLayout(statusBar, eventAggregator, ViewLayoutEnum.Mixed));
+            statusBar.DetailViewCommand = new DelegateCommand(() => SetViewLayout(statusBar, eventAggregator, ViewLayoutEnum.Detailed));
             _regionManager.Regions[RegionNames.StatusStrip].Add(statusBar);
             _unityContainer.RegisterInstance(new NoahPrintService(moduleApiService, eventAggregator));
+        }
+
+        /// <summary>
+        /// Presses the layout's button of the status strip, releases the other one and sets the layout.
+        /// </summary>
+        private static void SetViewLayout(StatusBarControl statusBar, IEventAggregator eventAggregator, ViewLayoutEnum layout)
+        {
+            statusBar.IsCheckedMixedView = layout == ViewLayoutEnum.Mixed;
+            statusBar.IsCheckedDetailView = layout == ViewLayoutEnum.Detailed;
+            eventAggregator.GetEvent<DoSetViewLayout>().Publish(new DoParam<ViewLayoutEnum>(layout) { Sender = statusBar });
         }
 
         private void AddView(string regionName, IView view, IViewModel viewModel)

@@ -129,6 +129,19 @@ namespace Privevex.Noah.JournalModule
         }
 
         /// <summary>
+        /// The status strip's settings and about buttons are released when their popup closes.
+        /// </summary>
+        private void popupModuleSettings_Closed(object sender, EventArgs e)
+        {
+            ((StatusBarControl)this.popupModuleSettings.PlacementTarget).IsCheckedSettingsButton = false;
+        }
+
+        private void popupAboutXox_Closed(object sender, EventArgs e)
+        {
+            ((StatusBarControl)this.popupAboutXox.PlacementTarget).IsCheckedAboutModuleButton = false;
+        }
+
+        /// <summary>
         /// Shows the module's name and version beside the status strip's button.
         /// </summary>
         private void DoShowAboutBox(DoParam param)

@@ -34,6 +34,8 @@ namespace JournalModule.Modules.ViewModel
             _showArchived = configuration.ShowArchived;
             _editOldActionsAllowed = configuration.EditOldActionsAllowed;
             JournalSaveDataCommand = new RelayCommand(JournalSaveDataExecute);
+            JournalCancelDataCommand = new RelayCommand(o => _eventAggregator.GetEvent<DoShowUnsavedSettingsMessageBox>().Publish(
+                new DoMessageBoxParam { Sender = this, DoDescription = DoMessageBoxParam.Descriptor.CancelSettingChanges, OKCancel = true }));
             _prepareSwitchToken = _eventAggregator.GetEvent<PrepareSwitchSettingsType>().Subscribe(PrepareSwitchSettingsType);
             _unsubscribeToken = _eventAggregator.GetEvent<DoUnsubscribeSettingsEvents>().Subscribe(DoUnsubscribeSettingsEvents);
         }
@@ -46,6 +48,11 @@ namespace JournalModule.Modules.ViewModel
         /// The page's save button: stores the values and keeps the window open.
         /// </summary>
         public ICommand JournalSaveDataCommand { get; private set; }
+
+        /// <summary>
+        /// The page's cancel button: once the user confirms, the stored values come back.
+        /// </summary>
+        public ICommand JournalCancelDataCommand { get; private set; }
 
         public bool IsDirty { get; set; }
 

@@ -31,7 +31,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         {
             _moduleApiService = moduleApiService;
             _eventAggregator = eventAggregator;
-            _config = DataAccessHandler.GetPrintConfig();
+            _config = GetPrintConfig();
             _regionCode = moduleApiService.GetRegionId();
             _languageID = moduleApiService.GetLanguageId();
             _manufacturerDataAccess = moduleApiService.ManufacturerDataAccess;
@@ -207,11 +207,30 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         }
 
         /// <summary>
+        /// The stored configuration, with the user's stored signature in the image that the
+        /// control's signature dialog fills for its Signature setting.
+        /// </summary>
+        private PrintConfig GetPrintConfig()
+        {
+            PrintConfig config = DataAccessHandler.GetPrintConfig();
+            RefreshData output;
+            ExecResult result;
+            if (_moduleApiService.ManufacturerDataAccess.GetSignature(UserData.User.UserId, config, out output, out result))
+            {
+                if (config.Signature != 0)
+                    config.ImageBitmapRight2 = output.UserSignatureImage;
+                else
+                    config.ImageBitmapLeft2 = output.UserSignatureImage;
+            }
+            return config;
+        }
+
+        /// <summary>
         /// Takes the stored configuration back; edits not stored are not stored later.
         /// </summary>
         public void Reset()
         {
-            Config = DataAccessHandler.GetPrintConfig();
+            Config = GetPrintConfig();
             IsDirty = false;
             PrintConfigurationEditableBar.IsSaveButtonEnabled = false;
         }
