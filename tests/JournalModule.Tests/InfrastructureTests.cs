@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using Microsoft.Practices.Prism.Events;
 using Privevex.Noah.JournalModule.Business;
 using Privevex.Noah.JournalModule.Infrastructure;
@@ -24,6 +25,28 @@ namespace JournalModule.Tests
             Assert.Equal(20, read.SortOrder);
             Assert.True(read.Active);
             Assert.Equal(new byte[] { 1, 2, 3 }, read.PublicData);
+        }
+
+        private class Item : INotifyPropertyChanged
+        {
+            public event PropertyChangedEventHandler PropertyChanged;
+            public void Change() { PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Name")); }
+        }
+
+        [Fact]
+        public void ViewableCollectionPassesItemChangesOnUntilCleared()
+        {
+            ViewableCollection<Item> collection = new ViewableCollection<Item>();
+            Item item = new Item();
+            collection.Add(item);
+            int changes = 0;
+            collection.CollectionChanged += (s, e) => changes++;
+
+            item.Change();
+            collection.Clear();
+            item.Change();
+
+            Assert.Equal(2, changes);
         }
 
         [Fact]

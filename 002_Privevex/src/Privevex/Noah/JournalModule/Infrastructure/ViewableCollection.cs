@@ -32,6 +32,16 @@ namespace Privevex.Noah.JournalModule.Infrastructure
             }
         }
 
+        /// <summary>
+        /// Clear raises a Reset that names no old items, so their handlers are taken off here.
+        /// </summary>
+        protected override void ClearItems()
+        {
+            foreach (T item in this)
+                item.PropertyChanged -= item_PropertyChanged;
+            base.ClearItems();
+        }
+
         private void item_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // The index comes from IndexOf, which finds the first equal item, so duplicate entries
