@@ -29,27 +29,31 @@ namespace Privevex.Noah.JournalModule
             add
             {
                 NoahJournalEvent eventOld = this._NoahJournalEvents;
+                NoahJournalEvent eventSeen;
                 NoahJournalEvent eventNew;
                 // Lock-free update: combine against a snapshot, then publish it only if the field
                 // still holds that snapshot; if another thread changed it first, retry from the
                 // value it returned. Adding or removing a null handler leaves the list unchanged.
                 do
                 {
-                    eventNew = (NoahJournalEvent)Delegate.Combine(eventOld, value);
-                    eventOld = System.Threading.Interlocked.CompareExchange(ref this._NoahJournalEvents, eventNew, eventOld);
-                } while (eventOld != eventNew);
+                    eventSeen = eventOld;
+                    eventNew = (NoahJournalEvent)Delegate.Combine(eventSeen, value);
+                    eventOld = System.Threading.Interlocked.CompareExchange(ref this._NoahJournalEvents, eventNew, eventSeen);
+                } while ((object)eventOld != eventSeen);
             }
             remove
             {
                 NoahJournalEvent eventOld = this._NoahJournalEvents;
+                NoahJournalEvent eventSeen;
                 NoahJournalEvent eventNew;
                 do
                 {
                     // Delegate.Remove drops the last matching occurrence only, so a handler added
                     // twice must be removed twice.
-                    eventNew = (NoahJournalEvent)Delegate.Remove(eventOld, value);
-                    eventOld = System.Threading.Interlocked.CompareExchange(ref this._NoahJournalEvents, eventNew, eventOld);
-                } while (eventOld != eventNew);
+                    eventSeen = eventOld;
+                    eventNew = (NoahJournalEvent)Delegate.Remove(eventSeen, value);
+                    eventOld = System.Threading.Interlocked.CompareExchange(ref this._NoahJournalEvents, eventNew, eventSeen);
+                } while ((object)eventOld != eventSeen);
             }
         }
 
