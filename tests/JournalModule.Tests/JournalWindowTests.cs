@@ -97,6 +97,7 @@ namespace JournalModule.Tests
             Assert.Equal(Encoding.UTF8.GetBytes("scan"), stored.PublicData);
             Assert.Equal(ModuleInfo.AttachedFileCode, stored.CommandCode);
             Assert.Equal(ModuleInfo.AttachedFileFormat, stored.FormatCode);
+            Assert.ThrowsAny<IOException>(() => files.Files.Single().SaveAs(Path.Combine(path, "copy.txt")));
 
             _eventAggregator.GetEvent<DoSetAction>().Publish(new DoParam<NoahAction>(entry));
             files.Files.Single().DeleteFileCommand.Execute(null);

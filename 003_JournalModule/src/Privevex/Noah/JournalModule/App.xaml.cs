@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Practices.Prism.Events;
@@ -21,7 +20,6 @@ namespace Privevex.Noah.JournalModule
     {
         private void Application_Startup(object sender, StartupEventArgs e)
         {
-            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
             LocaleResourceWrapper.Initialize(typeof(App).Assembly);
 
             IUnityContainer container = new UnityContainer();

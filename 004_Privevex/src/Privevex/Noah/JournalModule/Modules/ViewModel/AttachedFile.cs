@@ -199,13 +199,14 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 					}
 					catch (Exception ex)
 					{
+						System.Windows.Forms.MessageBox.Show(ex.Message);
 					}
 				}
 			}
 		}
 
 		/// <summary>
-		/// Any write failure is swallowed, so the caller gets no sign the copy failed.
+		/// A write failure reaches the caller.
 		/// </summary>
 		public void SaveAs(string filePath)
 		{
@@ -213,8 +214,9 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 				{
 					File.WriteAllBytes(filePath, this.Data);
 				}
-				catch (Exception ex)
+				catch (Exception)
 				{
+					throw;
 				}
 		}
 

@@ -635,10 +635,11 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 if (text == txt2) return false;
 
                 // Also accepts the template text followed by a reply-style trailer: a line break
-                // (only when txt1 does not already end in CRLF), a separator line, header field 3
-                // without angle brackets, then header field 0 with a fixed suffix. Reaching this
-                // line needs JournalTextRTF set, and txt1 is dereferenced here.
-                string pgbrk = (!txt1.EndsWith("\r\n")) ? "\r\n" : "";
+                // (unless txt1 already ends in CRLF), a separator line, header field 3 without
+                // angle brackets, then header field 0 with a fixed suffix. Only a template that
+                // carries mail header fields has the trailer.
+                if (_template.mailHeaderInfo == null) return true;
+                string pgbrk = (txt1 == null || !txt1.EndsWith("\r\n")) ? "\r\n" : "";
 
                 pgbrk += "--------------- Original Message --------------- " + "\r\n";
 
@@ -746,13 +747,13 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 
             if (Template != null && Template.JournalTextRTF != null)
             {
-                // With an RTF-backed template, one trailing '\n' is dropped, since TextRange.Text
-                // ends the last paragraph with a line break. For example "Hi\r\n" becomes "Hi\r".
-                // Single-character text is left alone.
+                // With an RTF-backed template, the trailing line break is dropped, since
+                // TextRange.Text ends the last paragraph with one. For example "Hi\r\n" becomes
+                // "Hi". Single-character text is left alone.
                 if (RichTextAsRtf.Length > 1 &&
-                    RichTextAsRtf[RichTextAsRtf.Length - 1] == '\n')
+                    RichTextAsRtf.EndsWith("\r\n"))
                 {
-                    RichTextAsRtf = RichTextAsRtf.Substring(0, RichTextAsRtf.Length - 1);
+                    RichTextAsRtf = RichTextAsRtf.Substring(0, RichTextAsRtf.Length - 2);
                 }
             }
 

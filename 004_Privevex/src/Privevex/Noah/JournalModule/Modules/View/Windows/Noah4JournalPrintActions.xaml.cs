@@ -413,7 +413,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                                 if (action.ElementType == "T")
                                 {
                                     double width = flowDoc.ColumnWidth;
-                                    var ft = new FormattedText(Encoding.GetEncoding(950).GetString(arrBuf),
+                                    var ft = new FormattedText(Encoding.Unicode.GetString(arrBuf),
                                         System.Globalization.CultureInfo.GetCultureInfo("en-US"), System.Windows.FlowDirection.LeftToRight,
                                         new Typeface(new FontFamily("Arial"), FontStyles.Normal, FontWeights.Normal, FontStretch.FromOpenTypeStretch(5)),
                                          flowDoc.FontSize, Brushes.Black, new NumberSubstitution(), TextFormattingMode.Ideal ) { MaxTextWidth = double.MaxValue };
@@ -440,23 +440,23 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                                         // The second field starts 4 bytes past rest and is size -
                                         // 4 bytes long. Any offset past the end of arrBuf throws
                                         // in GetArrayToPrint.
-                                        var firstColumntext = String.Format("{0:d2}-{1:d2}-{2} " + Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, rest, size)) + "\r\n", TestForEmptyDate(sizeFirst.ToString()), TestForEmptyDate(sizeFirst.ToString()),
-                                            Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, rest + 4, size - 4)));
+                                        var firstColumntext = String.Format("{0:d2}-{1:d2}-{2} {3}\r\n", TestForEmptyDate(sizeFirst.ToString()), TestForEmptyDate(sizeFirst.ToString()),
+                                            Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, rest + 4, size - 4)), Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, rest, size)));
                                         var size1 = (int)BitConverter.ToChar(GetArrayToPrint(arrBuf, rest + size, 2), 0);
                                         var ishidden = ((int)BitConverter.ToChar((GetArrayToPrint(arrBuf, rest + size + 2, 2)), 0) == 1);
                                         var column2text = String.Format("{0:d2}-{1:d2}-{2}   \r\n", TestForEmptyDate(sizeFirst.ToString()), TestForEmptyDate(sizeFirst.ToString()), Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, rest + size + 4, size1 - 4)));
-                                        var size2 = (int)BitConverter.ToChar(GetArrayToPrint(arrBuf, rest + size + 2 + size1, 2), 0);
-                                        var ishidden1 = ((int)BitConverter.ToChar((GetArrayToPrint(arrBuf, rest + size + 4 + size1, 2)), 0) == 1);
-                                        var column3text = String.Format("{0:d2}-{1:d2}-{2}   \r\n", TestForEmptyDate(sizeFirst.ToString()), TestForEmptyDate(sizeFirst.ToString()), Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, rest + size + 4 + size1 + 2, size2 - 4)));
-                                        var size3 = (int)BitConverter.ToChar(GetArrayToPrint(arrBuf, rest + 6 + size1 + size + size2, 2), 0);
-                                        var ishidden2 = ((int)BitConverter.ToChar((GetArrayToPrint(arrBuf, rest + size + 4 + size1 + size2, 2)), 0) == 1);
-                                        var column4text = String.Format("{0:d2}-{1:d2}-{2}   \r\n", TestForEmptyDate(sizeFirst.ToString()), TestForEmptyDate(sizeFirst.ToString()), Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, rest + 6 + size1 + size + size2, size3 - 4)));
+                                        var size2 = (int)BitConverter.ToChar(GetArrayToPrint(arrBuf, rest + size + size1, 2), 0);
+                                        var ishidden1 = ((int)BitConverter.ToChar((GetArrayToPrint(arrBuf, rest + size + size1 + 2, 2)), 0) == 1);
+                                        var column3text = String.Format("{0:d2}-{1:d2}-{2}   \r\n", TestForEmptyDate(sizeFirst.ToString()), TestForEmptyDate(sizeFirst.ToString()), Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, rest + size + size1 + 4, size2 - 4)));
+                                        var size3 = (int)BitConverter.ToChar(GetArrayToPrint(arrBuf, rest + size + size1 + size2, 2), 0);
+                                        var ishidden2 = ((int)BitConverter.ToChar((GetArrayToPrint(arrBuf, rest + size + size1 + size2 + 2, 2)), 0) == 1);
+                                        var column4text = String.Format("{0:d2}-{1:d2}-{2}   \r\n", TestForEmptyDate(sizeFirst.ToString()), TestForEmptyDate(sizeFirst.ToString()), Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, rest + size + size1 + size2 + 4, size3 - 4)));
                                         row.Cells.Add(new TableCell(new Paragraph { Inlines = { new Run(firstColumntext) { FontFamily = new FontFamily(fontName) } } }) { TextAlignment = TextAlignment.Left });
                                         row.Cells.Add(new TableCell(new Paragraph { Inlines = { new Run(column2text) { FontFamily = new FontFamily(fontName) } } }) { TextAlignment = TextAlignment.Left });
                                         row.Cells.Add(new TableCell(new Paragraph { Inlines = { new Run(column3text) { FontFamily = new FontFamily(fontName) } } }) { TextAlignment = TextAlignment.Left });
                                         row.Cells.Add(new TableCell(new Paragraph { Inlines = { new Run(column4text) { FontFamily = new FontFamily(fontName) } } }) { TextAlignment = TextAlignment.Left });
                                         double width = flowDoc.ColumnWidth;
-                                        var ft = new FormattedText(Encoding.GetEncoding(950).GetString(arrBuf),
+                                        var ft = new FormattedText(Encoding.Unicode.GetString(arrBuf),
                                             System.Globalization.CultureInfo.GetCultureInfo("en-US"), System.Windows.FlowDirection.LeftToRight,
                                             new Typeface(new FontFamily("Arial"), FontStyles.Normal, FontWeights.Normal, FontStretch.FromOpenTypeStretch(1)),
                                              flowDoc.FontSize, Brushes.Black) { MaxTextWidth = double.MaxValue };
@@ -563,7 +563,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                         {
                             double width = printCfg.PixelSizeX;
 
-                            var ft = new FormattedText(Encoding.GetEncoding(950).GetString(Encoding.Unicode.GetBytes(arrSt.TrimEnd("\r\n".ToCharArray()))), System.Globalization.CultureInfo.GetCultureInfo("en-US"), FlowDirection.LeftToRight,
+                            var ft = new FormattedText(arrSt.TrimEnd("\r\n".ToCharArray()), System.Globalization.CultureInfo.GetCultureInfo("en-US"), FlowDirection.LeftToRight,
                                 new Typeface(new FontFamily("Arial"), FontStyles.Normal, FontWeights.Normal, FontStretch.FromOpenTypeStretch(1)), 13, Brushes.Black, new NumberSubstitution(), TextFormattingMode.Ideal)
                             { MaxTextWidth = double.MaxValue, MaxLineCount = int.MaxValue };
 
@@ -590,7 +590,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                                     failCount++;
                                     if (failCount == textForPrint.Length)
                                     {
-                                        fullText = String.Format(" {0}. {1}\r\n" + eol + GetAttachedFiles(action), GlobalResources.GetText("KASasDate") + ":", resPrivate);
+                                        fullText = String.Format(" {0}. {1}\r\n{2}", GlobalResources.GetText("KASasDate") + ":", resPrivate, eol + GetAttachedFiles(action));
                                     }
                                 }
 
@@ -598,7 +598,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                                 // only the first segment is printed with the date label. Otherwise
                                 // all collected lines are printed.
                                 fullText = (maxIdP == 0) ?
-                                     String.Format(" {0}. {1}{2}\r\n" + eol + GetAttachedFiles(action), GlobalResources.GetText("KASasDate") + ":", textForPrint[0].Replace("\r\n", " "), "") :
+                                     String.Format(" {0}. {1}{2}\r\n{3}", GlobalResources.GetText("KASasDate") + ":", textForPrint[0].Replace("\r\n", " "), "", eol + GetAttachedFiles(action)) :
                                     sb.ToString().TrimEnd("\r\n".ToCharArray());
                             }
                             else
@@ -637,10 +637,12 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                         noah4JournalPrintLayoutDetails.NoahActionId = action.Id;
 
                         // Turns raw widths into percentages. For example, 200, 500 and 0 become
-                        // about 28.57, 71.43 and 0. Zero columns stay zero.
+                        // about 28.57, 71.43 and 0. Zero columns stay zero; when all three are zero,
+                        // each gets a third of the page.
                         double commonWidth = noah4JournalPrintLayoutDetails.FirstColumnSize + noah4JournalPrintLayoutDetails.SecondColumnSize + noah4JournalPrintLayoutDetails.ThirdColumnSize;
                         if (commonWidth == 0)
                         {
+                            commonWidth = printCfg.PixelSizeX;
                             noah4JournalPrintLayoutDetails.FirstColumnSize = printCfg.PixelSizeX / 3.0;
                             noah4JournalPrintLayoutDetails.SecondColumnSize = printCfg.PixelSizeX / 3.0;
                             noah4JournalPrintLayoutDetails.ThirdColumnSize = printCfg.PixelSizeX / 3.0;
