@@ -143,8 +143,9 @@ namespace Privevex.Noah.InternalComponents
 
         void PrintConfigureControl_Loaded(object sender, RoutedEventArgs e)
         {
-            // The handler is attached on every Loaded event and never detached, so loading the
-            // control again adds another subscription to the same Config.
+            // The handler is taken off before it is attached, so loading the control again adds no
+            // second subscription to the same Config.
+            Config.PropertyChanged -= ConfigOnPropertyChanged;
             Config.PropertyChanged += ConfigOnPropertyChanged;
             _possiblePageSetups = new List<string>
             {
@@ -324,6 +325,13 @@ namespace Privevex.Noah.InternalComponents
                     Config.Parameters = input.Parameters;
                     if (_printConfiguration != null)
                         SavePrintConfiguration();
+                    // Monthly-default parameters are copied into the global defaults. This runs
+                    // after Parameters has been restored.
+                    foreach (ParamStruct param in Config.Parameters)
+                    {
+                        if (param.MonthlyDefault == 1)
+                            NoahGlobal.ParamMonthlyDefaults.SetDefaultParam(param.PMonthlyDefaultID, param.Value);
+                    }
                     if (Error != null)
                     {
                         var arg = new ControlsErrorEventArgs()
@@ -331,14 +339,6 @@ namespace Privevex.Noah.InternalComponents
                                             AlteredDataSource = true,
                                             ErrorMessage = output.ErrorMessage
                                         };
-                        // Monthly-default parameters are copied into the global defaults only when
-                        // someone is subscribed to Error. This runs after Parameters has been
-                        // restored.
-                        foreach (ParamStruct param in Config.Parameters)
-                        {
-                            if (param.MonthlyDefault == 1)
-                                NoahGlobal.ParamMonthlyDefaults.SetDefaultParam(param.PMonthlyDefaultID, param.Value);
-                        }
                         OnErrorHandler(arg);
                     }
                 }

@@ -362,8 +362,8 @@ namespace Privevex.Noah.InternalComponents
  
             // The radio buttons share a parent panel and no group name, so WPF lets only one stay
             // checked. The two-way IsChecked bindings leave that one choice in the Is...Checked
-            // properties after the window closes.
-            dlg.ShowDialog();
+            // properties after the window closes; it counts only when OK closed the window.
+            if (dlg.ShowDialog() != true) return 3;
  
             // The checks run in the fixed order edit, copy, new, cancel, so if more than one flag
             // were true, the first in that order would win.
@@ -372,8 +372,8 @@ namespace Privevex.Noah.InternalComponents
             if (dlg.IsNewChecked) return 2;
             if (dlg.IsCancelChecked) return 3;
  
-            // Nothing was chosen, which happens when the window is closed or OK is pressed with no
-            // option checked. This is treated the same as cancel.
+            // Nothing was chosen, which happens when OK is pressed with no option checked. This is
+            // treated the same as cancel, as is closing the window without OK.
             return 3;
         }
         #endregion
@@ -381,12 +381,12 @@ namespace Privevex.Noah.InternalComponents
         #region Event Handlers
 
         /// <summary>
-        /// Only closes the window. The chosen option is read from the bound check flags, not from
-        /// the result property.
+        /// Closes the window as accepted. The chosen option is read from the bound check flags, not
+        /// from the result property.
         /// </summary>
         private void OnOkClicked(object sender, RoutedEventArgs e)
         {
-            Close();
+            DialogResult = true;
         }
 
         /// <summary>
