@@ -7,7 +7,7 @@ namespace JournalModule.Modules.Infrastructure
         /// <summary>
         /// Localized text for the key in the given language, through the module's one lookup.
         /// </summary>
-        public static string GetResString2(string key, int languageId)
+        public static string GetResString(string key, int languageId)
         {
             return LocaleResourceWrapper.GetResource(key, languageId);
         }

@@ -218,9 +218,9 @@ namespace JournalModule.Modules.ViewModel
         private int _LanguageID;
 
 
-        private string GetResource(string value)
+        private string GetResource(string key)
         {
-            return _moduleApiService.GetResourceTexts(value, _LanguageID);
+            return _moduleApiService.GetResourceTexts(key, _LanguageID);
         }
         public int LanguageID { get { return _LanguageID; } set { _LanguageID = value; } }
         public string ArchiveSettingsText { get { return _archiveSettingsText; } set { _archiveSettingsText = value; } }

@@ -347,7 +347,7 @@ namespace Privevex.Noah.InternalComponents
 
         private void OnOK(object sender, RoutedEventArgs e)
         {
-            bool Start = false;
+            bool saveBlocked = false;
             foreach (LinkStruct header in Config.HeaderLinks)
             {
                 // OK is blocked while the patient name uses one of these two-part formats and
@@ -357,10 +357,10 @@ namespace Privevex.Noah.InternalComponents
                  header.ParamValue == "_SCSSG") && (CmbPatientNameFormat1.Text == ""
                  || CmbPatientNameFormat2.Text == ""))
                 {
-                    Start = true;
+                    saveBlocked = true;
                 }
             }
-            if (Start == false)
+            if (saveBlocked == false)
                 Save();
         }
 

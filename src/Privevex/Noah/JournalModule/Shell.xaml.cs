@@ -140,9 +140,9 @@ namespace Privevex.Noah.JournalModule
             ((StatusBarControl)this.popupModuleSettings.PlacementTarget).IsCheckedSettingsButton = false;
         }
 
-        private void popupAboutXox_Closed(object sender, EventArgs e)
+        private void popupAboutBox_Closed(object sender, EventArgs e)
         {
-            ((StatusBarControl)this.popupAboutXox.PlacementTarget).IsCheckedAboutModuleButton = false;
+            ((StatusBarControl)this.popupAboutBox.PlacementTarget).IsCheckedAboutModuleButton = false;
         }
 
         /// <summary>
@@ -151,9 +151,9 @@ namespace Privevex.Noah.JournalModule
         private void DoShowAboutBox(DoParam param)
         {
             System.Reflection.AssemblyName name = typeof(Shell).Assembly.GetName();
-            this.textAboutXox.Text = name.Name + " " + name.Version;
-            this.popupAboutXox.PlacementTarget = param.Sender as UIElement;
-            this.popupAboutXox.IsOpen = true;
+            this.textAboutBox.Text = name.Name + " " + name.Version;
+            this.popupAboutBox.PlacementTarget = param.Sender as UIElement;
+            this.popupAboutBox.IsOpen = true;
         }
 
         /// <summary>

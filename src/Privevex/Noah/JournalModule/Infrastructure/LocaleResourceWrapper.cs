@@ -18,24 +18,24 @@ namespace Privevex.Noah.JournalModule.Infrastructure
         /// </summary>
         public static string GetResource(string strResource, int languageId)
         {
-            string Reval;
+            string text;
 
             try
             {
-                Reval = CompanyLocaleManager.GetString(_assembly.GetName().Name, strResource, languageId);
+                text = CompanyLocaleManager.GetString(_assembly.GetName().Name, strResource, languageId);
             }
             catch
             {
-                Reval = strResource;
+                text = strResource;
             }
 
-            if (Reval == null)
+            if (text == null)
             {
-                Reval = strResource;
+                text = strResource;
             }
             // The "*q" marker is removed from the translated text and from the fallback key alike.
-            Reval = Reval.Replace("*q", "");
-            return Reval;
+            text = text.Replace("*q", "");
+            return text;
         }
     }
 }

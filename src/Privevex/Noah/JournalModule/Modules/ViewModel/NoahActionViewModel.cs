@@ -28,7 +28,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         /// </summary>
         private string GetResources(string value)
         {
-            return ResourceLoader.GetResString2(value, _languageId);
+            return ResourceLoader.GetResString(value, _languageId);
         }
 
         #region Baseclasses

@@ -139,14 +139,14 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             // Request to close the patient, once unsaved changes are saved or discarded
             if (!_eventAggregator.UnsavedDataHandled(_moduleApiService, this))
                 return;
-            DoParam dofor = new DoParam();
-            dofor.Sender = this;
+            DoParam closeRequest = new DoParam();
+            closeRequest.Sender = this;
             // The request is marked as a Noah event and raised by this banner. Every handler below
             // returns early when it is the sender, so the banner does not react to its own
             // request.
-            dofor.Origin = DoParam.OriginEnum.NoahEvent;
-            dofor.RasterTabKeyDirection = false;
-            _moduleApiService.FireActionEvent(NoahAction.CloseAction, dofor);
+            closeRequest.Origin = DoParam.OriginEnum.NoahEvent;
+            closeRequest.RasterTabKeyDirection = false;
+            _moduleApiService.FireActionEvent(NoahAction.CloseAction, closeRequest);
         }
 
         #region Event handling from Noah

@@ -409,11 +409,11 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 // rebuilt.
                 _template = null; Noah.JournalModule.Business.NoahJournalTemplate.SetTemplateImageFromBlob(Config.DefaultTemplate);
 
-                var temp1 = new List<JournalTemplate>();
+                var templates = new List<JournalTemplate>();
 
                 // Each configured template is copied with its filter values and its text encoded
                 // as UTF-16. Other fields keep the defaults of JournalTemplate(1).
-                Config.Templates.ForEach(x => temp1.Add(new JournalTemplate(1) { FilterValues = x.FilterValues, JournalText = Encoding.Unicode.GetBytes(x.JournalText) }));
+                Config.Templates.ForEach(x => templates.Add(new JournalTemplate(1) { FilterValues = x.FilterValues, JournalText = Encoding.Unicode.GetBytes(x.JournalText) }));
 
                 if (Config.FolderImageBlob != null)
                 {
@@ -423,11 +423,11 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                     XamlWriter.Save(Config.FolderImageBlob, memoryStream);
                     memoryStream.Seek(0, SeekOrigin.Begin);
 
-                    temp1.ForEach(x => x.Image = memoryStream);                    
+                    templates.ForEach(x => x.Image = memoryStream);                    
                 }
 
                 // Going through the property raises the Templates change notification.
-                Templates = temp1;
+                Templates = templates;
             }
         }
 
@@ -639,19 +639,19 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
                 // angle brackets, then header field 0 with a fixed suffix. Only a template that
                 // carries mail header fields has the trailer.
                 if (_template.mailHeaderInfo == null) return true;
-                string pgbrk = (txt1 == null || !txt1.EndsWith("\r\n")) ? "\r\n" : "";
+                string trailer = (txt1 == null || !txt1.EndsWith("\r\n")) ? "\r\n" : "";
 
-                pgbrk += "--------------- Original Message --------------- " + "\r\n";
+                trailer += "--------------- Original Message --------------- " + "\r\n";
 
                 // Trim('<') then Trim('>') strips only leading and trailing brackets. For example
                 // "<a@b>" becomes "a@b". Brackets inside the value are kept.
-                pgbrk += _template.mailHeaderInfo[3].Trim('<').Trim('>') + "\r\n";
-                pgbrk += _template.mailHeaderInfo[0] + " no longer exists\r\n";
+                trailer += _template.mailHeaderInfo[3].Trim('<').Trim('>') + "\r\n";
+                trailer += _template.mailHeaderInfo[0] + " no longer exists\r\n";
 
                 // The same trailer is appended to both the plain and the RTF form, so text
                 // matching either form plus the trailer still counts as unchanged.
-                txt1 += pgbrk;
-                txt2 += pgbrk;
+                txt1 += trailer;
+                txt2 += trailer;
                 if (text == txt1) return false;
                 if (text == txt2) return false;
             }
@@ -743,21 +743,21 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 
         private string GetRichText()
         {
-            string RichTextAsRtf = new TextRange(rText.Document.ContentStart, rText.Document.ContentEnd).Text;
+            string text = new TextRange(rText.Document.ContentStart, rText.Document.ContentEnd).Text;
 
             if (Template != null && Template.JournalTextRTF != null)
             {
                 // With an RTF-backed template, the trailing line break is dropped, since
                 // TextRange.Text ends the last paragraph with one. For example "Hi\r\n" becomes
                 // "Hi". Single-character text is left alone.
-                if (RichTextAsRtf.Length > 1 &&
-                    RichTextAsRtf.EndsWith("\r\n"))
+                if (text.Length > 1 &&
+                    text.EndsWith("\r\n"))
                 {
-                    RichTextAsRtf = RichTextAsRtf.Substring(0, RichTextAsRtf.Length - 2);
+                    text = text.Substring(0, text.Length - 2);
                 }
             }
 
-            return RichTextAsRtf;
+            return text;
         }
 
         string GetResources(string value)

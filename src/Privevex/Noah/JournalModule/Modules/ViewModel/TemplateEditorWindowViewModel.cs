@@ -258,10 +258,10 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
         /// </summary>
         private bool RichTextDifferent(string text)
         {
-            string rText = GetRichText();
-            if (rText != null)
+            string richText = GetRichText();
+            if (richText != null)
             {
-                return !ByteArraysEqual(ToBlob(rText), ToBlob(text));
+                return !ByteArraysEqual(ToBlob(richText), ToBlob(text));
             }
 
             return false;

@@ -286,11 +286,10 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                         // columns.
                         case "JournalRtf":
                             table.Columns.Add(new TableColumn() { Width = new GridLength(secondcolumnsize, GridUnitType.Star) });
-                            string tmp = ParseJournalText(action);
-                            foreach (string e in tmp.Split('♂'))
+                            foreach (string segment in ParseJournalText(action).Split('♂'))
                             {
                                 eol = String.Format("{0}{1}", "\r\n", eol);
-                                row.Cells.Add(new TableCell(new Paragraph { Inlines = { new Run(e) }, Margin = new Thickness(0) })
+                                row.Cells.Add(new TableCell(new Paragraph { Inlines = { new Run(segment) }, Margin = new Thickness(0) })
                                 {
                                     TextAlignment = TextAlignment.Left
                                 });
@@ -331,7 +330,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                 Noah4JournalPrintLayoutDetails noah4JournalPrintLayoutDetails = new Noah4JournalPrintLayoutDetails();
                 double maxP = 0;
                 int maxIdP = 0;
-                int rest = 0;
+                int textStart = 0;
                 int sizeFirst;
                 string eol = String.Empty;
 
@@ -355,10 +354,10 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                         // The family name is whatever lies between the <:famname> and </:famname>
                         // tags in Extras. The pattern is greedy, so it runs to the last closing
                         // tag.
-                        var matches = Regex.Match((Actions as List<NoahAction>).Find(e => e.Id == Convert.ToInt32(action.Id)).Extras, @"\<:famname\>(?<Family>.+)\<\/:famname\>");
-                        if (matches.Success)
+                        var match = Regex.Match((Actions as List<NoahAction>).Find(e => e.Id == Convert.ToInt32(action.Id)).Extras, @"\<:famname\>(?<Family>.+)\<\/:famname\>");
+                        if (match.Success)
                         {
-                            treeFamily = matches.Groups["Family"].Value;
+                            treeFamily = match.Groups["Family"].Value;
                         }
                     }
 
@@ -376,7 +375,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                         // PublicData must hold at least 170 bytes plus the text size, or the
                         // copies in GetFirstPartOfAction throw.
                         int size = GetTextBoxSize(publicData);
-                        string arrSt = GetFirstPartOfAction(publicData, out rest, size);
+                        string arrSt = GetFirstPartOfAction(publicData, out textStart, size);
 
                         var index = arrSt.IndexOf(bodyPrefix);
                         if (index >= 0)
@@ -388,7 +387,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
 
                         // The first four characters of the block must be digits; Int32.Parse
                         // throws otherwise. The block read here is capped at 1023 bytes.
-                        sizeFirst = Int32.Parse(GetFirstPartOfAction(publicData, out rest, (size > 1022) ? 1023 : size).Substring(0, 4));
+                        sizeFirst = Int32.Parse(GetFirstPartOfAction(publicData, out textStart, (size > 1022) ? 1023 : size).Substring(0, 4));
 
 
                         string[] preparedText = ParseJournalText(action).Split('♂');
@@ -437,20 +436,20 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                                         var row = new TableRow();
                                         const string fontName = "NTU-Foundation";
 
-                                        // The second field starts 4 bytes past rest and is size -
+                                        // The second field starts 4 bytes past textStart and is size -
                                         // 4 bytes long. Any offset past the end of arrBuf throws
                                         // in GetArrayToPrint.
                                         var firstColumntext = String.Format("{0:d2}-{1:d2}-{2} {3}\r\n", TestForEmptyDate(sizeFirst.ToString()), TestForEmptyDate(sizeFirst.ToString()),
-                                            Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, rest + 4, size - 4)), Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, rest, size)));
-                                        var size1 = (int)BitConverter.ToChar(GetArrayToPrint(arrBuf, rest + size, 2), 0);
-                                        var ishidden = ((int)BitConverter.ToChar((GetArrayToPrint(arrBuf, rest + size + 2, 2)), 0) == 1);
-                                        var column2text = String.Format("{0:d2}-{1:d2}-{2}   \r\n", TestForEmptyDate(sizeFirst.ToString()), TestForEmptyDate(sizeFirst.ToString()), Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, rest + size + 4, size1 - 4)));
-                                        var size2 = (int)BitConverter.ToChar(GetArrayToPrint(arrBuf, rest + size + size1, 2), 0);
-                                        var ishidden1 = ((int)BitConverter.ToChar((GetArrayToPrint(arrBuf, rest + size + size1 + 2, 2)), 0) == 1);
-                                        var column3text = String.Format("{0:d2}-{1:d2}-{2}   \r\n", TestForEmptyDate(sizeFirst.ToString()), TestForEmptyDate(sizeFirst.ToString()), Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, rest + size + size1 + 4, size2 - 4)));
-                                        var size3 = (int)BitConverter.ToChar(GetArrayToPrint(arrBuf, rest + size + size1 + size2, 2), 0);
-                                        var ishidden2 = ((int)BitConverter.ToChar((GetArrayToPrint(arrBuf, rest + size + size1 + size2 + 2, 2)), 0) == 1);
-                                        var column4text = String.Format("{0:d2}-{1:d2}-{2}   \r\n", TestForEmptyDate(sizeFirst.ToString()), TestForEmptyDate(sizeFirst.ToString()), Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, rest + size + size1 + size2 + 4, size3 - 4)));
+                                            Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, textStart + 4, size - 4)), Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, textStart, size)));
+                                        var size1 = (int)BitConverter.ToChar(GetArrayToPrint(arrBuf, textStart + size, 2), 0);
+                                        var ishidden = ((int)BitConverter.ToChar((GetArrayToPrint(arrBuf, textStart + size + 2, 2)), 0) == 1);
+                                        var column2text = String.Format("{0:d2}-{1:d2}-{2}   \r\n", TestForEmptyDate(sizeFirst.ToString()), TestForEmptyDate(sizeFirst.ToString()), Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, textStart + size + 4, size1 - 4)));
+                                        var size2 = (int)BitConverter.ToChar(GetArrayToPrint(arrBuf, textStart + size + size1, 2), 0);
+                                        var ishidden1 = ((int)BitConverter.ToChar((GetArrayToPrint(arrBuf, textStart + size + size1 + 2, 2)), 0) == 1);
+                                        var column3text = String.Format("{0:d2}-{1:d2}-{2}   \r\n", TestForEmptyDate(sizeFirst.ToString()), TestForEmptyDate(sizeFirst.ToString()), Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, textStart + size + size1 + 4, size2 - 4)));
+                                        var size3 = (int)BitConverter.ToChar(GetArrayToPrint(arrBuf, textStart + size + size1 + size2, 2), 0);
+                                        var ishidden2 = ((int)BitConverter.ToChar((GetArrayToPrint(arrBuf, textStart + size + size1 + size2 + 2, 2)), 0) == 1);
+                                        var column4text = String.Format("{0:d2}-{1:d2}-{2}   \r\n", TestForEmptyDate(sizeFirst.ToString()), TestForEmptyDate(sizeFirst.ToString()), Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, textStart + size + size1 + size2 + 4, size3 - 4)));
                                         row.Cells.Add(new TableCell(new Paragraph { Inlines = { new Run(firstColumntext) { FontFamily = new FontFamily(fontName) } } }) { TextAlignment = TextAlignment.Left });
                                         row.Cells.Add(new TableCell(new Paragraph { Inlines = { new Run(column2text) { FontFamily = new FontFamily(fontName) } } }) { TextAlignment = TextAlignment.Left });
                                         row.Cells.Add(new TableCell(new Paragraph { Inlines = { new Run(column3text) { FontFamily = new FontFamily(fontName) } } }) { TextAlignment = TextAlignment.Left });
@@ -471,7 +470,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                                     // Takes the field after its 4-byte prefix and drops one more
                                     // byte, giving size - 5 bytes. The trailing '♂' matches the
                                     // segment separator used elsewhere.
-                                    var firstColumntext = String.Format("{0:d2}-{1:d2}-{2}" + "♂", TestForEmptyDate(sizeFirst.ToString()), TestForEmptyDate(sizeFirst.ToString()), Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, rest + 4, size - 5)));
+                                    var firstColumntext = String.Format("{0:d2}-{1:d2}-{2}" + "♂", TestForEmptyDate(sizeFirst.ToString()), TestForEmptyDate(sizeFirst.ToString()), Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, textStart + 4, size - 5)));
 
                                     double width = flowDoc.ColumnWidth;
                                     var fontName = action.ElementType == "P" ? "NTU-Foundation" : "";
@@ -743,25 +742,25 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
         }
 
         /// <summary>
-        /// Copies size bytes starting at rest. Array.Copy throws if size is negative or the range
+        /// Copies size bytes starting at offset. Array.Copy throws if size is negative or the range
         /// runs past the source.
         /// </summary>
-        private byte[] GetArrayToPrint(byte[] arrayBytes, int rest, int size)
+        private byte[] GetArrayToPrint(byte[] arrayBytes, int offset, int size)
         {
             var arrToPrint = new byte[size];
-            Array.Copy(arrayBytes, rest, arrToPrint, 0, size);
+            Array.Copy(arrayBytes, offset, arrToPrint, 0, size);
             return arrToPrint;
         }
 
         /// <summary>
-        /// The text block always starts at byte 170, so rest is fixed at 170. One extra zero byte
+        /// The text block always starts at byte 170, so textStart is fixed at 170. One extra zero byte
         /// is allocated after the copied data.
         /// </summary>
-        private string GetFirstPartOfAction(byte[] publicData, out int rest, int size)
+        private string GetFirstPartOfAction(byte[] publicData, out int textStart, int size)
         {
-            rest = 170;
+            textStart = 170;
             byte[] arrHelp = new byte[size + 1];
-            Array.Copy(publicData, rest, arrHelp, 0, size);
+            Array.Copy(publicData, textStart, arrHelp, 0, size);
             var result = Encoding.Unicode.GetString(arrHelp);
 
             return result;
