@@ -104,7 +104,7 @@ namespace JournalModule.Modules.ViewModel
             _archiveSettingsText = GetResource("MODULE_WINDOW_SETTINGS_TAB_ARCHIVING");
             _printConfigurationText = GetResource("MODULE_WINDOW_SETTINGS_TAB_PRINT_CONFIGURATION");
             _templateManagementText = GetResource("MODULE_WINDOW_SETTINGS_TAB_TEMPLATE_MANAGEMENT");
-            _settingsText = GetResource("MODULE_JOURNAL_EDIT_WINDOW_TITLE_EDIT_SETTING"); ;
+            _settingsText = GetResource("MODULE_JOURNAL_EDIT_WINDOW_TITLE_EDIT_SETTING");
 
 
             _closeToken = _eventAggregator.GetEvent<DoCloseSettingsWindow>().Subscribe((y) => { DoCloseSettingsWindow(y); });

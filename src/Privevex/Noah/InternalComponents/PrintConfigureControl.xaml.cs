@@ -52,8 +52,7 @@ namespace Privevex.Noah.InternalComponents
 
         public string GetText(string ResID)
         {
-            string _result = GetInternalString(ResID);
-            return _result;
+            return GetInternalString(ResID);
         }
 
 

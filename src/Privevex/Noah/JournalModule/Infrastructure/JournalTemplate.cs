@@ -189,8 +189,7 @@ namespace Privevex.Noah.JournalModule.Infrastructure
             XmlSerializer serializer = new XmlSerializer(typeof(JournalTemplate));
             // During deserialization the setters run and restamp LastModified, so the stored value
             // holds only if its element is read after the others.
-            JournalTemplate journalTemplate = (JournalTemplate)serializer.Deserialize(sr);
-            return journalTemplate;
+            return (JournalTemplate)serializer.Deserialize(sr);
         }
 
     }

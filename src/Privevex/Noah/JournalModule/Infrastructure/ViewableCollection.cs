@@ -46,9 +46,8 @@ namespace Privevex.Noah.JournalModule.Infrastructure
         {
             // The index comes from IndexOf, which finds the first equal item, so duplicate entries
             // report the first position.
-            NotifyCollectionChangedEventArgs args = new NotifyCollectionChangedEventArgs(
-                NotifyCollectionChangedAction.Replace, sender, sender, IndexOf((T)sender));
-            OnCollectionChanged(args);
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(
+                NotifyCollectionChangedAction.Replace, sender, sender, IndexOf((T)sender)));
         }
     }
 }

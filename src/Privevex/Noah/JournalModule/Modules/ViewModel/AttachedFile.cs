@@ -167,9 +167,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 		{
 			// Sends the bytes through the print service with output to file, tagged with this
 			// type's command and format codes.
-			PrintParameter existingParameter = new PrintParameter(this.Data) { Action = NoahAction.Print, Command = NoahCommand.OutputToFile, OutputToFile = true, CmdCode = AttachedFileCode, FormatCode = AttachedFileFormat, NoahServiceClient = NoahService.GetNoahService() };
-
-			AppServiceECR.PrintFile(existingParameter);
+			AppServiceECR.PrintFile(new PrintParameter(this.Data) { Action = NoahAction.Print, Command = NoahCommand.OutputToFile, OutputToFile = true, CmdCode = AttachedFileCode, FormatCode = AttachedFileFormat, NoahServiceClient = NoahService.GetNoahService() });
 		}
 
 		private void OnOpenFileCommand(object obj)

@@ -259,8 +259,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             // parsed as yyyyMMdd and would throw if it did not match.
             if (Patient.Born.ToString().Length == 8)
             {
-                string d = Patient.Born.ToString();
-                t = DateTime.ParseExact(d, "yyyyMMdd", null);
+                t = DateTime.ParseExact(Patient.Born.ToString(), "yyyyMMdd", null);
             }
             else
                 t = Patient.Born;

@@ -986,9 +986,7 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
             };
 
             var dummyConfig = new ModuleConfiguration();
-            var tp = NoahJournalTemplate.GetBusinessJournalTemplate(template, dummyConfig, null, null);
-
-            return NoahEntityBytes.DataToEntityData(tp);
+            return NoahEntityBytes.DataToEntityData(NoahJournalTemplate.GetBusinessJournalTemplate(template, dummyConfig, null, null));
         }
 
         public List<JournalTemplate> Templates

@@ -169,13 +169,11 @@ namespace Privevex.Noah.JournalModule.Modules.ViewModel
 
         private string GetResource(string value)
         {
-            ResourceManager resourceManager;
             string returnValue;
 
             // Resources are looked up under "<assembly short name>.Resources.resources"; the short
             // name is the part of the full name before the first comma.
-            resourceManager = new ResourceManager(this.GetType().Assembly.FullName.Split(',')[0] + ".Resources.resources", this.GetType().Assembly);
-            returnValue = resourceManager.GetString(value);
+            returnValue = new ResourceManager(this.GetType().Assembly.FullName.Split(',')[0] + ".Resources.resources", this.GetType().Assembly).GetString(value);
             // An unknown key falls back to the key itself, so the caller always gets a non-null
             // string.
             if (returnValue == null)

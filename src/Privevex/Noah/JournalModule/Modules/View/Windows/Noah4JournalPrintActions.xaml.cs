@@ -146,10 +146,8 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
             if (actions != null)
                 Actions = actions;
 
-            var flowDoc = CreateFlowDocument();
-
             // Create a IDocumentPaginatorSource from FlowDocument.
-            IDocumentPaginatorSource source = flowDoc as IDocumentPaginatorSource;
+            IDocumentPaginatorSource source = CreateFlowDocument();
 
             // Call PrintDocument method to send document to printer.
             _printDlg.PrintTicket.CopyCount = PrintCfg.NoCopies;
@@ -163,9 +161,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
         public void DummyPrint()
         {
             _printDlg = new PrintDialog();
-            var flowDoc = CreateFlowDocument();
-
-            IDocumentPaginatorSource source = flowDoc as IDocumentPaginatorSource;
+            IDocumentPaginatorSource source = CreateFlowDocument();
 
             _printDlg.PrintTicket.CopyCount = PrintCfg.NoCopies;
             _printDlg.PrintDocument(source.DocumentPaginator, "Noah4 Journal Document");
@@ -217,15 +213,15 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                 if (actionParameters != null)
                 {
                     if (actionParameters.FirstColumnSize > 0)
-                        firstcolumnsize = (double)actionParameters.FirstColumnSize;
+                        firstcolumnsize = actionParameters.FirstColumnSize;
                     if (actionParameters.SecondColumnSize > 0)
-                        secondcolumnsize = (double)actionParameters.SecondColumnSize;
+                        secondcolumnsize = actionParameters.SecondColumnSize;
                     if (actionParameters.ThirdColumnSize > 0)
-                        thirdcolumnsize = (double)actionParameters.ThirdColumnSize;
+                        thirdcolumnsize = actionParameters.ThirdColumnSize;
                 }
                 // Column names are matched exactly, including case. Names not listed in the switch
                 // add no column and no cell.
-                foreach (string column in columnOrder.Split(',').ToArray())
+                foreach (string column in columnOrder.Split(','))
                 {
                     switch (column)
                     {
@@ -347,14 +343,14 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                     string treeFamily = string.Empty;
                     // Looks the action up again in Actions by Id. The action must therefore be
                     // present in Actions, not only in the list passed in.
-                    bool hasFamily = Actions is List<NoahAction> && (Actions as List<NoahAction>).Find(e => e.Id == Convert.ToInt32(action.Id)).HasFamilyindex;
+                    bool hasFamily = Actions is List<NoahAction> && Actions.Find(e => e.Id == action.Id).HasFamilyindex;
 
                     if (hasFamily)
                     {
                         // The family name is whatever lies between the <:famname> and </:famname>
                         // tags in Extras. The pattern is greedy, so it runs to the last closing
                         // tag.
-                        var match = Regex.Match((Actions as List<NoahAction>).Find(e => e.Id == Convert.ToInt32(action.Id)).Extras, @"\<:famname\>(?<Family>.+)\<\/:famname\>");
+                        var match = Regex.Match(Actions.Find(e => e.Id == action.Id).Extras, @"\<:famname\>(?<Family>.+)\<\/:famname\>");
                         if (match.Success)
                         {
                             treeFamily = match.Groups["Family"].Value;
@@ -411,7 +407,6 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                                 // the segment, so every segment gives the same result.
                                 if (action.ElementType == "T")
                                 {
-                                    double width = flowDoc.ColumnWidth;
                                     var ft = new FormattedText(Encoding.Unicode.GetString(arrBuf),
                                         System.Globalization.CultureInfo.GetCultureInfo("en-US"), System.Windows.FlowDirection.LeftToRight,
                                         new Typeface(new FontFamily("Arial"), FontStyles.Normal, FontWeights.Normal, FontStretch.FromOpenTypeStretch(5)),
@@ -442,19 +437,18 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                                         var firstColumntext = String.Format("{0:d2}-{1:d2}-{2} {3}\r\n", TestForEmptyDate(sizeFirst.ToString()), TestForEmptyDate(sizeFirst.ToString()),
                                             Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, textStart + 4, size - 4)), Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, textStart, size)));
                                         var size1 = (int)BitConverter.ToChar(GetArrayToPrint(arrBuf, textStart + size, 2), 0);
-                                        var ishidden = ((int)BitConverter.ToChar((GetArrayToPrint(arrBuf, textStart + size + 2, 2)), 0) == 1);
+                                        var ishidden = (BitConverter.ToChar((GetArrayToPrint(arrBuf, textStart + size + 2, 2)), 0) == 1);
                                         var column2text = String.Format("{0:d2}-{1:d2}-{2}   \r\n", TestForEmptyDate(sizeFirst.ToString()), TestForEmptyDate(sizeFirst.ToString()), Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, textStart + size + 4, size1 - 4)));
                                         var size2 = (int)BitConverter.ToChar(GetArrayToPrint(arrBuf, textStart + size + size1, 2), 0);
-                                        var ishidden1 = ((int)BitConverter.ToChar((GetArrayToPrint(arrBuf, textStart + size + size1 + 2, 2)), 0) == 1);
+                                        var ishidden1 = (BitConverter.ToChar((GetArrayToPrint(arrBuf, textStart + size + size1 + 2, 2)), 0) == 1);
                                         var column3text = String.Format("{0:d2}-{1:d2}-{2}   \r\n", TestForEmptyDate(sizeFirst.ToString()), TestForEmptyDate(sizeFirst.ToString()), Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, textStart + size + size1 + 4, size2 - 4)));
                                         var size3 = (int)BitConverter.ToChar(GetArrayToPrint(arrBuf, textStart + size + size1 + size2, 2), 0);
-                                        var ishidden2 = ((int)BitConverter.ToChar((GetArrayToPrint(arrBuf, textStart + size + size1 + size2 + 2, 2)), 0) == 1);
+                                        var ishidden2 = (BitConverter.ToChar((GetArrayToPrint(arrBuf, textStart + size + size1 + size2 + 2, 2)), 0) == 1);
                                         var column4text = String.Format("{0:d2}-{1:d2}-{2}   \r\n", TestForEmptyDate(sizeFirst.ToString()), TestForEmptyDate(sizeFirst.ToString()), Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, textStart + size + size1 + size2 + 4, size3 - 4)));
                                         row.Cells.Add(new TableCell(new Paragraph { Inlines = { new Run(firstColumntext) { FontFamily = new FontFamily(fontName) } } }) { TextAlignment = TextAlignment.Left });
                                         row.Cells.Add(new TableCell(new Paragraph { Inlines = { new Run(column2text) { FontFamily = new FontFamily(fontName) } } }) { TextAlignment = TextAlignment.Left });
                                         row.Cells.Add(new TableCell(new Paragraph { Inlines = { new Run(column3text) { FontFamily = new FontFamily(fontName) } } }) { TextAlignment = TextAlignment.Left });
                                         row.Cells.Add(new TableCell(new Paragraph { Inlines = { new Run(column4text) { FontFamily = new FontFamily(fontName) } } }) { TextAlignment = TextAlignment.Left });
-                                        double width = flowDoc.ColumnWidth;
                                         var ft = new FormattedText(Encoding.Unicode.GetString(arrBuf),
                                             System.Globalization.CultureInfo.GetCultureInfo("en-US"), System.Windows.FlowDirection.LeftToRight,
                                             new Typeface(new FontFamily("Arial"), FontStyles.Normal, FontWeights.Normal, FontStretch.FromOpenTypeStretch(1)),
@@ -471,14 +465,12 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                                     // byte, giving size - 5 bytes. The trailing '♂' matches the
                                     // segment separator used elsewhere.
                                     var firstColumntext = String.Format("{0:d2}-{1:d2}-{2}" + "♂", TestForEmptyDate(sizeFirst.ToString()), TestForEmptyDate(sizeFirst.ToString()), Encoding.Unicode.GetString(GetArrayToPrint(arrBuf, textStart + 4, size - 5)));
-
-                                    double width = flowDoc.ColumnWidth;
                                     var fontName = action.ElementType == "P" ? "NTU-Foundation" : "";
 
                                     // For "P" actions the text is measured in the NTU-Foundation
                                     // font with line breaks turned into spaces, so the width
                                     // reflects a single line.
-                                    var ft = new FormattedText(fontName.Equals("") ? firstColumntext : firstColumntext.Substring(0, firstColumntext.Length).Replace("\r\n", " "),
+                                    var ft = new FormattedText(fontName.Equals("") ? firstColumntext : firstColumntext.Replace("\r\n", " "),
                                         System.Globalization.CultureInfo.GetCultureInfo("en-US"), System.Windows.FlowDirection.LeftToRight,
                                         new Typeface(fontName.Equals("") ? new FontFamily("Arial") : new FontFamily(fontName), FontStyles.Normal, FontWeights.Normal, FontStretch.FromOpenTypeStretch(5)),
                                         flowDoc.FontSize, Brushes.Black,new NumberSubstitution(), TextFormattingMode.Ideal) { MaxTextWidth = double.MaxValue, MaxLineCount=4};
@@ -515,7 +507,6 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                                 {
                                     if (!String.IsNullOrEmpty(item) && (item.Length > 50))
                                     {
-                                        double width = (item.Length > 1600) ? printCfg.PixelSizeX * 2 : printCfg.PixelSizeX;
                                         var ft = new FormattedText(item.Replace("\r\n", " ").Replace("\n", " ").Replace("\n\r", " "),
                                             System.Globalization.CultureInfo.GetCultureInfo("en-US"), System.Windows.FlowDirection.LeftToRight,
                                             new Typeface(new FontFamily("Arial"), FontStyles.Normal, FontWeights.Normal, FontStretch.FromOpenTypeStretch(1)),
@@ -556,7 +547,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                         // width.
                         double secondcolumnsize = Math.Min(secondColumnsSize * 0.95, printCfg.PixelSizeX);
 
-                        var fullText = @String.Format("{0}{1}", "\r\n", eol + GetAttachedFiles(action));
+                        var fullText = String.Format("{0}{1}", "\r\n", eol + GetAttachedFiles(action));
 
                         if (action.ElementType == "T")
                         {
@@ -688,8 +679,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
             int cutoff = 160;
             var header = new byte[cutoff];
             Array.Copy(publicData, 0, header, 0, cutoff);
-            var size = BitConverter.ToInt32(header, 12);
-            return size;
+            return BitConverter.ToInt32(header, 12);
         }
 
         /// <summary>
@@ -709,8 +699,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
         private string ParseJournalText(NoahAction action)
         {
             // PrintWord is passed through to the XML helper, which decides how the body is read.
-            var el = ParseXmlHelper.AsWorkingElem("ActionElement", action.PublicData, printCfg.PrintWord);
-            return el.GetElementValue("JournalRtf");
+            return ParseXmlHelper.AsWorkingElem("ActionElement", action.PublicData, printCfg.PrintWord).GetElementValue("JournalRtf");
         }
 
         /// <summary>
@@ -761,9 +750,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
             textStart = 170;
             byte[] arrHelp = new byte[size + 1];
             Array.Copy(publicData, textStart, arrHelp, 0, size);
-            var result = Encoding.Unicode.GetString(arrHelp);
-
-            return result;
+            return Encoding.Unicode.GetString(arrHelp);
         }
 
         /// <summary>
@@ -780,13 +767,11 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
                         {
                             if (position.Parent is Run)
                             {
-                                Run run = position.Parent as Run;
-                                yield return run;
+                                yield return position.Parent as Run;
                             }
                             else if (position.Parent is Paragraph)
                             {
-                                Paragraph paragraph = position.Parent as Paragraph;
-                                yield return paragraph;
+                                yield return position.Parent as Paragraph;
                             }
                         }
                         break;

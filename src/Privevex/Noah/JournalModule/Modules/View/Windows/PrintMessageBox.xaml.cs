@@ -80,7 +80,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
             set => SetValue(LanguageIDProperty, value);
         }
         public static readonly DependencyProperty LanguageIDProperty =
-            DependencyProperty.Register("LanguageID", typeof(int), typeof(PrintMessageBox), new PropertyMetadata((object)0));
+            DependencyProperty.Register("LanguageID", typeof(int), typeof(PrintMessageBox), new PropertyMetadata(0));
 
         
 
@@ -124,8 +124,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
 
             if (allowAlwaysOnTop == "1")
             {
-                MessageBoxResult okDidPress;
-                    okDidPress = PrintMessageBox.ShowDialogAlwaysOnTop(message, caption, button, icon);
+                PrintMessageBox.ShowDialogAlwaysOnTop(message, caption, button, icon);
             }
             else
             {
@@ -156,9 +155,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
         public static MessageBoxResult ShowDialogAlwaysOnTop(string message, string caption,
                                         MessageBoxButton button, MessageBoxImage icon)
         {
-            var window    = MessageBoxEx.Show(null, message, caption, button, icon);
-
-            return window;
+            return MessageBoxEx.Show(null, message, caption, button, icon);
         }
 
         public static MessageBoxResult ShowDialogWithTitle(string title, string message, string caption,
