@@ -747,7 +747,7 @@ namespace Privevex.Noah.JournalModule.Modules.View.Windows
         /// </summary>
         private string GetFirstPartOfAction(byte[] publicData, out int textStart, int size)
         {
-            textStart = 170;
+            textStart = NoahEntityBytes.HeaderSize;
             byte[] arrHelp = new byte[size + 1];
             Array.Copy(publicData, textStart, arrHelp, 0, size);
             return Encoding.Unicode.GetString(arrHelp);
