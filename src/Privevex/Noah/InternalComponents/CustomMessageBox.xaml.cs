@@ -11,9 +11,6 @@ namespace Privevex.Noah.InternalComponents
     /// </summary>
     public partial class CustomMessageBox : Window
     {
-        /// <summary>
-        /// This starts as None, so the result reads None until something assigns it.
-        /// </summary>
         private MessageBoxResult _result = MessageBoxResult.None;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -32,8 +29,6 @@ namespace Privevex.Noah.InternalComponents
             {
                 return _result;
             }
-			// The setter is private, so only code inside the window can change the result that
-			// callers read after it closes.
 			[MethodImpl(MethodImplOptions.NoInlining)]
             private set
             {
@@ -100,8 +95,7 @@ namespace Privevex.Noah.InternalComponents
         #region DefaultResult Dependency Property
 
         /// <summary>
-        /// The default is None. The properties registered with UIPropertyMetadata also accept an
-        /// IsAnimationProhibited flag, which is not used here.
+        /// The default is None.
         /// </summary>
         public static readonly DependencyProperty DefaultResultProperty = DependencyProperty.Register("DefaultResult", typeof(MessageBoxResult), typeof(CustomMessageBox), new UIPropertyMetadata(MessageBoxResult.None));
 
@@ -250,10 +244,6 @@ namespace Privevex.Noah.InternalComponents
             return MessageBoxEx.Show(null, message, MessageBoxButton.OK, MessageBoxImage.Information);
         }
 
-		/// <summary>
-		/// This overload takes an owner window alongside the language id, so the box can be tied to
-		/// a specific parent.
-		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static MessageBoxResult ShowDialog(Window owner, string message, string caption, MessageBoxButton button, MessageBoxImage icon, int languageID)
 		{
@@ -266,10 +256,6 @@ namespace Privevex.Noah.InternalComponents
             return MessageBoxEx.Show(null, message, caption, button, icon, languageID);
         }
 
-        /// <summary>
-        /// This overload takes no languageID parameter, unlike the ShowDialog overloads that accept
-        /// one.
-        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static MessageBoxResult ShowDialogAlwaysOnTop(string message, string caption, MessageBoxButton button, MessageBoxImage icon)
         {
@@ -291,8 +277,7 @@ namespace Privevex.Noah.InternalComponents
         #region GetSystemImage
 
         /// <summary>
-        /// This is private and static, so it is reachable only from inside CustomMessageBox,
-        /// including from the static Show helpers.
+        /// The system icon that icon names; null for None.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static ImageSource GetSystemImage(MessageBoxImage icon)

@@ -96,7 +96,7 @@ namespace Privevex.Noah.InternalComponents
         }
 
         /// <summary>
-        /// CalledFrom, Version and MD5 are the header values written by MakeArrayWithHeader.
+        /// Version and MD5 are the header values written by MakeArrayWithHeader.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static byte[] GetDataFromByteArrayWithHeader(string CalledFrom, byte[] ByteArrayWithHeader, out int Version, out byte[] MD5)

@@ -140,9 +140,6 @@ namespace Privevex.Noah.InternalComponents
             InitializeComponent();
         }
 
-        /// <summary>
-        /// The setter is private, so only this class can set the result a caller reads back.
-        /// </summary>
         public MessageBoxResult MessageBoxResult
         {
             get { return _result; }

@@ -63,7 +63,7 @@ namespace JournalModule.Modules.View.Windows
         }
 
         /// <summary>
-        /// Executesred when a control has an error on it; a control that reports a save without a
+        /// Raised when a control has an error on it; a control that reports a save without a
         /// message has none to show.
         /// </summary>
         /// <param name="sender"></param>

@@ -62,8 +62,7 @@ namespace Privevex.Noah.JournalModule.Infrastructure
                     return patient.City;
                 case PatientMemberName.Address:
                     return patient.Address;
-                // Both guardian fields read differently named patient members; the mapping is kept
-                // exactly as it stands.
+                // Both guardian fields read differently named patient members.
                 case PatientMemberName.GuardianName:
                     return patient.ConsultantStaffName;
                 case PatientMemberName.KanaGuardianName:
