@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Media;
-using System.Runtime.CompilerServices;
 using Privevex.Noah.InternalComponents.Extentions;
 using Privevex.Noah.JournalModule.Infrastructure;
 
@@ -13,7 +12,6 @@ namespace Privevex.Noah.InternalComponents
     {
         private MessageBoxResult _result = MessageBoxResult.None;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public CustomMessageBox()
         {
             InitializeComponent();
@@ -24,12 +22,10 @@ namespace Privevex.Noah.InternalComponents
         /// </summary>
         public MessageBoxResult MessageBoxResult
         {
-			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return _result;
             }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             private set
             {
                 _result = value;
@@ -52,12 +48,10 @@ namespace Privevex.Noah.InternalComponents
         /// </summary>
         public string Title
         {
-			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return (string)GetValue(TitleProperty);
             }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(TitleProperty, value);
@@ -79,12 +73,10 @@ namespace Privevex.Noah.InternalComponents
         /// </summary>
         public int LanguageID
         {
-			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return (int)GetValue(LanguageIDProperty);
             }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(LanguageIDProperty, value);
@@ -104,12 +96,10 @@ namespace Privevex.Noah.InternalComponents
         /// </summary>
         public MessageBoxResult DefaultResult
         {
-			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return (MessageBoxResult)GetValue(DefaultResultProperty);
             }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(DefaultResultProperty, value);
@@ -130,12 +120,10 @@ namespace Privevex.Noah.InternalComponents
         /// </summary>
         public string Message
         {
-			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return (string)GetValue(MessageProperty);
             }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(MessageProperty, value);
@@ -156,12 +144,10 @@ namespace Privevex.Noah.InternalComponents
         /// </summary>
         public string Caption
         {
-			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return (string)GetValue(CaptionProperty);
             }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(CaptionProperty, value);
@@ -181,12 +167,10 @@ namespace Privevex.Noah.InternalComponents
         /// </summary>
         public MessageBoxButton MessageBoxButton
         {
-			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return (MessageBoxButton)GetValue(MessageBoxButtonProperty);
             }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(MessageBoxButtonProperty, value);
@@ -206,12 +190,10 @@ namespace Privevex.Noah.InternalComponents
         /// </summary>
         public MessageBoxImage MessageBoxImage
         {
-			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return (MessageBoxImage)GetValue(MessageBoxImageProperty);
             }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(MessageBoxImageProperty, value);
@@ -229,7 +211,6 @@ namespace Privevex.Noah.InternalComponents
         /// when the answer matters. AllowAlwaysOnTop "1" in the app settings shows this box on top;
         /// any other value, including a missing key, uses the standard WPF box.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Show(string message, string caption, MessageBoxButton button, MessageBoxImage icon)
         {
             if (System.Configuration.ConfigurationManager.AppSettings.Get("AllowAlwaysOnTop") == "1")
@@ -238,25 +219,21 @@ namespace Privevex.Noah.InternalComponents
                 MessageBox.Show(message, caption, button, icon);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static MessageBoxResult ShowDialog(string message)
         {
             return MessageBoxEx.Show(null, message, MessageBoxButton.OK, MessageBoxImage.Information);
         }
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static MessageBoxResult ShowDialog(Window owner, string message, string caption, MessageBoxButton button, MessageBoxImage icon, int languageID)
 		{
             return MessageBoxEx.Show(owner, message, caption, button, icon, languageID);
 		}
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static MessageBoxResult ShowDialog(string message, string caption, MessageBoxButton button, MessageBoxImage icon, int languageID)
         {
             return MessageBoxEx.Show(null, message, caption, button, icon, languageID);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static MessageBoxResult ShowDialogAlwaysOnTop(string message, string caption, MessageBoxButton button, MessageBoxImage icon)
         {
             return MessageBoxEx.Show(null, message, caption, button, icon);
@@ -266,7 +243,6 @@ namespace Privevex.Noah.InternalComponents
         /// The title parameter is separate from caption, and each feeds its own dependency
         /// property.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static MessageBoxResult ShowDialogWithTitle(string title, string message, string caption, MessageBoxButton button, MessageBoxImage icon, int languageID)
         {
             return MessageBoxEx.Show(null, message, caption, button, icon, languageID, title);
@@ -279,7 +255,6 @@ namespace Privevex.Noah.InternalComponents
         /// <summary>
         /// The system icon that icon names; null for None.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static ImageSource GetSystemImage(MessageBoxImage icon)
         {
             switch (icon)
@@ -319,7 +294,6 @@ namespace Privevex.Noah.InternalComponents
             imgIcon.Source = GetSystemImage(MessageBoxImage);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ok_Click(object sender, RoutedEventArgs e)
         {
             MessageBoxResult = MessageBoxResult.OK;
@@ -338,7 +312,6 @@ namespace Privevex.Noah.InternalComponents
             Close();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void cancel_Click(object sender, RoutedEventArgs e)
         {
             MessageBoxResult = MessageBoxResult.Cancel;

@@ -2,7 +2,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows;
 using System.Windows.Controls.Primitives;
-using System.Runtime.CompilerServices;
 
 namespace Privevex.Noah.InternalComponents
 {
@@ -11,7 +10,6 @@ namespace Privevex.Noah.InternalComponents
     /// </summary>
     public class DatePickerControl : DatePicker
     {
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public DatePickerControl()
         {
             Unloaded += CustomDatePickerUnloaded;
@@ -23,7 +21,6 @@ namespace Privevex.Noah.InternalComponents
         /// </summary>
         private DatePickerTextBox _dateTextBox;
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public override void OnApplyTemplate()
         {
             if (_dateTextBox != null)
@@ -38,7 +35,6 @@ namespace Privevex.Noah.InternalComponents
             HandleWatermark();
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private void DateChanged(object sender, SelectionChangedEventArgs e)
         {
             HandleWatermark();
@@ -47,7 +43,6 @@ namespace Privevex.Noah.InternalComponents
         /// <summary>
         /// Runs on unload so handlers attached in OnApplyTemplate do not keep the control alive.
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private void CustomDatePickerUnloaded(object sender, RoutedEventArgs e)
         {
             if (_dateTextBox != null)
@@ -58,7 +53,6 @@ namespace Privevex.Noah.InternalComponents
         /// Called again whenever the date or the typed text changes, so the watermark matches the
         /// current value.
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void HandleWatermark()
         {
             // The watermark shows the date format to type while there is no date.
@@ -70,14 +64,12 @@ namespace Privevex.Noah.InternalComponents
                 : null;
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         protected override void OnKeyUp(KeyEventArgs e)
         {
             base.OnKeyUp(e);
             HandleWatermark();
         }
         
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private void dateTextBox_LostFocus(object sender, RoutedEventArgs e)
         {
             HandleWatermark();

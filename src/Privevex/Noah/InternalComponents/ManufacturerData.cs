@@ -4,7 +4,6 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
 using System.Windows.Media.Imaging;
-using System.Runtime.CompilerServices;
 
 namespace Privevex.Noah.InternalComponents
 {
@@ -13,19 +12,16 @@ namespace Privevex.Noah.InternalComponents
     /// </summary>
     internal class ManufacturerData
     {
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static byte[] Combine(params byte[][] arrays)
         {
             return arrays.SelectMany(a => a).ToArray();
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static string MD5ToString(byte[] MD5)
         {
             return Convert.ToHexString(MD5);
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static void PutMD5(byte[] ba, byte[] MD5)
         {
             Buffer.BlockCopy(MD5, 0, ba, MD5Offset, MD5Lenght);
@@ -35,7 +31,6 @@ namespace Privevex.Noah.InternalComponents
         /// ExcludeMD5Entry leaves out the stored digest region, so a buffer can be hashed while its
         /// digest is still embedded in it.
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static byte[] CalculateMD5(byte[] Input, bool ExcludeMD5Entry)
         {
             if (!ExcludeMD5Entry)
@@ -43,14 +38,12 @@ namespace Privevex.Noah.InternalComponents
             return System.Security.Cryptography.MD5.HashData(Combine(Input.Take(MD5Offset).ToArray(), Input.Skip(MD5Offset + MD5Lenght).ToArray()));
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static byte[] GetMD5(byte[] ba)
         {
             int offset = MD5Offset;
             return CopyBytes(ba, MD5Lenght, ref offset);
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static void CompareMD5(byte[] MD5FromBytes, byte[] MD5Claculated)
         {
             if (!MD5FromBytes.SequenceEqual(MD5Claculated))
@@ -61,7 +54,6 @@ namespace Privevex.Noah.InternalComponents
         /// Offset is passed by ref so that successive calls read consecutive fields from the same
         /// buffer.
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static byte[] CopyBytes(byte[] Src, int Length, ref int Offset)
         {
             byte[] result = new byte[Length];
@@ -70,7 +62,6 @@ namespace Privevex.Noah.InternalComponents
             return result;
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static byte[] EncodeObjectXMLByteArray(object o)
         {
             using (var stream = new MemoryStream())
@@ -80,14 +71,12 @@ namespace Privevex.Noah.InternalComponents
             }
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static object DecodeObjectXMLByteArray(byte[] ba, System.Type ObjType)
         {
             using (var stream = new MemoryStream(ba))
                 return new XmlSerializer(ObjType).Deserialize(stream);
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static byte[] MakeArrayWithHeader(string CalledFrom, int Version, object o)
         {
             byte[] ba = Combine(BitConverter.GetBytes(Version), new byte[MD5Lenght], EncodeObjectXMLByteArray(o));
@@ -98,7 +87,6 @@ namespace Privevex.Noah.InternalComponents
         /// <summary>
         /// Version and MD5 are the header values written by MakeArrayWithHeader.
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static byte[] GetDataFromByteArrayWithHeader(string CalledFrom, byte[] ByteArrayWithHeader, out int Version, out byte[] MD5)
         {
             int offset = 0;
@@ -108,7 +96,6 @@ namespace Privevex.Noah.InternalComponents
             return CopyBytes(ByteArrayWithHeader, ByteArrayWithHeader.Length - offset, ref offset);
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static BitmapImage ImageFromBuffer(byte[] bytes)
         {
             if (bytes == null || bytes.Length == 0)
@@ -122,7 +109,6 @@ namespace Privevex.Noah.InternalComponents
             return image;
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static byte[] ImageToBuffer(BitmapSource bitmapSource)
         {
             if (bitmapSource == null)

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using Privevex.Noah.JournalModule.Infrastructure;
 
 namespace Privevex.Noah.InternalComponents
@@ -9,7 +8,6 @@ namespace Privevex.Noah.InternalComponents
     /// </summary>
     public class PatientNameFormat
     {
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         string SeparatorToString(Separator separator)
         {
             switch (separator)
@@ -20,19 +18,16 @@ namespace Privevex.Noah.InternalComponents
             }
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         string PartToString(Part part, int languageID)
         {
             return part == Part.None ? string.Empty : LocaleResourceWrapper.GetResource(part.ToString(), languageID);
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public string ToString(int languageID)
         {
             return Join(PartToString(Part1, languageID), PartToString(Part2, languageID), PartToString(Part3, languageID));
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         string Part2Name(Part part, string firstName, string middleName, string lastName)
         {
             switch (part)
@@ -48,7 +43,6 @@ namespace Privevex.Noah.InternalComponents
         /// Any of the three names may be passed; only the parts this format selects end up in the
         /// result.
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public string FormattedName(string firstName, string middleName, string lastName)
         {
             return Join(Part2Name(Part1, firstName, middleName, lastName), Part2Name(Part2, firstName, middleName, lastName),
@@ -101,7 +95,6 @@ namespace Privevex.Noah.InternalComponents
         /// </summary>
         public static PatientNameFormat Default
         {
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get { return new PatientNameFormat { Part1 = Part.FirstName, Separator1 = Separator.Blank, Part2 = Part.MiddleName, Separator2 = Separator.Blank, Part3 = Part.LastName }; }
         }
 
@@ -112,7 +105,6 @@ namespace Privevex.Noah.InternalComponents
 
         public static List<PatientNameFormat> Formats
         {
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
                 if (_formats == null)

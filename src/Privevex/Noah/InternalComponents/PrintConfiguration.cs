@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Media.Imaging;
 using System.Xml.Serialization;
-using System.Runtime.CompilerServices;
 using Privevex.Noah.JournalModule.Infrastructure;
 
 namespace Privevex.Noah.InternalComponents
@@ -13,10 +12,8 @@ namespace Privevex.Noah.InternalComponents
     /// </summary>
     public class PrintConfigurationComboBoxSelection
     {        
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public PrintConfigurationComboBoxSelection() { }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public PrintConfigurationComboBoxSelection(PatientMemberName patienMember, string comboboxText, string labelText)
         {
             PatientMember = patienMember;
@@ -36,10 +33,8 @@ namespace Privevex.Noah.InternalComponents
     public class PrintConfigurationData
     {        
         
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public PrintConfigurationData() { }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public PrintConfigurationData(string headLine1, string headLine2, BitmapImage userLogo, string patientNameLabel,
             PatientMemberName[] selectedPatientMember, PrintConfigurationComboBoxSelection[] comboBoxSelections, string patientNameLabel2, bool includeFooterOnAdditionalPages)
         {
@@ -57,7 +52,6 @@ namespace Privevex.Noah.InternalComponents
         /// <summary>
         /// Copies UserLogo into UserLogoBA so the logo is part of the serialized data.
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void ImageToBuffer()
         {
             UserLogoBA = ManufacturerData.ImageToBuffer(UserLogo);
@@ -96,7 +90,6 @@ namespace Privevex.Noah.InternalComponents
         /// LoadDefaultCnf, ForceLoadXMLDefault and LoadDefaultUserLogo choose which source the
         /// initial settings are loaded from.
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public PrintConfiguration(IManufacturerDataAccess manufacturerDataAccess, int languageID, int regionID, ComponentName componentName, bool LoadDefaultCnf, bool ForceLoadXMLDefault, bool LoadDefaultUserLogo)
         {
             ManufacturerDataAccess = manufacturerDataAccess;
@@ -114,39 +107,33 @@ namespace Privevex.Noah.InternalComponents
                 GetCnf(LoadDefaultUserLogo);
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static string GetString(string strID)
         {
             return LocaleResourceWrapper.GetResource(strID, LanguageID);
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static string GetStringFromName(PatientMemberName id)
         {
             return id == PatientMemberName.None ? string.Empty : GetString(id.ToString());
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static string GetLabelTextFromName(PatientMemberName id)
         {
             return id == PatientMemberName.None ? string.Empty : GetString(id + "Label");
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         void MapNameEnumToComboboxText(PrintConfigurationComboBoxSelection[] comboSelections)
         {
             foreach (PrintConfigurationComboBoxSelection selection in comboSelections)
                 selection.ComboboxText = GetStringFromName(selection.PatientMember);
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         void MapNameEnumToLabelText(PrintConfigurationComboBoxSelection[] comboSelections)
         {
             foreach (PrintConfigurationComboBoxSelection selection in comboSelections)
                 selection.LabelText = GetLabelTextFromName(selection.PatientMember);
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         void DefaultPrintConfiguration()
         {
             PatientMemberName[] selected;
@@ -164,13 +151,11 @@ namespace Privevex.Noah.InternalComponents
         /// The Default flag decides whether the key is built for the default settings or for the
         /// current ones.
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         string MakeKey(bool Default)
         {
             return Util.MakeManufacturerSetupKey(ManufacturerDataType.PrintConfiguration, ComponentName, new[] { RegionID.ToString(), Default ? "Default" : "Current" });
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         PrintConfigurationData GetPrintConfigurationData(byte[] ba)
         {
             int version;
@@ -181,21 +166,18 @@ namespace Privevex.Noah.InternalComponents
             return data;
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         internal void SetComboBoxLabelText(PatientMemberName PatientMemberName, string Text)
         {
             foreach (PrintConfigurationComboBoxSelection selection in CnfData.ComboBoxSelections.Where(c => c.PatientMember == PatientMemberName))
                 selection.LabelText = Text;
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public string GetComboBoxLabelText(PatientMemberName PatientMemberName)
         {
             PrintConfigurationComboBoxSelection selection = CnfData.ComboBoxSelections.FirstOrDefault(c => c.PatientMember == PatientMemberName);
             return selection != null ? selection.LabelText : null;
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         void GetDefaultCnf(bool LoadDefaultUserLogo)
         {
             if (!GetCompanyDefaultCnf())
@@ -207,7 +189,6 @@ namespace Privevex.Noah.InternalComponents
             }
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         bool GetCompanyDefaultCnf()
         {
             byte[] ba = ManufacturerDataAccess.GetData(MakeKey(true));
@@ -218,7 +199,6 @@ namespace Privevex.Noah.InternalComponents
             return true;
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         void TrimCnfData()
         {
             PatientMemberName[] selected = CnfData.SelectedPatientMember ?? new PatientMemberName[0];
@@ -241,7 +221,6 @@ namespace Privevex.Noah.InternalComponents
             CnfData.PatientNameFormat2 = CnfData.PatientNameFormat2 ?? PatientNameFormat.Default;
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void GetCnf(bool LoadDefaultUserLogo)
         {
             byte[] ba = ManufacturerDataAccess.GetData(MakeKey(false));
@@ -258,7 +237,6 @@ namespace Privevex.Noah.InternalComponents
         /// Default chooses whether the settings are written to the default entry or to the current
         /// one.
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void PutCnf(bool Default)
         {
             CnfData.ImageToBuffer();
@@ -268,7 +246,6 @@ namespace Privevex.Noah.InternalComponents
         /// <summary>
         /// Default chooses whether the default entry or the current one is deleted.
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void DelCnf(bool Default)
         {
             ManufacturerDataAccess.DeleteData(MakeKey(Default));

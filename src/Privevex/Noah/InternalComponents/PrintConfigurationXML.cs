@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Xml;
 using System.IO;
-using System.Runtime.CompilerServices;
 
 namespace Privevex.Noah.InternalComponents
 {
@@ -11,7 +10,6 @@ namespace Privevex.Noah.InternalComponents
     /// </summary>
     public class RegionSelectionXML
     {
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public RegionSelectionXML(int regionID, PatientMemberName[] patientMemberNames)
         {
             RegionID = regionID;
@@ -30,7 +28,6 @@ namespace Privevex.Noah.InternalComponents
     /// </summary>
     public static class PrintConfigurationXML
     {
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private static void CreateSchemaEnumDef<T>(StreamWriter sw)
         {
             sw.WriteLine("  <xs:simpleType name=\"" + typeof(T).Name + "\">");
@@ -41,7 +38,6 @@ namespace Privevex.Noah.InternalComponents
             sw.WriteLine("  </xs:simpleType>");
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static void WritePrintconfigurationXSD()
         {
             string fileName = Path.ChangeExtension(ProfileFileName, ".xsd");
@@ -70,7 +66,6 @@ namespace Privevex.Noah.InternalComponents
             }
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static void WritePrintConfigurationXML()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(ProfileFileName));
@@ -90,19 +85,16 @@ namespace Privevex.Noah.InternalComponents
             }
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static bool PatientMemberUsedInXML(PatientMemberName patientmmMemberName)
         {
             return (int)patientmmMemberName >= 0 && (int)patientmmMemberName <= NoPatientMemberUsedInComboBoxSelect;
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static Stream GetPrintConfigurationProfileStream()
         {
             return File.Exists(ProfileFileName) ? File.OpenRead(ProfileFileName) : null;
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static PatientMemberName[] GetComboboxSelectionsOrder(XmlNode Node, int RegionID)
         {
             XmlNode region = Node.SelectSingleNode(RegionElement + "[@ID='" + RegionID + "']");
@@ -116,7 +108,6 @@ namespace Privevex.Noah.InternalComponents
             }).ToArray();
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static bool ReadConfigurationXML(XmlNode Node, int RegionID, out PatientMemberName[] selectedPatientMember)
         {
             selectedPatientMember = GetComboboxSelectionsOrder(Node, RegionID);
@@ -131,7 +122,6 @@ namespace Privevex.Noah.InternalComponents
         /// the profile XML when there is one, else from the built-in table; a region without an
         /// entry gets region 0's. The bool tells whether the region had its own entry.
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static bool ReadPrintConfiguration(int RegionID, out PatientMemberName[] SelectedPatientMember)
         {
             using (Stream stream = GetPrintConfigurationProfileStream())

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using System.Runtime.CompilerServices;
 using Privevex.Noah.JournalModule.Infrastructure;
 
 namespace Privevex.Noah.InternalComponents
@@ -15,7 +14,6 @@ namespace Privevex.Noah.InternalComponents
     public partial class StatusBarControl : UserControl
     {
         // Initializes a new instance of the StatusBarControl class
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public StatusBarControl()
 		{
 			InitializeComponent();
@@ -28,7 +26,6 @@ namespace Privevex.Noah.InternalComponents
         /// signature, not a plain EventHandler.
         /// </summary>
         public event ControlsErrorEventHandler Error;
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void OnErrorHandler(EventArgs eventargs)
 		{
 			if (Error != null)
@@ -53,12 +50,10 @@ namespace Privevex.Noah.InternalComponents
         // Gets or sets the LanguageID.
         public int LanguageID
         {
-			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return (int)GetValue(LanguageIDProperty);
             }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(LanguageIDProperty, value);
@@ -80,12 +75,10 @@ namespace Privevex.Noah.InternalComponents
         // Gets or sets the MixedViewCommand.
         public ICommand MixedViewCommand
         {
-			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return (ICommand)GetValue(MixedViewCommandProperty);
             }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(MixedViewCommandProperty, value);
@@ -108,12 +101,10 @@ namespace Privevex.Noah.InternalComponents
         // Gets or sets the DetailViewCommand.
         public ICommand DetailViewCommand
         {
-			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return (ICommand)GetValue(DetailViewCommandProperty);
             }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(DetailViewCommandProperty, value);
@@ -135,12 +126,10 @@ namespace Privevex.Noah.InternalComponents
         // Gets or sets the HelpCommand.
         public ICommand HelpCommand
         {
-			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return (ICommand)GetValue(HelpCommandProperty);
             }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(HelpCommandProperty, value);
@@ -162,14 +151,12 @@ namespace Privevex.Noah.InternalComponents
         // Gets or sets the HelpVisibility.
         public Visibility HelpVisibility
         {
-			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 // GetValue returns the effective value, which may be a local value, a binding, a
                 // style setter or the registered default, in that precedence.
                 return (Visibility)GetValue(HelpVisibilityProperty);
             }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(HelpVisibilityProperty, value);
@@ -191,12 +178,10 @@ namespace Privevex.Noah.InternalComponents
         // Gets or sets the SettingsCommand.
         public ICommand SettingsCommand
         {
-			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return (ICommand)GetValue(SettingsCommandProperty);
             }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(SettingsCommandProperty, value);
@@ -218,12 +203,10 @@ namespace Privevex.Noah.InternalComponents
         // Gets or sets the SettingsVisibility.
         public Visibility SettingsVisibility
         {
-			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return (Visibility)GetValue(SettingsVisibilityProperty);
             }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(SettingsVisibilityProperty, value);
@@ -245,12 +228,10 @@ namespace Privevex.Noah.InternalComponents
         // Gets or sets the AboutModuleCommand.
         public ICommand AboutModuleCommand
         {
-			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return (ICommand)GetValue(AboutModuleCommandProperty);
             }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(AboutModuleCommandProperty, value);
@@ -272,12 +253,10 @@ namespace Privevex.Noah.InternalComponents
         // Gets or sets the AboutModuleVisibility.
         public Visibility AboutModuleVisibility
         {
-			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return (Visibility)GetValue(AboutModuleVisibilityProperty);
             }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(AboutModuleVisibilityProperty, value);
@@ -301,12 +280,10 @@ namespace Privevex.Noah.InternalComponents
         // Gets or sets the IsCheckedMixedView.
         public bool IsCheckedMixedView
         {
-			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return (bool)GetValue(IsCheckedMixedViewProperty);
             }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(IsCheckedMixedViewProperty, value);
@@ -330,12 +307,10 @@ namespace Privevex.Noah.InternalComponents
         // Gets or sets the IsCheckedDetailView.
         public bool IsCheckedDetailView
         {
-			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return (bool)GetValue(IsCheckedDetailViewProperty);
             }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(IsCheckedDetailViewProperty, value);
@@ -358,12 +333,10 @@ namespace Privevex.Noah.InternalComponents
         // Gets or sets the IsCheckedSettingsButton.
         public bool IsCheckedSettingsButton
         {
-			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return (bool)GetValue(IsCheckedSettingsButtonProperty);
             }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(IsCheckedSettingsButtonProperty, value);
@@ -386,12 +359,10 @@ namespace Privevex.Noah.InternalComponents
         // Gets or sets the IsCheckedAboutModuleButton.
         public bool IsCheckedAboutModuleButton
         {
-			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return (bool)GetValue(IsCheckedAboutModuleButtonProperty);
             }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(IsCheckedAboutModuleButtonProperty, value);
@@ -413,12 +384,10 @@ namespace Privevex.Noah.InternalComponents
         // Gets or sets the ModuleName.
         public string ModuleName
         {
-			[MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return (string)GetValue(ModuleNameProperty);
             }
-			[MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(ModuleNameProperty, value);
@@ -445,7 +414,6 @@ namespace Privevex.Noah.InternalComponents
         /// <summary>
         /// IValueConverter entry point that WPF bindings call when they push a value to the target.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             // value is the language id, parameter the resource key.
@@ -455,7 +423,6 @@ namespace Privevex.Noah.InternalComponents
         /// <summary>
         /// WPF calls this only for TwoWay or OneWayToSource bindings.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             throw new NotSupportedException();
@@ -478,7 +445,6 @@ namespace Privevex.Noah.InternalComponents
         /// declaration order. An element may be DependencyProperty.UnsetValue while a source is
         /// still unresolved.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             // values[0] is the language id; parameter is the resource key of the tooltip, whose
@@ -487,7 +453,6 @@ namespace Privevex.Noah.InternalComponents
             return string.Format(text, values.Skip(1).ToArray());
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)
         {
             throw new NotSupportedException();

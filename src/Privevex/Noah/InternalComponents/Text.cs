@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 
 namespace Privevex.Noah.InternalComponents
 {
@@ -9,7 +8,6 @@ namespace Privevex.Noah.InternalComponents
     /// </summary>
     public static class Text
     {
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static void Init(string resourceName, string errorMessageRes)
         {
             ResourceName = resourceName;
@@ -19,19 +17,16 @@ namespace Privevex.Noah.InternalComponents
         /// <summary>
         /// LCID is a Windows locale identifier.
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static void SetLanguage(int LCID)
         {
             _locText.LanguageID = LCID;
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static string Get(string ResNameResID)
         {
             return _locText.GetText(ResNameResID);
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         static bool GetError2(string ResID, out int ErrorID, out string Titel, out string Msg)
         {
             // An error entry is the text "ErrorID|Title|Message" under the key ErrorMessagesRes + ResID.
@@ -46,7 +41,6 @@ namespace Privevex.Noah.InternalComponents
             return true;
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         static void FatalError(string ResName, out int ErrorID, out string Title, out string Msg)
         {
             ErrorID = -1;
@@ -57,7 +51,6 @@ namespace Privevex.Noah.InternalComponents
         /// <summary>
         /// The callback receives the error ID, so the caller can log it.
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static void GetError(string ResID, out int ErrorID, out string Titel, out string Msg, Action<int> EqatecNoah4ErrorLog)
         {
             if (!GetError2(ResID, out ErrorID, out Titel, out Msg))
@@ -66,7 +59,6 @@ namespace Privevex.Noah.InternalComponents
                 EqatecNoah4ErrorLog(ErrorID);
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         static string BuildHelpFileName(string applicationDir, string HelpFileNamePrefix)
         {
             // The help file of the current language, else the one without a language.
@@ -74,13 +66,11 @@ namespace Privevex.Noah.InternalComponents
             return File.Exists(fileName) ? fileName : Path.Combine(applicationDir, HelpFileNamePrefix + ".chm");
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static bool LoadHelpText(HelpTextID ht, string HelpFileNamePrefix)
         {
             return LoadHelpText(ht, AppDomain.CurrentDomain.BaseDirectory, HelpFileNamePrefix);
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static bool LoadHelpText(HelpTextID ht, string LocationToNoahInst, string HelpFileNamePrefix)
         {
             string fileName = BuildHelpFileName(LocationToNoahInst, HelpFileNamePrefix);

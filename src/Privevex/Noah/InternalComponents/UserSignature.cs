@@ -1,5 +1,4 @@
 using System.Windows.Media.Imaging;
-using System.Runtime.CompilerServices;
 using Privevex.Noah.NoahModel;
 
 namespace Privevex.Noah.InternalComponents
@@ -9,10 +8,8 @@ namespace Privevex.Noah.InternalComponents
     /// </summary>
     public class UserSignatureData
     {
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public UserSignatureData() { }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public UserSignatureData(byte[] signatureBA)
         {
             SignatureBA = signatureBA;
@@ -27,13 +24,11 @@ namespace Privevex.Noah.InternalComponents
     /// </summary>
     public class UserSignature
     {
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public UserSignature(IManufacturerDataAccess manufacturerDataAccess)
         {
             ManufacturerDataAccess = manufacturerDataAccess;
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         string MakeKey()
         {
             // One signature per user, shared by all components.
@@ -45,14 +40,12 @@ namespace Privevex.Noah.InternalComponents
         /// </summary>
         public int Version;
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void PutData(BitmapImage Signature)
         {
             UserSignatureData data = new UserSignatureData(ManufacturerData.ImageToBuffer(Signature));
             ManufacturerDataAccess.PutData(MakeKey(), ManufacturerData.MakeArrayWithHeader("UserSignature.PutData", DataVersion, data));
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public BitmapImage GetData()
         {
             byte[] ba = ManufacturerDataAccess.GetData(MakeKey());
@@ -64,7 +57,6 @@ namespace Privevex.Noah.InternalComponents
             return ManufacturerData.ImageFromBuffer(data.SignatureBA);
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void DeleteData()
         {
             ManufacturerDataAccess.DeleteData(MakeKey());

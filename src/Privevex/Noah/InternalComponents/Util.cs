@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Net.NetworkInformation;
-using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -17,7 +16,6 @@ namespace Privevex.Noah.InternalComponents
         /// <summary>
         /// Nullable, so null is returned when the version cannot be determined.
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static bool? IsMinWindows8()
         {
             if (!OperatingSystem.IsWindows())
@@ -29,19 +27,16 @@ namespace Privevex.Noah.InternalComponents
             return o.dwMajorVersion > 6 || (o.dwMajorVersion == 6 && o.dwMinorVersion >= 2);
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static int getOSArchitectureLegacy()
         {
             return Environment.Is64BitOperatingSystem ? 64 : 32;
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static string OSVersionString()
         {
             return Environment.OSVersion.VersionString + " (" + getOSArchitectureLegacy() + "-bit)";
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static string GetIPAddresses()
         {
             // The IPv4 addresses of the network interfaces that are up, loopback left out.
@@ -53,7 +48,6 @@ namespace Privevex.Noah.InternalComponents
             return string.Join(", ", addresses);
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         static string[] GetSystemInfo(string SubSystem, string SubSystemVersion, string AssemblyOrExePath)
         {
             var lines = new List<string>
@@ -69,33 +63,28 @@ namespace Privevex.Noah.InternalComponents
             return lines.ToArray();
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static string[] GetSystemInfoExe(string SubSystemName, string SubSystemVersion)
         {
             return GetSystemInfo(SubSystemName, SubSystemVersion, Environment.ProcessPath);
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static string[] GetSystemInfoDll(string SubSystemName, string SubSystemVersion)
         {
             return GetSystemInfo(SubSystemName, SubSystemVersion, typeof(Util).Assembly.Location);
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static bool IsNoahInstalled()
         {
             // GetValue gives null only when the key itself is missing.
             return Registry.GetValue(InstallInfoRegKey, string.Empty, string.Empty) != null;
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static string GetVersionInfo(string InstallKey)
         {
             object value = Registry.GetValue(InstallInfoRegKey, InstallKey, null);
             return value != null ? value.ToString() : null;
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static GenderEnum ToGenderEnum(Int16 Gender)
         {
             // Gender codes: 0 unknown, 1 male, 2 female; any other value is Empty.
@@ -112,7 +101,6 @@ namespace Privevex.Noah.InternalComponents
         /// Joins subkeys with ManudacturerSubKeySeparator; Name is nullable, so a key can be built
         /// without a component.
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static string MakeManufacturerSetupKey(ManufacturerDataType DataType, ComponentName? Name, string[] SubKeys)
         {
             var parts = new List<string> { DataType.ToString() };
@@ -123,7 +111,6 @@ namespace Privevex.Noah.InternalComponents
             return string.Join(ManudacturerSubKeySeparator, parts);
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static string GetTempPathAllUsers()
         {
             string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Privevex", "Temp");

@@ -8,7 +8,6 @@ using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
 using System.Resources;
-using System.Runtime.CompilerServices;
 using System.Windows;
 using Privevex.Noah.JournalModule.Infrastructure;
 using Microsoft.Practices.Prism.Modularity;
@@ -25,7 +24,6 @@ namespace Privevex.Noah.JournalModule.CustomMessageService
 
         private readonly IViewMappings _viewMappings;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public CustomMessage() : this(new ViewMappings())
         {
         }
@@ -39,7 +37,6 @@ namespace Privevex.Noah.JournalModule.CustomMessageService
             _viewMappings = viewMappings;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static CustomMessage()
         {
             IsRegisteredViewProperty = DependencyProperty.RegisterAttached("IsRegisteredView", typeof(bool), typeof(CustomMessage), new UIPropertyMetadata(IsRegisteredViewPropertyChanged));
@@ -47,14 +44,12 @@ namespace Privevex.Noah.JournalModule.CustomMessageService
 
         public ReadOnlyCollection<FrameworkElement> Views
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return new ReadOnlyCollection<FrameworkElement>(_views.ToList());
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Register(FrameworkElement view)
         {
             Window owner = GetOwner(view);
@@ -68,50 +63,42 @@ namespace Privevex.Noah.JournalModule.CustomMessageService
             _views.Add(view);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Unregister(FrameworkElement view)
         {
             view.Loaded -= LateRegister;
             _views.Remove(view);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool? ShowDialog<T>(object ownerViewModel, object viewModel) where T : Window
         {
             return ShowDialog(ownerViewModel, viewModel, typeof(T) == typeof(Window) ? null : typeof(T));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public MessageBoxResult ShowErrorMessageBox(string message, string caption)
         {
             return CustomMessageBox.ShowDialog(message, caption, MessageBoxButton.OK, MessageBoxImage.Error, 0x0409);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public MessageBoxResult ShowDialogMessageBox(object ownerViewModel, string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon, int languageID = 0x0409)
         {
             return CustomMessageBox.ShowDialog(FindOwnerWindow(ownerViewModel), messageBoxText, caption, button, icon, languageID);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public int ShowReadOnlyDialogWithTitle(string ReadOnlyConfirmationDescription, string ReadOnlyConfirmationOptionEdit, string ReadOnlyConfirmationOptionEditToolTip, string ReadOnlyConfirmationOptionCopy, string ReadOnlyConfirmationOptionCopyToolTip, string ReadOnlyConfirmationOptionNew, string ReadOnlyConfirmationOptionNewToolTip, string ReadOnlyConfirmationCancel, string title, int langaugeId)
         {
             return ReadOnlyModeDialogWindow.ShowDialog(ReadOnlyConfirmationDescription, ReadOnlyConfirmationOptionEdit, ReadOnlyConfirmationOptionEditToolTip, ReadOnlyConfirmationOptionCopy, ReadOnlyConfirmationOptionCopyToolTip, ReadOnlyConfirmationOptionNew, ReadOnlyConfirmationOptionNewToolTip, ReadOnlyConfirmationCancel, title, langaugeId);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool GetIsRegisteredView(FrameworkElement target)
         {
             return (bool)target.GetValue(IsRegisteredViewProperty);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetIsRegisteredView(FrameworkElement target, bool value)
         {
             target.SetValue(IsRegisteredViewProperty, value);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void IsRegisteredViewPropertyChanged(DependencyObject target, DependencyPropertyChangedEventArgs e)
         {
             // The view registers with the one dialog service the container holds.
@@ -122,7 +109,6 @@ namespace Privevex.Noah.JournalModule.CustomMessageService
                 viewDialog.Unregister((FrameworkElement)target);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool? ShowDialog(object ownerViewModel, object viewModel, Type dialogType)
         {
             // Without a window type, the window mapped to the view model's type is opened.
@@ -132,14 +118,12 @@ namespace Privevex.Noah.JournalModule.CustomMessageService
             return dialog.ShowDialog();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Window FindOwnerWindow(object viewModel)
         {
             FrameworkElement view = _views.FirstOrDefault(v => v.DataContext == viewModel);
             return view == null ? null : GetOwner(view);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void LateRegister(object sender, RoutedEventArgs e)
         {
             FrameworkElement view = (FrameworkElement)sender;
@@ -147,14 +131,12 @@ namespace Privevex.Noah.JournalModule.CustomMessageService
             Register(view);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OwnerClosed(object sender, EventArgs e)
         {
             foreach (FrameworkElement view in _views.Where(v => GetOwner(v) == sender).ToList())
                 Unregister(view);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Window GetOwner(FrameworkElement view)
         {
             return Window.GetWindow(view);
@@ -168,13 +150,11 @@ namespace Privevex.Noah.JournalModule.CustomMessageService
     {
         private IUnityContainer _container;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public CustomMessageService(IUnityContainer container)
         {
             _container = container;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Initialize()
         {
             _container.RegisterSingleton<IViewDialog, CustomMessage>();
@@ -189,13 +169,11 @@ namespace Privevex.Noah.JournalModule.CustomMessageService
     {
         private IDictionary<Type, Type> mappings;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ViewMappings()
         {
             mappings = new Dictionary<Type, Type>();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Register(Type viewModelType, Type windowType)
         {
             mappings[viewModelType] = windowType;
@@ -204,7 +182,6 @@ namespace Privevex.Noah.JournalModule.CustomMessageService
         /// <summary>
         /// Null for a view-model type that has no window registered.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Type Resolve(Type viewModelType)
         {
             Type windowType;
@@ -223,7 +200,6 @@ namespace JournalModule.CustomMessageService.Localeresources
 
         private static CultureInfo resourceCulture;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal LocaleResources()
         {
         }
@@ -231,7 +207,6 @@ namespace JournalModule.CustomMessageService.Localeresources
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         internal static ResourceManager ResourceManager
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 if (ReferenceEquals(resourceMan, null))
@@ -245,12 +220,10 @@ namespace JournalModule.CustomMessageService.Localeresources
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         internal static CultureInfo Culture
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return resourceCulture;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 resourceCulture = value;
@@ -259,7 +232,6 @@ namespace JournalModule.CustomMessageService.Localeresources
 
         internal static string tbCanSwitchPatient
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return ResourceManager.GetString("tbCanSwitchPatient", resourceCulture);
@@ -268,7 +240,6 @@ namespace JournalModule.CustomMessageService.Localeresources
 
         internal static string tbSwitchPatient
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return ResourceManager.GetString("tbSwitchPatient", resourceCulture);
@@ -287,7 +258,6 @@ namespace JournalModule.CustomMessageService.Properties
 
         private static CultureInfo resourceCulture;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal Resources()
         {
         }
@@ -295,7 +265,6 @@ namespace JournalModule.CustomMessageService.Properties
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         internal static ResourceManager ResourceManager
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 if (ReferenceEquals(resourceMan, null))
@@ -309,12 +278,10 @@ namespace JournalModule.CustomMessageService.Properties
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         internal static CultureInfo Culture
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return resourceCulture;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 resourceCulture = value;
@@ -330,7 +297,6 @@ namespace JournalModule.CustomMessageService.Properties
     {
         private static Settings defaultInstance;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static Settings()
         {
             defaultInstance = (Settings)SettingsBase.Synchronized(new Settings());
@@ -338,14 +304,12 @@ namespace JournalModule.CustomMessageService.Properties
 
         public static Settings Default
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return defaultInstance;
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Settings()
         {
         }
